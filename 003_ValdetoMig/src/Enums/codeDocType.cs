@@ -1,0 +1,18 @@
+namespace Valdeto.Mig.Enums
+{
+	/// <summary>
+	///		Код типа сообщения
+	/// </summary>
+	[System.Serializable]
+	public enum codeDocType
+	{
+		/// <summary>
+		///		Документ
+		/// </summary>
+		Document = 0,
+		/// <summary>
+		///		Техническое сообщение
+		/// </summary>
+		TechMessage = 1,
+	}
+}

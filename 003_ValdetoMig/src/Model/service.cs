@@ -1,0 +1,10 @@
+namespace Valdeto.Mig.Model
+{
+	/// <summary>
+	///		Информация для службы
+	/// </summary>
+	public class service
+	{
+
+	}
+}
