@@ -39,6 +39,8 @@ namespace Valdeto.Mig.Utilites
 
 		// Parameter types.
 		public const uint CMSG_CONTENT_PARAM = 2u;
+		//тип структуры для CryptEncodeObject/CryptDecodeObject: ContentInfo с последовательностью ASN.1
+		public static readonly IntPtr PKCS_CONTENT_INFO_SEQUENCE_OF_ANY = new IntPtr(23);
 
 		#endregion
 
@@ -343,6 +345,23 @@ namespace Valdeto.Mig.Utilites
 			public IntPtr pCertInfo;
 			public IntPtr hCertStore;
 		};
+
+		/// <summary>
+		///		ContentInfo, содержимое которого - последовательность закодированных элементов
+		/// </summary>
+		[StructLayout(LayoutKind.Sequential)]
+		public struct CRYPT_CONTENT_INFO_SEQUENCE_OF_ANY
+		{
+			public IntPtr pszObjId;
+			public Int32 cValue;
+			public IntPtr rgValue;
+		};
+
+		[DllImport("crypt32.dll", SetLastError = true)]
+		public static extern bool CryptDecodeObject(Int32 dwCertEncodingType, IntPtr lpszStructType, byte[] pbEncoded, Int32 cbEncoded, Int32 dwFlags, byte[] pvStructInfo, ref Int32 pcbStructInfo);
+
+		[DllImport("crypt32.dll", SetLastError = true)]
+		public static extern bool CryptEncodeObject(Int32 dwCertEncodingType, IntPtr lpszStructType, IntPtr pvStructInfo, byte[] pbEncoded, ref Int32 pcbEncoded);
 
 		/// <summary>
 		/// Pass the certificate context pointer, once for each context obtained.

@@ -299,7 +299,7 @@ namespace Valdeto.Mig.Utilites
       // Делаем копию
       inBytes = CommonHelper.DecompressAndDeserialize(CommonHelper.CompressAndSerialize(_in, out error), out error) as byte[];
 
-      CMSWin32.CRYPT_CONTENT_INFO_SEQUENCE_OF_ANY contentInfo = new CMSWin32.CRYPT_CONTENT_INFO_SEQUENCE_OF_ANY();
+      CryptoApiHelper.CRYPT_CONTENT_INFO_SEQUENCE_OF_ANY contentInfo = new CryptoApiHelper.CRYPT_CONTENT_INFO_SEQUENCE_OF_ANY();
       GCHandle hRSBAA = new GCHandle();
       IntPtr pPtr = IntPtr.Zero;
 
@@ -312,9 +312,9 @@ namespace Valdeto.Mig.Utilites
          * Сначала декодируем объект с тем, чтобы определить размер, необходимый для декодирования
          * структуры. Для этого передаем пустой буфер.
          */
-        if (!CMSWin32.CryptDecodeObject(
-                        CMSWin32.X509_ASN_ENCODING | CMSWin32.PKCS_7_ASN_ENCODING,
-                        CMSWin32.PKCS_CONTENT_INFO_SEQUENCE_OF_ANY,
+        if (!CryptoApiHelper.CryptDecodeObject(
+                        CryptoApiHelper.X509_ASN_ENCODING | CryptoApiHelper.PKCS_7_ASN_ENCODING,
+                        CryptoApiHelper.PKCS_CONTENT_INFO_SEQUENCE_OF_ANY,
                         inBytes,
                         inBytes.Length,
                         0,
@@ -333,8 +333,8 @@ namespace Valdeto.Mig.Utilites
 
 
         // Декодируем объект.
-        if (!CMSWin32.CryptDecodeObject(CMSWin32.X509_ASN_ENCODING | CMSWin32.PKCS_7_ASN_ENCODING,
-                                CMSWin32.PKCS_CONTENT_INFO_SEQUENCE_OF_ANY,
+        if (!CryptoApiHelper.CryptDecodeObject(CryptoApiHelper.X509_ASN_ENCODING | CryptoApiHelper.PKCS_7_ASN_ENCODING,
+                                CryptoApiHelper.PKCS_CONTENT_INFO_SEQUENCE_OF_ANY,
                                 inBytes,
                                 inBytes.Length,
                                 1,
@@ -347,9 +347,9 @@ namespace Valdeto.Mig.Utilites
         // Получаем структуру CRYPT_CONTENT_INFO_SEQUENCE_OF_ANY из декодированного буфера.
         hRSBAA = GCHandle.Alloc(bufE, GCHandleType.Pinned);
 
-        contentInfo = (CMSWin32.CRYPT_CONTENT_INFO_SEQUENCE_OF_ANY)Marshal.PtrToStructure(
+        contentInfo = (CryptoApiHelper.CRYPT_CONTENT_INFO_SEQUENCE_OF_ANY)Marshal.PtrToStructure(
                                                                hRSBAA.AddrOfPinnedObject(),
-                                                               typeof(CMSWin32.CRYPT_CONTENT_INFO_SEQUENCE_OF_ANY));
+                                                               typeof(CryptoApiHelper.CRYPT_CONTENT_INFO_SEQUENCE_OF_ANY));
 
         // Копируем указатели из значения rgValue структуры CRYPT_CONTENT_INFO_SEQUENCE_OF_ANY
         IntPtr[] asnPtr_t = new IntPtr[contentInfo.cValue * 2];
@@ -375,8 +375,8 @@ namespace Valdeto.Mig.Utilites
         // будет нужно для кодирования объекта.
         byteCount = 0;
 
-        if (!CMSWin32.CryptEncodeObject(CMSWin32.X509_ASN_ENCODING | CMSWin32.PKCS_7_ASN_ENCODING,
-                               CMSWin32.PKCS_CONTENT_INFO_SEQUENCE_OF_ANY,
+        if (!CryptoApiHelper.CryptEncodeObject(CryptoApiHelper.X509_ASN_ENCODING | CryptoApiHelper.PKCS_7_ASN_ENCODING,
+                               CryptoApiHelper.PKCS_CONTENT_INFO_SEQUENCE_OF_ANY,
                                pPtr,
                                null,
                                ref byteCount))
@@ -389,8 +389,8 @@ namespace Valdeto.Mig.Utilites
         bufH = new byte[byteCount];
 
         // Вызываем CryptEncodeObject, чтобы закодировать объект
-        if (!CMSWin32.CryptEncodeObject(CMSWin32.X509_ASN_ENCODING | CMSWin32.PKCS_7_ASN_ENCODING,
-                              CMSWin32.PKCS_CONTENT_INFO_SEQUENCE_OF_ANY,
+        if (!CryptoApiHelper.CryptEncodeObject(CryptoApiHelper.X509_ASN_ENCODING | CryptoApiHelper.PKCS_7_ASN_ENCODING,
+                              CryptoApiHelper.PKCS_CONTENT_INFO_SEQUENCE_OF_ANY,
                               pPtr,
                               bufH,
                               ref byteCount))

@@ -1,0 +1,8 @@
+using Valdeto.Anketa.Common;
+
+namespace Valdeto.Anketa.Model
+{
+  public class AttachInfo : ViewModelBase
+  {
+  }
+}

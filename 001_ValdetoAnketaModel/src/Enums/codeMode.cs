@@ -1,0 +1,6 @@
+namespace Valdeto.Anketa.Enums
+{
+  public enum codeMode
+  {
+  }
+}
