@@ -1,6 +1,5 @@
 using Valdeto.Mig.Common;
 using Valdeto.Mig.Enums;
-using Valdeto.Mig.Views;
 using System;
 
 namespace Valdeto.Mig.Model

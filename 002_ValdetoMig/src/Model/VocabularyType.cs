@@ -1,6 +1,5 @@
 using Valdeto.Mig.Common;
 using Valdeto.Mig.Enums;
-using Valdeto.Mig.Views;
 
 namespace Valdeto.Mig.Model
 {
