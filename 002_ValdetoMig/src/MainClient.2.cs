@@ -277,9 +277,9 @@ namespace Valdeto.Mig
         private void lstModeFillSTAR()
         {
             // Set before the buttons and list, so RefreshEnabled sees the STAR mode.
-            _mainMode = Enums.codeMode.Star;
+            _mainMode = Enums.codeMode.STAR;
             // Only the STAR robot pair can be visible here. Stop shows while its flag is set.
-            if (_autoMode.HasFlag(Enums.codeMode.Star))
+            if (_autoMode.HasFlag(Enums.codeMode.STAR))
             {
                 toolRobotSTARStart.Visibility = System.Windows.Visibility.Hidden;
                 toolRobotSTARStop.Visibility = System.Windows.Visibility.Visible;
@@ -466,8 +466,8 @@ namespace Valdeto.Mig
         private void lstModeFillFCSM()
         {
             // Set before the buttons, so RefreshEnabled sees the FCSM mode.
-            _mainMode = Enums.codeMode.Fcsm;
-            if (_autoMode.HasFlag(Enums.codeMode.Fcsm))
+            _mainMode = Enums.codeMode.FCSM;
+            if (_autoMode.HasFlag(Enums.codeMode.FCSM))
             {
                 toolRobotFCSMStart.Visibility = System.Windows.Visibility.Hidden;
                 toolRobotFCSMStop.Visibility = System.Windows.Visibility.Visible;
@@ -534,7 +534,7 @@ namespace Valdeto.Mig
                 if (dataSet != null && dataSet.Tables.Count > 0 && dataSet.Tables[tableName].Rows.Count > 0)
                 {
                     // Each row becomes one partner. The id, company, certificate, name and email
-                    // columns go through CommonHelper conversions. UserGroup is Unknown so
+                    // columns go through CommonHelper conversions. UserGroup is User so
                     // partners can be told apart from group entries, which use Group. Counters
                     // start at zero.
                     this._lstPartnerSSP = dataSet.Tables[tableName].AsEnumerable().Select((System.Data.DataRow row) => new Valdeto.Mig.Model.UserInfo
@@ -546,7 +546,7 @@ namespace Valdeto.Mig
                         Name = Valdeto.Mig.Utilites.CommonHelper.ToString(row.Field<object>("szFio")),
                         Company = Valdeto.Mig.Utilites.CommonHelper.ToString(row.Field<object>("szCompany")),
                         Email = Valdeto.Mig.Utilites.CommonHelper.ToString(row.Field<object>("szNoticeEmail")),
-                        UserGroup = Valdeto.Mig.Model.codeUserGroup.Unknown,
+                        UserGroup = Valdeto.Mig.Model.codeUserGroup.User,
                         RawDoc = 0,
                         RawTech = 0,
                         RawDocTech = 0
@@ -582,7 +582,7 @@ namespace Valdeto.Mig
                         Name = Valdeto.Mig.Utilites.CommonHelper.ToString(row.Field<object>("szFio")),
                         Company = Valdeto.Mig.Utilites.CommonHelper.ToString(row.Field<object>("szCompany")),
                         Email = Valdeto.Mig.Utilites.CommonHelper.ToString(row.Field<object>("szNoticeEmail")),
-                        UserGroup = Valdeto.Mig.Model.codeUserGroup.Unknown,
+                        UserGroup = Valdeto.Mig.Model.codeUserGroup.User,
                         RawDoc = 0,
                         RawTech = 0,
                         RawDocTech = 0
@@ -617,7 +617,7 @@ namespace Valdeto.Mig
                         Name = Valdeto.Mig.Utilites.CommonHelper.ToString(row.Field<object>("szFio")),
                         Company = Valdeto.Mig.Utilites.CommonHelper.ToString(row.Field<object>("szCompany")),
                         Email = Valdeto.Mig.Utilites.CommonHelper.ToString(row.Field<object>("szNoticeEmail")),
-                        UserGroup = Valdeto.Mig.Model.codeUserGroup.Unknown,
+                        UserGroup = Valdeto.Mig.Model.codeUserGroup.User,
                         RawDoc = 0,
                         RawTech = 0,
                         RawDocTech = 0
@@ -718,7 +718,7 @@ namespace Valdeto.Mig
                         X509 = Valdeto.Mig.Utilites.CommonHelper.ToX509Certificate2(row.Field<object>("szCert")),
                         Name = Valdeto.Mig.Utilites.CommonHelper.ToString(row.Field<object>("szFio")),
                         Company = Valdeto.Mig.Utilites.CommonHelper.ToString(row.Field<object>("szCompany")),
-                        UserGroup = Valdeto.Mig.Model.codeUserGroup.Unknown,
+                        UserGroup = Valdeto.Mig.Model.codeUserGroup.User,
                         RawDoc = 0,
                         RawTech = 0,
                         RawDocTech = 0
@@ -750,7 +750,7 @@ namespace Valdeto.Mig
                         Name = Valdeto.Mig.Utilites.CommonHelper.ToString(row.Field<object>("szFio")),
                         Company = Valdeto.Mig.Utilites.CommonHelper.ToString(row.Field<object>("szCompany")),
                         Email = Valdeto.Mig.Utilites.CommonHelper.ToString(row.Field<object>("szNoticeEmail")),
-                        UserGroup = Valdeto.Mig.Model.codeUserGroup.Unknown,
+                        UserGroup = Valdeto.Mig.Model.codeUserGroup.User,
                         RawDoc = 0,
                         RawTech = 0,
                         RawDocTech = 0

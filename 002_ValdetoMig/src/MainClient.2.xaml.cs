@@ -16,11 +16,9 @@ using System.Xml.Schema;
 using System.ServiceModel;
 using System.ServiceModel.Configuration;
 
-using Valdeto.Mig.Const;
 using Valdeto.Mig.Enums;
 using Valdeto.Mig.Model;
 using Valdeto.Mig.Utilites;
-using Valdeto.Mig.View;
 
 namespace Valdeto.Mig
 {
@@ -38,7 +36,7 @@ namespace Valdeto.Mig
            
             // Утилита "Отправка файла в ... (ПАРТАД)" (клиентская, p130)
 
-            VarsHelper._themaValdeto = codeThemeValdeto.NoThem;
+            VarsHelper._themaValdeto = codeThemeValdeto.None;
 
             labStatus.Content = "";
 
@@ -54,10 +52,10 @@ namespace Valdeto.Mig
             List<Partner> _listPartner = new List<Partner>();
             string _szGroup = "";
             codeMode _mode = _mainMode;
-            codeFormatMIG _formatMIG = codeFormatMIG.Inbox_RKI;
-            codeFormatSTAR _formatSTAR = codeFormatSTAR.Inbox_STAR_Session_Register;
-            codeFormatSSP _formatSSP = codeFormatSSP.Inbox_SSP_Reference_Outgoing;
-            codeFormatINFO _formatINFO = codeFormatINFO.Inbox_INFORM_Session_Register;
+            codeFormatMIG _formatMIG = codeFormatMIG.None;
+            codeFormatSTAR _formatSTAR = codeFormatSTAR.None;
+            codeFormatSSP _formatSSP = codeFormatSSP.None;
+            codeFormatINFO _formatINFO = codeFormatINFO.None;
 
             SetVerifyAllCollapse();
 
@@ -72,7 +70,7 @@ namespace Valdeto.Mig
 
             // INFORM documents always go to the server. The single recipient is a partner holding
             // only the server certificate, and its certificate is not checked for expiry.
-            if (_mode == codeMode.INFORM)
+            if (_mode == codeMode.INFO)
             {
                 // When there is no client connection, no partner is added, and the empty-list
                 // check below aborts the send.
@@ -97,7 +95,7 @@ namespace Valdeto.Mig
                 {
                     if (lstPartner.SelectedIndex >= 0)
                     {
-                        if (lstPartner.SelectedItem is UserInfo && (lstPartner.SelectedItem as UserInfo).UserGroup == codeUserGroup.Partner)
+                        if (lstPartner.SelectedItem is UserInfo && (lstPartner.SelectedItem as UserInfo).UserGroup == codeUserGroup.User)
                         {
                             Partner _partner = new Partner();
                             _partner.ID = (lstPartner.SelectedItem as UserInfo).ID;
@@ -176,8 +174,8 @@ namespace Valdeto.Mig
                 win_ga.ShowDialog();
 
                 // senderGroup is the form field, not a local variable. The GroupAction dialog is
-                // expected to set it, and Nil means no recipients were chosen in the dialog.
-                if (senderGroup == codeSenderGroup.Nil)
+                // expected to set it, and None means no recipients were chosen in the dialog.
+                if (senderGroup == codeSenderGroup.None)
                 {
                     SetDocVisible(true);
                     toolMain.IsEnabled = true;
@@ -293,22 +291,22 @@ namespace Valdeto.Mig
                 if (_fileKey.Equals("Outbox_RKI"))
                 {
                     _form_id = 1;
-                    _formatMIG = codeFormatMIG.Outbox_RKI;
+                    _formatMIG = codeFormatMIG.RKI;
                 }
                 else if (_fileKey.Equals("Outbox_RND"))
                 {
                     _form_id = 2;
-                    _formatMIG = codeFormatMIG.Outbox_RND;
+                    _formatMIG = codeFormatMIG.RND;
                 }
                 else if (_fileKey.Equals("Outbox_TRF"))
                 {
                     _form_id = 5;
-                    _formatMIG = codeFormatMIG.Outbox_TRF;
+                    _formatMIG = codeFormatMIG.TRF;
                 }
                 else if (_fileKey.Equals("Outbox_NFD"))
                 {
                     _form_id = 3;
-                    _formatMIG = codeFormatMIG.Outbox_NFD;
+                    _formatMIG = codeFormatMIG.NFD;
                 }
                 else
                 {
@@ -324,12 +322,12 @@ namespace Valdeto.Mig
                 if (_fileKey.Contains("Outbox_STAR"))
                 {
                     _form_id = 2;
-                    _formatSTAR = codeFormatSTAR.Outbox_STAR_Session_Register;
+                    _formatSTAR = codeFormatSTAR.STAR;
                 }
                 else if (_fileKey.Contains("Outbox_ZENITH"))
                 {
                     _form_id = 3;
-                    _formatSTAR = codeFormatSTAR.Outbox_ZENITH_Session_Register;
+                    _formatSTAR = codeFormatSTAR.STARZenith;
                 }
                 else
                 {
@@ -343,7 +341,7 @@ namespace Valdeto.Mig
                 if (_fileKey.Contains("Outbox"))
                 {
                     _form_id = 7;
-                    _formatSSP = codeFormatSSP.Outbox_SSP_Reference_Outgoing;
+                    _formatSSP = codeFormatSSP.SSP;
                 }
                 else
                 {
@@ -352,17 +350,17 @@ namespace Valdeto.Mig
                     return;
                 }
             }
-            else if (_mode == codeMode.INFORM)
+            else if (_mode == codeMode.INFO)
             {
                 _form_id = 1;
-                _formatINFO = codeFormatINFO.Outbox_INFORM_Session_Register;
+                _formatINFO = codeFormatINFO.INFO;
             }
 
             // A single recipient whose company is "ПАРТАД" and whose name is "Сотрудник ПАРТАД" is
             // refused for every MIG format except Outbox_NFD, so the user must pick a named
             // employee instead.
             if ((_listPartner.Count == 1) && (_listPartner[0] != null) && (_listPartner[0].Company == "ПАРТАД") && (_listPartner[0].Fio == "Сотрудник ПАРТАД") && (_mode == codeMode.MIG) &&
-                (_formatMIG != codeFormatMIG.Outbox_NFD))
+                (_formatMIG != codeFormatMIG.NFD))
             {
                 SetDocVisible(true);
                 toolMain.IsEnabled = true;
@@ -373,15 +371,15 @@ namespace Valdeto.Mig
 
             // Sending an Outbox_NFD document to one ПАРТАД recipient requires a theme. The theme
             // dialog opens only when the partner name is non-empty, and an empty name forces
-            // NoThem, which then aborts the send.
+            // None, which then aborts the send.
             if ((_listPartner.Count == 1) && (_listPartner[0] != null) && (_listPartner[0].Company == "ПАРТАД") && (_mode == codeMode.MIG) &&
-                (_formatMIG == codeFormatMIG.Outbox_NFD))
+                (_formatMIG == codeFormatMIG.NFD))
             {
                 VarsHelper._partnerName = _listPartner[0].Fio;
 
                 if (VarsHelper._partnerName == string.Empty)
                 {
-                    VarsHelper._themaValdeto = codeThemeValdeto.NoThem;
+                    VarsHelper._themaValdeto = codeThemeValdeto.None;
                 }
                 else
                 {
@@ -390,7 +388,7 @@ namespace Valdeto.Mig
                     win_tp.ShowDialog();
                 }
 
-                if (VarsHelper._themaValdeto == codeThemeValdeto.NoThem)
+                if (VarsHelper._themaValdeto == codeThemeValdeto.None)
                 {
                     SetDocVisible(true);
                     toolMain.IsEnabled = true;
@@ -452,10 +450,10 @@ namespace Valdeto.Mig
             string _szName = "";
             List<Partner> _listPartner = new List<Partner>();
             string _szGroup = "";
-            codeFormatMIG _formatMIG = codeFormatMIG.Inbox_RKI;
-            codeFormatSTAR _formatSTAR = codeFormatSTAR.Inbox_STAR_Session_Register;
-            codeFormatSSP _formatSSP = codeFormatSSP.Inbox_SSP_Reference_Outgoing;
-            codeFormatINFO _formatINFO = codeFormatINFO.Inbox_INFORM_Session_Register;
+            codeFormatMIG _formatMIG = codeFormatMIG.None;
+            codeFormatSTAR _formatSTAR = codeFormatSTAR.None;
+            codeFormatSSP _formatSSP = codeFormatSSP.None;
+            codeFormatINFO _formatINFO = codeFormatINFO.None;
 
             SetVerifyAllCollapse();
 
@@ -466,7 +464,7 @@ namespace Valdeto.Mig
                 return;
             }
 
-            if (_mode == codeMode.INFORM)
+            if (_mode == codeMode.INFO)
             {
                 if (VarsHelper._client != null)
                 {
@@ -531,7 +529,7 @@ namespace Valdeto.Mig
                 // Unattended sends to a group always target all members, because there is no
                 // dialog to choose. This also overwrites the shared form field, which a later
                 // interactive send will read.
-                senderGroup = codeSenderGroup.AllMembers;
+                senderGroup = codeSenderGroup.Many;
 
                 foreach (DataRow row in _groupCert.Tables[_groupTableName].Rows)
                 {
@@ -600,22 +598,22 @@ namespace Valdeto.Mig
                 if (_userFile.Format == codeFormat.RKI)
                 {
                     _form_id = 1;
-                    _formatMIG = codeFormatMIG.Outbox_RKI;
+                    _formatMIG = codeFormatMIG.RKI;
                 }
                 else if (_userFile.Format == codeFormat.RND)
                 {
                     _form_id = 2;
-                    _formatMIG = codeFormatMIG.Outbox_RND;
+                    _formatMIG = codeFormatMIG.RND;
                 }
                 else if (_userFile.Format == codeFormat.TRF)
                 {
                     _form_id = 5;
-                    _formatMIG = codeFormatMIG.Outbox_TRF;
+                    _formatMIG = codeFormatMIG.TRF;
                 }
                 else if (_userFile.Format == codeFormat.NFD)
                 {
                     _form_id = 3;
-                    _formatMIG = codeFormatMIG.Outbox_NFD;
+                    _formatMIG = codeFormatMIG.NFD;
                 }
                 else
                 {
@@ -629,23 +627,23 @@ namespace Valdeto.Mig
                 if (_userFile.Format == codeFormat.STAR)
                 {
                     _form_id = 2;
-                    _formatSTAR = codeFormatSTAR.Outbox_STAR_Session_Register;
+                    _formatSTAR = codeFormatSTAR.STAR;
                 }
-                else if (_userFile.Format == codeFormat.ZENITH)
+                else if (_userFile.Format == codeFormat.STARZenith)
                 {
                     _form_id = 3;
-                    _formatSTAR = codeFormatSTAR.Outbox_ZENITH_Session_Register;
+                    _formatSTAR = codeFormatSTAR.STARZenith;
                 }
             }
             else if (_mode == codeMode.SSP)
             {
                 _form_id = 7;
-                _formatSSP = codeFormatSSP.Outbox_SSP_Reference_Outgoing;
+                _formatSSP = codeFormatSSP.SSP;
             }
-            else if (_mode == codeMode.INFORM)
+            else if (_mode == codeMode.INFO)
             {
                 _form_id = 1;
-                _formatINFO = codeFormatINFO.Outbox_INFORM_Session_Register;
+                _formatINFO = codeFormatINFO.INFO;
             }
 
             SetStatusText("");

@@ -11,7 +11,6 @@ using Microsoft.Win32;
 using Valdeto.Mig.Model;
 using Valdeto.Mig.Enums;
 using Valdeto.Mig.Utilites;
-using Valdeto.Mig.Enums.Helpers;
 using System.Reflection;
 using System.Windows.Media.Animation;
 using System.Security.Cryptography.X509Certificates;
@@ -342,7 +341,7 @@ namespace Valdeto.Mig {
                 _note = string.Empty;
                 // This returns the stored server path and, through _file_server_zip, a second
                 // path. Both are recorded in step 3.
-                _file_server = SendDataToServer(_xml, _id, _date_create, VarsHelper._clientX509.SerialNumber, codeFormat.FcsmTM, codeDocType.FТУД_1_2, out _note, out _file_server_zip);
+                _file_server = SendDataToServer(_xml, _id, _date_create, VarsHelper._clientX509.SerialNumber, codeFormat.FCSM, codeDocType.TechMessage, out _note, out _file_server_zip);
 
                 LogHelper.addLog(MethodInfo.GetCurrentMethod().Name, "Файл [FcsmTM] = " + _file_server);
             }

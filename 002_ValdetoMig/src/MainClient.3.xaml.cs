@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using Valdeto.Mig.Model;
-using RCS.CommonFiles;
 
 namespace Valdeto.Mig
 {

@@ -523,7 +523,7 @@ namespace Valdeto.Mig
             // The TextBox that opened the context menu is found through MenuItem, then
             // ContextMenu, then Popup and its PlacementTarget. A null anywhere along that chain
             // throws.
-            Control uie = (((((sender as MenuItem).Parent as ContextMenu).Parent) as Popup).PlacementTarget as Control);
+            System.Windows.Controls.Control uie = (((((sender as MenuItem).Parent as ContextMenu).Parent) as Popup).PlacementTarget as System.Windows.Controls.Control);
             if (uie != null && uie is TextBox) (uie as TextBox).Text = "";
         }
 

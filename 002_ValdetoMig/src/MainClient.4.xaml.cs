@@ -10,9 +10,7 @@ using System.Windows;
 using System.Xml;
 using Microsoft.Win32;
 using Ionic.Zip;
-using Designer.UI;
 using System.ServiceModel;
-using CryptoPro.Sharpei.ServiceModel;
 using System.Xml.Serialization;
 using System.Security.Cryptography.X509Certificates;
 using System.ServiceModel.Description;
@@ -22,18 +20,13 @@ using System.Security.Cryptography.Pkcs;
 using System.Security.AccessControl;
 using System.Windows.Threading;
 using System.ServiceModel.Channels;
-using AnketaCommon;
 using System.Data.SqlClient;
 using System.Data;
 using System.Net.Mail;
-using Valdeto.Mig.Interops;
 using Valdeto.Mig.Utilites;
-using Valdeto.Mig.Ris;
 
 using Valdeto.Mig.Model;
 using Valdeto.Mig.Enums;
-using Valdeto.Mig.UserUrlStrings;
-using Valdeto.Mig.PathDatas;
 
 namespace Valdeto.Mig
 {
@@ -171,7 +164,7 @@ namespace Valdeto.Mig
 
             if (_action)
             {
-                // The master form folder is chosen by mode and sub-format. DISCISE and unmatched
+                // The master form folder is chosen by mode and sub-format. FCSM and unmatched
                 // sub-formats leave it empty, so the paths skip that folder level.
                 if (_mode == codeMode.MIG)
                 {
@@ -183,11 +176,11 @@ namespace Valdeto.Mig
                     {
                         _masterFormID = UserSettings.Default.ConfigList[VarsHelper._clientID].RND;
                     }
-                    else if (_formatMig == codeFormatMIG.TransferMessage)
+                    else if (_formatMig == codeFormatMIG.TRF)
                     {
                         _masterFormID = UserSettings.Default.ConfigList[VarsHelper._clientID].TRF;
                     }
-                    else if (_formatMig == codeFormatMIG.SignedMessage)
+                    else if (_formatMig == codeFormatMIG.NFD)
                     {
                         _masterFormID = UserSettings.Default.ConfigList[VarsHelper._clientID].NFD;
                     }
@@ -198,7 +191,7 @@ namespace Valdeto.Mig
                     {
                         _masterFormID = UserSettings.Default.ConfigList[VarsHelper._clientID].STAR;
                     }
-                    else if (_formatStar == codeFormatSTAR.ZENITH)
+                    else if (_formatStar == codeFormatSTAR.STARZenith)
                     {
                         _masterFormID = UserSettings.Default.ConfigList[VarsHelper._clientID].STARZenith;
                     }
@@ -295,13 +288,13 @@ namespace Valdeto.Mig
                         _formatFull = "RND";
                         _formatShort = "РНД";
                     }
-                    else if (_formatMig == codeFormatMIG.TransferMessage)
+                    else if (_formatMig == codeFormatMIG.TRF)
                     {
                         _formatDoc = codeFormat.TRF;
                         _formatFull = "TRF";
                         _formatShort = "ППР";
                     }
-                    else if (_formatMig == codeFormatMIG.SignedMessage)
+                    else if (_formatMig == codeFormatMIG.NFD)
                     {
                         _formatDoc = codeFormat.NFD;
                         _formatFull = "NFD";
@@ -318,9 +311,9 @@ namespace Valdeto.Mig
                         _formatFull = "STAR";
                         _formatShort = "СТАР";
                     }
-                    else if (_formatStar == codeFormatSTAR.ZENITH)
+                    else if (_formatStar == codeFormatSTAR.STARZenith)
                     {
-                        _formatDoc = codeFormat.ZENITH;
+                        _formatDoc = codeFormat.STARZenith;
                         _formatFull = "ZENITH";
                         _formatShort = "ЗЕНИТ";
                     }
@@ -337,7 +330,7 @@ namespace Valdeto.Mig
                     _formatFull = "INFO";
                     _formatShort = "ИНФО";
                 }
-                else if (_mode == codeMode.DISCISE)
+                else if (_mode == codeMode.FCSM)
                 {
                     _formatDoc = codeFormat.FCSM;
                     _formatFull = "FCSM";
@@ -379,7 +372,7 @@ namespace Valdeto.Mig
 
                 // Schema formats accept only ".xml", or ".sign.xml" when already signed.
                 if ((_formatDoc == codeFormat.RKI) || (_formatDoc == codeFormat.RND) || (_formatDoc == codeFormat.TRF) ||
-                    (_formatDoc == codeFormat.SSP) || (_formatDoc == codeFormat.STAR) || (_formatDoc == codeFormat.ZENITH) ||
+                    (_formatDoc == codeFormat.SSP) || (_formatDoc == codeFormat.STAR) || (_formatDoc == codeFormat.STARZenith) ||
                     (_formatDoc == codeFormat.INFO))
                 {
                     if (_codeSign == codeSign.None)
@@ -1084,7 +1077,7 @@ namespace Valdeto.Mig
                 {
                     _docIdBefore = MaxId("MaxIdINFO");
                 }
-                else if (_mode == codeMode.DISCISE)
+                else if (_mode == codeMode.FCSM)
                 {
                     _docIdBefore = MaxId("MaxIdFCSM");
                 }
@@ -1093,7 +1086,7 @@ namespace Valdeto.Mig
                 // the insert. Other modes do not block.
                 if (_groupID > 0)
                 {
-                    if (_senderGroup == codeSenderGroup.OneFromGroup)
+                    if (_senderGroup == codeSenderGroup.One)
                     {
                         if (_mode == codeMode.MIG)
                         {
@@ -1138,9 +1131,9 @@ namespace Valdeto.Mig
 
                 long _length3 = _contentEncrypt_content.Length;
 
-                // Only OneFromGroup stores the group ID on the record. AllFromGroup and None store
+                // Only One stores the group ID on the record. Many and None store
                 // 0 and are recorded per partner.
-                if (_senderGroup == codeSenderGroup.OneFromGroup)
+                if (_senderGroup == codeSenderGroup.One)
                 {
                     _senderGroupID = _groupID;
                 }
@@ -1149,7 +1142,7 @@ namespace Valdeto.Mig
                     _senderGroupID = 0;
                 }
 
-                if (_mode != codeMode.DISCISE)
+                if (_mode != codeMode.FCSM)
                 {
                     // One pass per partner. When the sender is a group (_senderGroupID > 0), the
                     // loop breaks after the first pass. The group then gets a single database
@@ -1160,11 +1153,11 @@ namespace Valdeto.Mig
                         NoticeInfo _notice = new NoticeInfo();
                         NoticeDocInfo _noticeDoc = new NoticeDocInfo();
                         // The notice says "да" (group send) only for a non-zero sender group
-                        // outside the None and AllFromGroup cases.
+                        // outside the None and Many cases.
                         switch (_senderGroup)
                         {
                             case codeSenderGroup.None:
-                            case codeSenderGroup.AllFromGroup:
+                            case codeSenderGroup.Many:
                                 {
                                     _noticeDoc.Group = "нет";
                                     break;
@@ -1213,12 +1206,12 @@ namespace Valdeto.Mig
                         _fileSign_content = CommonHelper.GetNormOneQuotes(_fileSign_content);
 
                         // The theme is passed on only for a direct MIG signed message to a single
-                        // partner whose company is ПАРТАД. Every other case resets it to Null
+                        // partner whose company is ПАРТАД. Every other case resets it to None
                         // before the insert.
                         if (_partnerID == 0 || _senderGroupID > 0 || 
-                            _mode != codeMode.MIG || (_formatMig != codeFormatMIG.SignedMessage) || _partner.Company != "ПАРТАД")
+                            _mode != codeMode.MIG || (_formatMig != codeFormatMIG.NFD) || _partner.Company != "ПАРТАД")
                         {
-                            _themeValdeto = codeThemeValdeto.Null;
+                            _themeValdeto = codeThemeValdeto.None;
                         }
 
                         if (_mode == codeMode.MIG)
@@ -1245,7 +1238,7 @@ namespace Valdeto.Mig
                         {
                             InsertDocument("InsertDocumentSSP",
                                 _partnerID, _x509, _senderGroupID, _formID, _name, dateTime, _length1, _length2, _length3,
-                                s, _file_content, _fileSign_content, _form, _sign, codeThemeValdeto.Null, _fileDate, _sha256);
+                                s, _file_content, _fileSign_content, _form, _sign, codeThemeValdeto.None, _fileDate, _sha256);
 
                             _docId = DocId("DocIdSSP", _partnerID, _senderGroupID, _formID, _name, _file_content);
                         }
@@ -1253,7 +1246,7 @@ namespace Valdeto.Mig
                         {
                             InsertDocument("InsertDocumentINFO",
                                 _partnerID, _x509, _senderGroupID, _formID, _name, dateTime, _length1, _length2, _length3,
-                                s, _file_content, _fileSign_content, _form, _sign, codeThemeValdeto.Null, _fileDate, _sha256);
+                                s, _file_content, _fileSign_content, _form, _sign, codeThemeValdeto.None, _fileDate, _sha256);
 
                             _docId = DocId("DocIdINFO", _partnerID, _senderGroupID, _formID, _name, _file_content);
                         }
@@ -1268,15 +1261,15 @@ namespace Valdeto.Mig
                         if ((_docId >= 0) && (_docIdBefore < _docId))
                         {
                             // Number format is "<new ID minus previous max>/<year of server
-                            // time>/<short form name>". In DISCISE mode _formatShort stays empty,
+                            // time>/<short form name>". In FCSM mode _formatShort stays empty,
                             // so the number ends in "/".
                             string _numberDoc = Convert.ToString(_docId - _docIdBefore) + "/" + dateTime.Year + "/" + _formatShort;
 
                             string _documentForResponse = Path.GetExtension(s);
 
-                            string inn = TrustHelper.GetValueFromSubjectX509(VarsHelper._clientX509.Subject, TrustHelper.Subject.INN);
-                            string org = TrustHelper.GetValueFromSubjectX509(VarsHelper._clientX509.Subject, TrustHelper.Subject.Organization);
-                            string user = TrustHelper.GetValueFromSubjectX509(VarsHelper._clientX509.Subject, TrustHelper.Subject.Common);
+                            string inn = TrustHelper.GetValueFromSubjectX509(VarsHelper._clientX509.Subject, TrustHelper.Subject.ИНН);
+                            string org = TrustHelper.GetValueFromSubjectX509(VarsHelper._clientX509.Subject, TrustHelper.Subject.O);
+                            string user = TrustHelper.GetValueFromSubjectX509(VarsHelper._clientX509.Subject, TrustHelper.Subject.CN);
 
                             // For this organisation a plain copy, the signature and the sender
                             // certificate are also written to a dated per-user network folder. Any
@@ -1447,7 +1440,7 @@ namespace Valdeto.Mig
                             if (!SendTechReport(_robot, _mode, _formatMig, _formatStar, _formatSsp, _formatInfo,
                                 _pathServices, _pathFio, _senderGroupID, _fileFullPath, _length1,
                                 _fileDate, _sha256,
-                                _docId, out _timeUpload, _numberDoc, 1, codeSender.File, string.Empty, _partner.ID, _partner.CompanyID, _listPartner, _senderGroup))
+                                _docId, out _timeUpload, _numberDoc, 1, codeSender.User, string.Empty, _partner.ID, _partner.CompanyID, _listPartner, _senderGroup))
                             {
                                 FileAction(
                                     _robot, _mode, _formatDoc, _formatFull, _groupID, GetOnePartnerID(_listPartner), _isCorrespondence, false, null,
@@ -1511,7 +1504,7 @@ namespace Valdeto.Mig
                     _pathUnworkService, _fileFullPath, codeTypeFiles.OutboxSend, false);
             }
 
-            // Counters exist only for MIG, STAR and SSP, so INFO and DISCISE results change no
+            // Counters exist only for MIG, STAR and SSP, so INFO and FCSM results change no
             // counter. Dispatcher.Invoke is needed because this method runs on a BackgroundWorker
             // thread, while the labels belong to the UI thread.
             if (_action)

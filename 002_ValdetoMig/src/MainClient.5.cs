@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using Valdeto.Mig.Control;
-using Valdeto.Mig.View;
 using WinForms = System.Windows.Forms;
 
 namespace Valdeto.Mig {

@@ -157,7 +157,7 @@ namespace Valdeto.Mig
                             // sending to a group with at least one partner; otherwise a single
                             // recipient from the explicit recipient IDs is written. An empty
                             // partner list falls back to the single recipient.
-                            if ((_groupID > 0) && (_senderGroup == codeSenderGroup.Client) && (_listPartner.Count > 0))
+                            if ((_groupID > 0) && (_senderGroup == codeSenderGroup.One) && (_listPartner.Count > 0))
                             {
                                 foreach (Partner part in _listPartner)
                                 {
@@ -384,7 +384,7 @@ namespace Valdeto.Mig
 
             string szPath = "";
             // The company is normalized before use so it can be part of a folder name.
-            szCompany = CommonHelper.GetCompanyNorm(szCompany);
+            szCompany = GetCompanyNorm(szCompany);
 
             if (VarsHelper._clientID == 0) { return ""; }
 
@@ -471,6 +471,11 @@ namespace Valdeto.Mig
             }
 
             return true;
+        }
+
+        public struct structPath {
+            public string Key;
+            public string Value;
         }
 
         private void FillPath(XmlNode node, string sPath)

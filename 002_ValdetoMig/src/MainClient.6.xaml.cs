@@ -177,11 +177,6 @@ namespace Valdeto.Mig {
             SettingsManager.Settings.ParamValue = sourceList.ToJson();
         }
 
-        public struct structPath {
-            public string Key;
-            public string Value;
-        }
-
         /// <summary>
         /// Clears every checkbox in migPartner except the sender, which is excluded by Name.
         /// Children that are not CheckBox are ignored.

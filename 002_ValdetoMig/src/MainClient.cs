@@ -12,7 +12,6 @@ using Valdeto.Mig.Control;
 using Valdeto.Mig.Enums;
 using Valdeto.Mig.Model;
 using Valdeto.Mig.Utilites;
-using Valdeto.Mig.View;
 
 namespace Valdeto.Mig
 {

@@ -20,9 +20,7 @@ using System.Xml.XPath;
 using Ionic.Zip;
 using Valdeto.Mig.Model;
 using Valdeto.Mig.Utilites;
-using Valdeto.Mig.View;
 using Valdeto.Mig.Enums;
-using Valdeto.Mig.Report;
 using System.Xml.Schema;
 
 namespace Valdeto.Mig
@@ -62,7 +60,7 @@ namespace Valdeto.Mig
                                         Name = CommonHelper.ToString(row.Field<Object>("szFio")),
                                         Company = CommonHelper.ToString(row.Field<Object>("szCompany")),
                                         Email = CommonHelper.ToString(row.Field<Object>("szNoticeEmail")),
-                                        UserGroup = codeUserGroup.UserPartner,
+                                        UserGroup = codeUserGroup.User,
                                         RawDoc = 0,
                                         RawTech = 0,
                                         RawDocTech = 0
@@ -96,7 +94,7 @@ namespace Valdeto.Mig
                                     {
                                         ID = CommonHelper.ToInt32(row.Field<Object>("SN_Group")),
                                         Name = CommonHelper.ToString(row.Field<Object>("szName")),
-                                        UserGroup = codeUserGroup.ExtUser,
+                                        UserGroup = codeUserGroup.Group,
                                         RawDoc = 0,
                                         RawTech = 0,
                                         RawDocTech = 0
@@ -128,7 +126,7 @@ namespace Valdeto.Mig
                                     {
                                         ID = CommonHelper.ToInt32(row.Field<Object>("SN_Group")),
                                         Name = CommonHelper.ToString(row.Field<Object>("szName")),
-                                        UserGroup = codeUserGroup.ExtUser,
+                                        UserGroup = codeUserGroup.Group,
                                         RawDoc = 0,
                                         RawTech = 0,
                                         RawDocTech = 0

@@ -7,7 +7,6 @@ using System.Reflection;
 using System.Windows.Threading;
 using System.Data;
 
-using Valdeto.Mig.Properties;
 using Valdeto.Mig.Utilites;
 using Valdeto.Mig.Enums;
 using Valdeto.Mig.Model;

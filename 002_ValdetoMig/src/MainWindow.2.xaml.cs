@@ -31,7 +31,7 @@ namespace Valdeto.Mig
             }
             if (!_autoMode.HasFlag(_mainMode)) _autoMode |= _mainMode;
             //обнуляем переменные
-            AutoZero(codeMode.И);
+            AutoZero(codeMode.MIG);
             //СТАРТ робота
             RobotStart(false);
             //обновляем доступность
@@ -44,7 +44,7 @@ namespace Valdeto.Mig
             //статус очистить
             SetStatusText("");
             //останавливаем при необходиммости отдельных ботов
-            RobotStop(codeMode.И);
+            RobotStop(codeMode.MIG);
             //обновляем доступность
             RefreshEnabled();
             //запускаем таймер
@@ -70,7 +70,7 @@ namespace Valdeto.Mig
             }
             if (!_autoMode.HasFlag(_mainMode)) _autoMode |= _mainMode;
             //обнуляем переменные
-            AutoZero(codeMode.С);
+            AutoZero(codeMode.STAR);
             //СТАРТ робота
             RobotStart(false);
             //обновляем доступность
@@ -83,7 +83,7 @@ namespace Valdeto.Mig
             //статус очистить
             SetStatusText("");
             //останавливаем при необходиммости отдельных ботов
-            RobotStop(codeMode.С);
+            RobotStop(codeMode.STAR);
             //обновляем доступность
             RefreshEnabled();
             //запускаем таймер
@@ -109,7 +109,7 @@ namespace Valdeto.Mig
             }
             if (!_autoMode.HasFlag(_mainMode)) _autoMode |= _mainMode;
             //обнуляем переменные
-            AutoZero(codeMode.Р);
+            AutoZero(codeMode.SSP);
             //СТАРТ робота
             RobotStart(false);
             //обновляем доступность
@@ -122,7 +122,7 @@ namespace Valdeto.Mig
             //статус очистить
             SetStatusText("");
             //останавливаем при необходиммости отдельных ботов
-            RobotStop(codeMode.Р);
+            RobotStop(codeMode.SSP);
             //обновляем доступность
             RefreshEnabled();
             //запускаем таймер
@@ -148,7 +148,7 @@ namespace Valdeto.Mig
             }
             if (!_autoMode.HasFlag(_mainMode)) _autoMode |= _mainMode;
             //обнуляем переменные
-            AutoZero(codeMode.Ф);
+            AutoZero(codeMode.FCSM);
             //СТАРТ робота
             RobotStart(false);
             //обновляем доступность
@@ -161,7 +161,7 @@ namespace Valdeto.Mig
             //статус очистить
             SetStatusText("");
             //останавливаем при необходиммости отдельных ботов
-            RobotStop(codeMode.Ф);
+            RobotStop(codeMode.FCSM);
             //обновляем доступность
             RefreshEnabled();
             //запускаем таймер

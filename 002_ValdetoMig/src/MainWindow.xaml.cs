@@ -5,14 +5,8 @@ using System.Windows;
 using Valdeto.Mig.Utilites;
 using Valdeto.Mig.Model;
 using System.Windows.Controls;
-using Valdeto.Mig.ServiceWCF;
-using Valdeto.Mig.Controls;
-using Valdeto.Mig.Converters;
 using Microsoft.Win32;
-using Valdeto.Mig.Reports;
 using System.Windows.Input;
-using Valdeto.Mig.Logics;
-using Valdeto.Mig.View;
 using System.Windows.Threading;
 using System.Security.Cryptography.Xml;
 using System.Security.Cryptography.X509Certificates;
@@ -36,9 +30,9 @@ namespace Valdeto.Mig
 
             if (lstMode.SelectedIndex >= 0 && lstMode.SelectedItem is ModeInfo)
             {
-                // MIG_TF and SSP_SSP share one key table. The numbers are not consecutive (1, 2,
+                // MIG and SSP share one key table. The numbers are not consecutive (1, 2,
                 // 5, 7, 3), so a new key needs its own explicit case.
-                if (_mainMode == Enums.codeMode.MIG_TF || _mainMode == Enums.codeMode.SSP_SSP)
+                if (_mainMode == Enums.codeMode.MIG || _mainMode == Enums.codeMode.SSP)
                 {
                     switch ((lstMode.SelectedItem as ModeInfo).Key)
                     {
@@ -49,9 +43,9 @@ namespace Valdeto.Mig
                         case "Inbox_NFD": tmpMode = 3; break;//Notification of Delivery
                     }
                 }
-                else if (_mainMode == Enums.codeMode.STAR_TF)
+                else if (_mainMode == Enums.codeMode.STAR)
                 {
-                    // In STAR_TF the same numbers 2 and 3 stand for other keys than in the table
+                    // In STAR the same numbers 2 and 3 stand for other keys than in the table
                     // above. A code only has meaning together with _mainMode.
                     switch ((lstMode.SelectedItem as ModeInfo).Key)
                     {
@@ -79,7 +73,7 @@ namespace Valdeto.Mig
             int _filterStatus = 0;
             // The filter kind is sent as a number: 0 is none, 1 is date and 2 is status. The fill
             // methods receive this number, not the enum.
-            if (_filterDocIn == Enums.codeFilter.None)
+            if (_filterDocIn == Enums.codeFilter.All)
             {
                 _filter = 0;
             }
@@ -134,20 +128,20 @@ namespace Valdeto.Mig
                 }
             }
 
-            // The first argument of FillUniformDocIn selects the exchange: 0 for MIG_TF and 1 for
-            // SSP_SSP. STAR_TF uses its own method. Any other _mainMode skips loading, and the
+            // The first argument of FillUniformDocIn selects the exchange: 0 for MIG and 1 for
+            // SSP. STAR uses its own method. Any other _mainMode skips loading, and the
             // count stays 0.
             int tmpPageSize = GetPageSize(toolComboDocInPageSize);
 
-            if (_mainMode == Enums.codeMode.MIG_TF)
+            if (_mainMode == Enums.codeMode.MIG)
             {
                 _count = FillUniformDocIn(0, tmpMode, tmpPartnerID, _page, tmpPageSize, _filter, _filterParamStart, _filterParamEnd, _filterStatus);
             }
-            else if (_mainMode == Enums.codeMode.STAR_TF)
+            else if (_mainMode == Enums.codeMode.STAR)
             {
                 _count = FillUniformDocInSTAR(tmpMode, tmpPartnerID, _page, tmpPageSize, _filter, _filterParamStart, _filterParamEnd, _filterStatus);
             }
-            else if (_mainMode == Enums.codeMode.SSP_SSP)
+            else if (_mainMode == Enums.codeMode.SSP)
             {
                 _count = FillUniformDocIn(1, tmpMode, tmpPartnerID, _page, tmpPageSize, _filter, _filterParamStart, _filterParamEnd, _filterStatus);
             }
@@ -187,7 +181,7 @@ namespace Valdeto.Mig
 
             if (lstMode.SelectedIndex >= 0 && lstMode.SelectedItem is ModeInfo)
             {
-                if (_mainMode == Enums.codeMode.MIG_TF || _mainMode == Enums.codeMode.SSP_SSP)
+                if (_mainMode == Enums.codeMode.MIG || _mainMode == Enums.codeMode.SSP)
                 {
                     switch ((lstMode.SelectedItem as ModeInfo).Key)
                     {
@@ -198,7 +192,7 @@ namespace Valdeto.Mig
                         case "Outbox_NFD": tmpMode = 3; break;
                     }
                 }
-                else if (_mainMode == Enums.codeMode.STAR_TF)
+                else if (_mainMode == Enums.codeMode.STAR)
                 {
                     switch ((lstMode.SelectedItem as ModeInfo).Key)
                     {
@@ -237,7 +231,7 @@ namespace Valdeto.Mig
             DateTime? _filterParamStart = null;
             DateTime? _filterParamEnd = null;
             int _filterStatus = 0;
-            if (_filterDocOut == Enums.codeFilter.None)
+            if (_filterDocOut == Enums.codeFilter.All)
             {
                 _filter = 0;
             }
@@ -285,16 +279,16 @@ namespace Valdeto.Mig
 
             int tmpPageSize = GetPageSize(toolComboDocOutPageSize);
 
-            if (_mainMode == Enums.codeMode.MIG_TF)
+            if (_mainMode == Enums.codeMode.MIG)
             {
                 _count = FillUniformDocOut(0, tmpMode, tmpPartnerID, tmpGroupID, _page, tmpPageSize, _filter, _filterParamStart, _filterParamEnd, _filterStatus);
             }
-            else if (_mainMode == Enums.codeMode.STAR_TF)
+            else if (_mainMode == Enums.codeMode.STAR)
             {
                 _count = FillUniformDocOutSTAR(tmpMode, tmpPartnerID, tmpGroupID, _page, tmpPageSize, _filter, _filterParamStart, _filterParamEnd, _filterStatus);
 
             }
-            else if (_mainMode == Enums.codeMode.SSP_SSP)
+            else if (_mainMode == Enums.codeMode.SSP)
             {
                 _count = FillUniformDocOut(1, tmpMode, tmpPartnerID, tmpGroupID, _page, tmpPageSize, _filter, _filterParamStart, _filterParamEnd, _filterStatus);
 
@@ -332,7 +326,7 @@ namespace Valdeto.Mig
             DateTime? _filterParamStart = null;
             DateTime? _filterParamEnd = null;
             int _filterStatus = 0;
-            if (_filterDocFcsm == Enums.codeFilter.None)
+            if (_filterDocFcsm == Enums.codeFilter.All)
             {
                 _filter = 0;
             }
@@ -412,7 +406,7 @@ namespace Valdeto.Mig
         }
 
         /// <summary>
-        /// Printing is allowed only when no automatic run is active: no worker, auto mode Other and
+        /// Printing is allowed only when no automatic run is active: no worker, auto mode None and
         /// the timer stopped. The selected item must be a DocInfo whose number does not contain
         /// "НФД".
         /// </summary>
@@ -421,7 +415,7 @@ namespace Valdeto.Mig
             toolDocInPrint.IsEnabled = false;
 
             if (_workerAuto == null &&
-                _autoMode == Enums.codeMode.Other &&
+                _autoMode == Enums.codeMode.None &&
                 !_timerAuto.IsEnabled &&
                 lstDocIn.SelectedIndex >= 0 &&
                 lstDocIn.SelectedItem is DocInfo &&
@@ -448,7 +442,7 @@ namespace Valdeto.Mig
             }
 
             lstTechIn.BeginInit();
-            if (_mainMode == Enums.codeMode.MIG_TF)
+            if (_mainMode == Enums.codeMode.MIG)
             {
                 // The mode name passed to FillTechIn picks the record source. With _uniformDoc
                 // true and _dsTech loaded, id 0 is passed instead of the selected document's id.
@@ -470,7 +464,7 @@ namespace Valdeto.Mig
                     return;
                 }
             }
-            else if (_mainMode == Enums.codeMode.STAR_TF)
+            else if (_mainMode == Enums.codeMode.STAR)
             {
                 if (VarsHelper._uniformDoc && _dsTech != null)
                 {
@@ -488,7 +482,7 @@ namespace Valdeto.Mig
                     return;
                 }
             }
-            else if (_mainMode == Enums.codeMode.SSP_SSP)
+            else if (_mainMode == Enums.codeMode.SSP)
             {
                 if (VarsHelper._uniformDoc && _dsTech != null)
                 {
@@ -531,7 +525,7 @@ namespace Valdeto.Mig
                 lstTechOut.EndInit();
                 return;
             }
-            if (_mainMode == Enums.codeMode.MIG_TF)
+            if (_mainMode == Enums.codeMode.MIG)
             {
                 if (VarsHelper._uniformDoc && _dsTech != null)
                 {
@@ -549,7 +543,7 @@ namespace Valdeto.Mig
                     return;
                 }
             }
-            else if (_mainMode == Enums.codeMode.STAR_TF)
+            else if (_mainMode == Enums.codeMode.STAR)
             {
                 if (VarsHelper._uniformDoc && _dsTech != null)
                 {
@@ -567,7 +561,7 @@ namespace Valdeto.Mig
                     return;
                 }
             }
-            else if (_mainMode == Enums.codeMode.SSP_SSP)
+            else if (_mainMode == Enums.codeMode.SSP)
             {
                 if (VarsHelper._uniformDoc && _dsTech != null)
                 {

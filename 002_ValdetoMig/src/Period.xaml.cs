@@ -3,7 +3,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using Valdeto.Mig.Logic;
 using Valdeto.Mig.Model;
 
 namespace Valdeto.Mig

@@ -10,7 +10,7 @@ namespace Valdeto.Mig.Utilites
     /// <summary>
     /// Turns models into XML and back. The readers return null on any failure.
     /// </summary>
-    public static class XmlHelper
+    public static partial class XmlHelper
     {
         /// <summary>
         /// Сериализация

@@ -4,8 +4,6 @@ using System.Linq;
 using System.Text;
 using Ionic.Zip;
 using Valdeto.Mig.Model;
-using Valdeto.Mig.Model.Entity;
-using Valdeto.Mig.Model.Entity.Base;
 using System.Reflection;
 
 namespace Valdeto.Mig.Utilites
