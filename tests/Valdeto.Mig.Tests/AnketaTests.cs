@@ -4,7 +4,7 @@ using Valdeto.Anketa.Common;
 using Valdeto.Anketa.Model;
 using Xunit;
 
-namespace Valdeto.Mig.Tests
+namespace Valdeto.Anketa.Tests
 {
   public class AnketaTests
   {
