@@ -214,6 +214,7 @@ namespace Valdeto.Mig
                 tabDocFcsm.Visibility = Visibility.Visible;
                 tabControlDoc.SelectedItem = tabDocFcsm;
 
+                FillFcsmStatus();
                 ShowPageDocFcsm(1);
             }
         }
@@ -982,7 +983,8 @@ namespace Valdeto.Mig
         }
 
         /// <summary>
-        /// Страница пакетов Банка России (ключ "DocFcsm") в _lstDocFcsm.
+        /// Страница пакетов Банка России (ключ "DocFcsm") в _lstDocFcsm. Имя файла - szFileName,
+        /// как в пакетах робота (RefreshFCSM); статус, номера и даты - как в уведомлениях (TechFcsm).
         /// </summary>
         private void FillDocFcsm(int _page, int _pageSize, int _filter, DateTime? _dateStart, DateTime? _dateEnd, int _status)
         {
@@ -1005,9 +1007,52 @@ namespace Valdeto.Mig
                     (from row in ds.Tables[name].AsEnumerable()
                      select new DocFcsmInfo()
                      {
-                         ID = CommonHelper.ToInt32(row.Field<Object>("SN"))
+                         ID = CommonHelper.ToInt32(row.Field<Object>("SN")),
+                         Date = CommonHelper.ToDateTime(GetValue(row, "dDateTime")),
+                         Name = CommonHelper.ToString(GetValue(row, "szName")),
+                         FileName = CommonHelper.ToString(GetValue(row, "szFileName")),
+                         StatusInfo = CommonHelper.ToString(GetValue(row, "szStatus")),
+                         NumberIn = CommonHelper.ToString(GetValue(row, "szNumberIn")),
+                         DateIn = CommonHelper.ToDateTime(GetValue(row, "dDateIn")),
+                         NumberOut = CommonHelper.ToString(GetValue(row, "szNumberOut")),
+                         DateOut = CommonHelper.ToDateTime(GetValue(row, "dDateOut"))
                      }).ToList();
             }
+        }
+
+        /// <summary>
+        /// Статусы пакетов Банка России для фильтра журнала (ключ "FcsmStatus"): "Все" (статус 0),
+        /// затем статусы БД - SN (значение SN_FcsmStatus, его отправляет фильтр) и szStatus.
+        /// Список читается один раз, при первом показе журнала.
+        /// </summary>
+        private void FillFcsmStatus()
+        {
+            if (toolComboDocFcsmShowStatus.Items.Count > 0) return;
+
+            string name = "FcsmStatus";
+            Dictionary<string, object> _parameter = new Dictionary<string, object>();
+            _parameter.Add("UserID", VarsHelper._clientID);
+            SqlRequest _request = new SqlRequest();
+            _request.Request.Add(name, GetSqlParam(_parameter));
+
+            SqlResponse resp = SqlSelect(_request);
+            if (resp == null || resp.Response[name] == null) return;
+
+            DataTable _table = GetTable(resp.Response[name].DataSet, name);
+            if (_table == null) return;
+
+            List<VocabularyType> _list = new List<VocabularyType>();
+            _list.Add(new VocabularyType() { AlternativeID = "0", Title = "Все" });
+            _list.AddRange(
+                from row in _table.AsEnumerable()
+                select new VocabularyType()
+                {
+                    AlternativeID = CommonHelper.ToInt32(GetValue(row, "SN")).ToString(),
+                    Title = CommonHelper.ToString(GetValue(row, "szStatus"))
+                });
+
+            toolComboDocFcsmShowStatus.ItemsSource = _list;
+            toolComboDocFcsmShowStatus.SelectedIndex = 0;
         }
 
         /// <summary>

@@ -12,6 +12,7 @@ using System.Windows.Markup;
 using System.Windows.Media.Imaging;
 using Valdeto.Mig.Enums;
 using Valdeto.Mig.Model;
+using Valdeto.Mig.Utilites;
 
 namespace Valdeto.Mig
 {
@@ -70,12 +71,16 @@ namespace Valdeto.Mig
 
         private void lstDocIn_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            throw new NotImplementedException();
+            SetStatusText("");
+            SetVerifyAllCollapse();
+            SetTimerManual(true);
         }
 
         private void lstDocOut_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            throw new NotImplementedException();
+            SetStatusText("");
+            SetVerifyAllCollapse();
+            SetTimerManual(true);
         }
 
         /// <summary>
@@ -295,9 +300,30 @@ namespace Valdeto.Mig
             throw new NotImplementedException();
         }
 
+        /// <summary>
+        /// Тематики отправки, доступные выбранному сотруднику ПАРТАД (IService.GetThemes по ФИО), -
+        /// в VarsHelper._partnerThemes для окна выбора тематики (DocOutSend). Без контрагента, для
+        /// контрагента не из ПАРТАД и без ответа сервера список пуст.
+        /// </summary>
         private void GetPartnerThemes(UserInfo _user)
         {
-            throw new NotImplementedException();
+            VarsHelper._partnerThemes = new List<codeThemeValdeto>();
+
+            if (_user == null || _user.Company != "ПАРТАД" || string.IsNullOrEmpty(_user.Name) || VarsHelper._client == null) { return; }
+
+            //ошибку вызова показывает и пишет в лог сам клиент (Take), ответ тогда null
+            byte[] _result = VarsHelper._client.Take(this, () =>
+            {
+                return VarsHelper._client.GetThemes(VarsHelper._clientGuid, _user.Name);
+            }, "GetThemes");
+
+            if (_result == null || _result.Length == 0) { return; }
+
+            string _error = string.Empty;
+            List<codeThemeValdeto> _themes = CommonHelper.DecompressAndDeserialize(_result, out _error) as List<codeThemeValdeto>;
+            if (_error.Length > 0) { LogHelper.addLog(System.Reflection.MethodBase.GetCurrentMethod().Name, "Ошибка данных: " + _error); }
+
+            if (_themes != null) { VarsHelper._partnerThemes = _themes; }
         }
 
         private string GetNorm(string _text)
@@ -523,9 +549,39 @@ namespace Valdeto.Mig
             throw new NotImplementedException();
         }
 
+        /// <summary>
+        /// Таймер ручного режима: false - остановить (на время операции), true - начать отсчет
+        /// заново (любое действие пользователя). По истечении интервала без действий журнал
+        /// перечитывается (TimerManual_Tick). Пока работает робот, таймер не запускается.
+        /// </summary>
         private void SetTimerManual(bool _start)
         {
-            throw new NotImplementedException();
+            //таймеры создаются при загрузке окна
+            if (_timerManual == null) { return; }
+
+            _timerManual.Stop();
+
+            if (!_start) { return; }
+
+            //работает робот: выбран хотя бы один канал или ждет следующий запуск
+            if (_autoMode != codeMode.None || _timerAuto.IsEnabled) { return; }
+
+            _timerManual.Start();
+        }
+
+        /// <summary>
+        /// Пользователь не работал с окном интервал таймера: журнал выбранного режима
+        /// перечитывается, как кнопкой "Обновить" (она же запускает таймер снова). Без сеанса, во
+        /// время операции, работы робота канала и не на вкладке документов таймер остается
+        /// остановленным до следующего действия пользователя.
+        /// </summary>
+        private void TimerManual_Tick(object sender, EventArgs e)
+        {
+            _timerManual.Stop();
+
+            if (!toolRefresh.IsEnabled || !tabControlDoc.IsEnabled || tabControlMain.SelectedItem != tabDocs) { return; }
+
+            toolRefresh_Click(toolRefresh, new RoutedEventArgs());
         }
 
         private void SetTimerAuto()
@@ -1072,9 +1128,13 @@ namespace Valdeto.Mig
             throw new NotImplementedException();
         }
 
+        /// <summary>
+        /// Заголовок подменю: щелчок приходит сюда от каждого пункта журналов после его
+        /// обработчика; это действие пользователя - таймер ручного режима начинает отсчет заново.
+        /// </summary>
         private void menuJournal_Click(object sender, RoutedEventArgs e)
         {
-            throw new NotImplementedException();
+            SetTimerManual(true);
         }
 
         private void menuLogClear_Click(object sender, RoutedEventArgs e)
@@ -1092,9 +1152,13 @@ namespace Valdeto.Mig
             throw new NotImplementedException();
         }
 
+        /// <summary>
+        /// Заголовок подменю: щелчок приходит сюда от каждого пункта сервиса (и от пунктов без
+        /// своего обработчика) после его обработчика; таймер ручного режима начинает отсчет заново.
+        /// </summary>
         private void menuService_Click(object sender, RoutedEventArgs e)
         {
-            throw new NotImplementedException();
+            SetTimerManual(true);
         }
 
         private void statusInfo_Click(object sender, RoutedEventArgs e)

@@ -33,6 +33,9 @@ namespace Valdeto.Mig
 
             //таймеры создаются остановленными: запускают их SetTimerManual / SetTimerAuto
             _timerManual = new DispatcherTimer();
+            //ручной режим: журнал перечитывается после 5 минут без действий пользователя
+            _timerManual.Interval = TimeSpan.FromMinutes(5);
+            _timerManual.Tick += new EventHandler(TimerManual_Tick);
             _timerAuto = new DispatcherTimer();
 
             //первый вход: списки контрагентов и групп строятся из данных входа один раз

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Security.Cryptography.X509Certificates;
 using Valdeto.Mig.Enums;
 using Valdeto.Mig.Model;
@@ -50,6 +51,11 @@ namespace Valdeto.Mig.Utilites
         /// Тематика отправки документа сотруднику ПАРТАД
         /// </summary>
         public static codeThemeValdeto _themaValdeto = codeThemeValdeto.None;
+
+        /// <summary>
+        /// Тематики отправки, доступные выбранному сотруднику ПАРТАД (сервер, GetThemes)
+        /// </summary>
+        public static List<codeThemeValdeto> _partnerThemes = new List<codeThemeValdeto>();
 
         /// <summary>
         /// Получатель документа (ФИО)
