@@ -64,6 +64,11 @@ namespace Valdeto.Mig.Async
 			callback?.Invoke(this);
 		}
 
+		public static void End(IAsyncResult result)
+		{
+			End<AsyncResult>(result);
+		}
+
 		protected static TAsyncResult End<TAsyncResult>(IAsyncResult result)
 			where TAsyncResult : AsyncResult
 		{
