@@ -1105,10 +1105,13 @@ namespace Valdeto.Mig
             return _parameter;
         }
 
-        private SqlParam GetSqlParam(Dictionary<string, object> _parameter)
+        /// <summary>
+        /// Набор параметров запроса; _type - выбор (по умолчанию), изменение или добавление данных.
+        /// </summary>
+        private SqlParam GetSqlParam(Dictionary<string, object> _parameter, codeSql _type = codeSql.Select)
         {
             SqlParam _param = new SqlParam();
-            _param.Type = codeSql.Select;
+            _param.Type = _type;
             _param.Parameter = new Dictionary<string, object>(_parameter);
             return _param;
         }
