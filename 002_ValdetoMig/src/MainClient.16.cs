@@ -17,11 +17,11 @@ using Valdeto.Mig.Utilites;
 namespace Valdeto.Mig
 {
     /// <summary>
-    /// Настройки, контрагенты, журналы, протокол, справка.
+    /// Настройки каналов: папки, контрагенты, группы; меню настроек.
     /// </summary>
     public partial class MainClient
     {
-        #region Настройки, контрагенты, журналы, протокол, справка
+        #region Настройки каналов
 
         private void lstModeConfigFCSM_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
@@ -338,119 +338,6 @@ namespace Valdeto.Mig
             throw new NotImplementedException();
         }
 
-        private void menuListPartnerMIG_Click(object sender, RoutedEventArgs e)
-        {
-            throw new NotImplementedException();
-        }
-
-        private void menuListPartnerSSP_Click(object sender, RoutedEventArgs e)
-        {
-            throw new NotImplementedException();
-        }
-
-        private void menuListPartnerSTAR_Click(object sender, RoutedEventArgs e)
-        {
-            throw new NotImplementedException();
-        }
-
-        private void menuJournalDocInMIG_Click(object sender, RoutedEventArgs e)
-        {
-            throw new NotImplementedException();
-        }
-
-        private void menuJournalDocInSSP_Click(object sender, RoutedEventArgs e)
-        {
-            throw new NotImplementedException();
-        }
-
-        private void menuJournalDocInSTAR_Click(object sender, RoutedEventArgs e)
-        {
-            throw new NotImplementedException();
-        }
-
-        private void menuJournalDocOutMIG_Click(object sender, RoutedEventArgs e)
-        {
-            throw new NotImplementedException();
-        }
-
-        private void menuJournalDocOutSSP_Click(object sender, RoutedEventArgs e)
-        {
-            throw new NotImplementedException();
-        }
-
-        private void menuJournalDocOutSTAR_Click(object sender, RoutedEventArgs e)
-        {
-            throw new NotImplementedException();
-        }
-
-        private void menuJournalFcsm_Click(object sender, RoutedEventArgs e)
-        {
-            throw new NotImplementedException();
-        }
-
-        /// <summary>
-        /// Заголовок подменю: щелчок приходит сюда от каждого пункта журналов после его
-        /// обработчика; это действие пользователя - таймер ручного режима начинает отсчет заново.
-        /// </summary>
-        private void menuJournal_Click(object sender, RoutedEventArgs e)
-        {
-            SetTimerManual(true);
-        }
-
-        private void menuLogClear_Click(object sender, RoutedEventArgs e)
-        {
-            throw new NotImplementedException();
-        }
-
-        private void menuLogSave_Click(object sender, RoutedEventArgs e)
-        {
-            throw new NotImplementedException();
-        }
-
-        private void menuLogShow_Click(object sender, RoutedEventArgs e)
-        {
-            throw new NotImplementedException();
-        }
-
-        /// <summary>
-        /// Заголовок подменю: щелчок приходит сюда от каждого пункта сервиса (и от пунктов без
-        /// своего обработчика) после его обработчика; таймер ручного режима начинает отсчет заново.
-        /// </summary>
-        private void menuService_Click(object sender, RoutedEventArgs e)
-        {
-            SetTimerManual(true);
-        }
-
-        private void statusInfo_Click(object sender, RoutedEventArgs e)
-        {
-            throw new NotImplementedException();
-        }
-
-        private void toolVisual_Click(object sender, RoutedEventArgs e)
-        {
-            throw new NotImplementedException();
-        }
-
-        private void toolVisualClose_Click(object sender, RoutedEventArgs e)
-        {
-            throw new NotImplementedException();
-        }
-
-        private void menuExit_Click(object sender, RoutedEventArgs e)
-        {
-            Close();
-        }
-
-
-        private DataSet GetDocIn(int _ssp, string _name, int _modeID, int _partnerID, int _page, int _pageSize, int _filter, DateTime? _dateStart, DateTime? _dateEnd, int _status)
-        {
-            throw new NotImplementedException();
-        }
-
-        private DataSet GetDocInSTAR(string _name, int _modeID, int _partnerID, int _page, int _pageSize, int _filter, DateTime? _dateStart, DateTime? _dateEnd, int _status)
-        {
-            throw new NotImplementedException();
-        }
         #endregion
     }
 }
