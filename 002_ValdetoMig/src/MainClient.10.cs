@@ -1125,7 +1125,8 @@ namespace Valdeto.Mig
         {
             if (VarsHelper._client == null) return null;
 
-            SqlResponse _response = VarsHelper._client.SqlExecute(this, _request);
+            //пока робот включен, ошибка только в лог: сообщение не останавливает обработку
+            SqlResponse _response = VarsHelper._client.SqlExecute(_autoMode == codeMode.None && _workerAuto == null ? this : null, _request);
             if (_response == null) return null;
 
             //ошибка ответа уже записана в лог клиентом сервера

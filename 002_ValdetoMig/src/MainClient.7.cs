@@ -600,6 +600,8 @@ namespace Valdeto.Mig {
         AutoInGoodSTAR, AutoOutGoodSTAR, AutoTechGoodSTAR, AutoInBadSTAR, AutoOutBadSTAR, AutoTechBadSTAR);
       SetRobotPanel(AutoMIG, "МИГ", _progressBarMIG, AutoInDraftMIG, AutoOutDraftMIG, AutoTechDraftMIG,
         AutoInGoodMIG, AutoOutGoodMIG, AutoTechGoodMIG, AutoInBadMIG, AutoOutBadMIG, AutoTechBadMIG);
+      foreach(var auto in new[] { AutoFCSM, AutoSSP, AutoSTAR, AutoMIG })
+        statusMain.Items.Add(auto);
       // Текст состояния - последним: он занимает оставшееся место
       statusMain.Items.Add(new StatusBarItem { Content = labStatus });
     }

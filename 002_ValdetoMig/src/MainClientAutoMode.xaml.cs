@@ -481,6 +481,7 @@ namespace Valdeto.Mig
 
                 SetStatusText("Обработка завершена ...");
                 SetDocVisible(true);
+                gridHeader.IsEnabled = true;
                 SetTimerManual(true);
             }
 
