@@ -174,6 +174,40 @@ namespace Valdeto.Mig
             }
         }
 
+        /// <summary>
+        /// Виды документов для запроса проверки (ключ "NotaryType"): SN - код вида (значение
+        /// cbType, атрибут kind запроса), szName - наименование. Список читается один раз, при
+        /// первом переходе на вкладку.
+        /// </summary>
+        private void FillNotaryType()
+        {
+            if (cbType.Items.Count > 0) return;
+
+            string name = "NotaryType";
+            Dictionary<string, object> _parameter = new Dictionary<string, object>();
+            _parameter.Add("UserID", VarsHelper._clientID);
+            SqlRequest _request = new SqlRequest();
+            _request.Request.Add(name, GetSqlParam(_parameter));
+
+            SqlResponse resp = SqlSelect(_request);
+            if (resp == null || resp.Response[name] == null) return;
+
+            DataTable _table = GetTable(resp.Response[name].DataSet, name);
+            if (_table == null) return;
+
+            List<VocabularyType> _list = new List<VocabularyType>();
+            foreach (DataRow row in _table.Rows)
+            {
+                _list.Add(new VocabularyType()
+                {
+                    AlternativeID = CommonHelper.ToInt32(GetValue(row, "SN")).ToString(),
+                    Title = CommonHelper.ToString(GetValue(row, "szName"))
+                });
+            }
+
+            cbType.ItemsSource = _list;
+        }
+
         #endregion
 
         #region Подпись и шифрование

@@ -505,6 +505,7 @@ namespace Valdeto.Mig {
             toolMain.Visibility = Visibility.Collapsed;
             txtPath.Text = "Проверка нотариальных доверенностей";
 
+            FillNotaryType();
             ClearNotaryValue();
             SetNotaryResultUnvisible();
 

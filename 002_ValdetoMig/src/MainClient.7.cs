@@ -527,6 +527,8 @@ namespace Valdeto.Mig {
 
       // Сведения о доверенности
       cbType.Width = 250;
+      cbType.DisplayMemberPath = "Title";
+      cbType.SelectedValuePath = "AlternativeID";
       pickerDate.Width = 150;
       SetGroup(gbDoc, "Документ", CreateForm(new[] { "Вид документа:", "Дата:", "Номер в реестре:" }, cbType, pickerDate, txtReestr));
       SetGroup(gbNotarius, "Нотариус", CreateForm(new[] { "Фамилия:", "Имя:", "Отчество:" }, txtNotariusF, txtNotariusN, txtNotariusO));
