@@ -1,4 +1,6 @@
+using System.IO;
 using System.Windows;
+using Microsoft.Win32;
 
 namespace Valdeto.Mig
 {
@@ -10,6 +12,35 @@ namespace Valdeto.Mig
         public FcsmFile2018()
         {
             InitializeComponent();
+        }
+
+        private void Browse_Click(object sender, RoutedEventArgs e)
+        {
+            OpenFileDialog _dlg = new OpenFileDialog();
+            _dlg.Filter = "Отчет (*.xtdd, *.zip)|*.xtdd;*.zip";
+            _dlg.RestoreDirectory = true;
+            if (_dlg.ShowDialog(this) == true)
+            {
+                txtFile.Text = _dlg.FileName;
+            }
+        }
+
+        private void Select_Click(object sender, RoutedEventArgs e)
+        {
+            if (txtFile.Text.Length == 0 || !File.Exists(txtFile.Text))
+            {
+                MessageBox.Show("Не выбран файл отчета ...");
+                return;
+            }
+            // Вызывающий читает путь после закрытия окна
+            if (Owner is MainClient _owner) { _owner._fcsmReport = txtFile.Text; }
+            Close();
+        }
+
+        private void Cancel_Click(object sender, RoutedEventArgs e)
+        {
+            if (Owner is MainClient _owner) { _owner._fcsmReport = string.Empty; }
+            Close();
         }
     }
 }
