@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Runtime.Serialization;
 using Valdeto.Mig.Common;
 using Valdeto.Mig.Enums;
 
@@ -482,6 +484,26 @@ namespace Valdeto.Mig.Model
                 {
                     _outboxInit = value;
                     OnPropertyChanged("OutboxInit");
+                }
+            }
+        }
+
+        [OptionalField]
+        private Dictionary<string, string> _paths = new Dictionary<string, string>();
+        /// <summary>
+        /// Папки форматов по этапам, выбранные на вкладках настройки папок: ключ - формат и папка
+        /// этапа, как в образце настройки папок (например, "rki/init_out"), значение - путь; в
+        /// настройках, сохраненных без этого поля, - null
+        /// </summary>
+        public Dictionary<string, string> Paths
+        {
+            get { return _paths; }
+            set
+            {
+                if (_paths != value)
+                {
+                    _paths = value;
+                    OnPropertyChanged("Paths");
                 }
             }
         }

@@ -40,5 +40,39 @@ namespace Valdeto.Mig.Model
                 }
             }
         }
+
+        private string _name = string.Empty;
+        /// <summary>
+        /// Название группы
+        /// </summary>
+        public string Name
+        {
+            get { return _name; }
+            set
+            {
+                if (_name != value)
+                {
+                    _name = value;
+                    OnPropertyChanged("Name");
+                }
+            }
+        }
+
+        private bool _select;
+        /// <summary>
+        /// Отметка: группа в списке пользователя
+        /// </summary>
+        public bool Select
+        {
+            get { return _select; }
+            set
+            {
+                if (_select != value)
+                {
+                    _select = value;
+                    OnPropertyChanged("Select");
+                }
+            }
+        }
     }
 }
