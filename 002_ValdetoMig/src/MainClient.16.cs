@@ -100,7 +100,6 @@ namespace Valdeto.Mig
         //Сохранить настройки
         private void menuSetupSave_Click(object sender, RoutedEventArgs e)
         {
-            InitConfig();
             UserSettings.Default.Save();
             SetStatusText("Настройки сохранены ...");
         }
