@@ -13,12 +13,18 @@ namespace Valdeto.Mig
         {
             InitializeComponent();
 
-            String appDir = AppDomain.CurrentDomain.BaseDirectory;
-            // Removing the build-output folder makes a run from the project's bin\Debug or
-            // bin\Release folder find the Help folder in the project directory, the same layout as
-            // beside an installed executable.
-            appDir = appDir.Replace(@"bin\Debug\", "").Replace(@"bin\Release\", "");
-            string pathHelp = appDir + @"Help\History.rtf";
+            LoadHistory(richHistory);
+        }
+
+        /// <summary>
+        /// Загрузка Help\History.rtf в поле (и для окна «О программе»); без файла поле остается
+        /// пустым.
+        /// </summary>
+        internal static void LoadHistory(RichTextBox _rich)
+        {
+            // The Help folder is copied beside the executable, both by the build and by the
+            // installation, so it is looked for there.
+            string pathHelp = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Help", "History.rtf");
 
             // With no file, the window opens empty.
             if (System.IO.File.Exists(pathHelp))
@@ -27,7 +33,7 @@ namespace Valdeto.Mig
                 {
                     // Loading through the empty selection replaces the box's content with the RTF
                     // document.
-                    richHistory.Selection.Load(oFileStream, System.Windows.DataFormats.Rtf);
+                    _rich.Selection.Load(oFileStream, System.Windows.DataFormats.Rtf);
                 }
             }
         }

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Text;
 
 namespace Valdeto.Mig.Utilites
 {
@@ -31,6 +33,37 @@ namespace Valdeto.Mig.Utilites
 
                 _list.Add(_date, "[" + _method + "] " + _text);
                 UserSettings.Default.LogList = _list;
+            }
+        }
+
+        /// <summary>
+        /// Текст протокола: записи по времени, по одной в строке
+        /// </summary>
+        public static string GetLog()
+        {
+            lock (_lock)
+            {
+                StringBuilder _text = new StringBuilder();
+                Dictionary<DateTime, string> _list = UserSettings.Default.LogList;
+                if (_list != null)
+                {
+                    foreach (KeyValuePair<DateTime, string> _item in _list.OrderBy(x => x.Key))
+                    {
+                        _text.AppendLine(_item.Key.ToString("dd.MM.yyyy HH:mm:ss.fff") + " " + _item.Value);
+                    }
+                }
+                return _text.ToString();
+            }
+        }
+
+        /// <summary>
+        /// Очистка протокола
+        /// </summary>
+        public static void Clear()
+        {
+            lock (_lock)
+            {
+                UserSettings.Default.LogList = new Dictionary<DateTime, string>();
             }
         }
 
