@@ -55,17 +55,19 @@ namespace Valdeto.Mig.Tests
     [Fact]
     public void LogTextAndClear()
     {
-      LogHelper.Clear();
-      LogHelper.addLog("Первый", "запись 1");
-      LogHelper.addLog("Второй", "запись 2");
+      // другие тесты могут писать в тот же протокол одновременно: строки этого теста - по метке
+      string _marker = Guid.NewGuid().ToString();
+      LogHelper.addLog("Первый", _marker + " 1");
+      LogHelper.addLog("Второй", _marker + " 2");
 
-      string[] _lines = LogHelper.GetLog().Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
+      string[] _lines = LogHelper.GetLog().Split(new[] { Environment.NewLine }, StringSplitOptions.None)
+        .Where(l => l.Contains(_marker)).ToArray();
       Assert.Equal(2, _lines.Length);
-      Assert.EndsWith(" [Первый] запись 1", _lines[0]);
-      Assert.EndsWith(" [Второй] запись 2", _lines[1]);
+      Assert.EndsWith(" [Первый] " + _marker + " 1", _lines[0]);
+      Assert.EndsWith(" [Второй] " + _marker + " 2", _lines[1]);
 
       LogHelper.Clear();
-      Assert.Equal(string.Empty, LogHelper.GetLog());
+      Assert.DoesNotContain(_marker, LogHelper.GetLog());
     }
   }
 }
