@@ -241,6 +241,7 @@ namespace Valdeto.Mig
             {
                 _fileName = _fileName.Substring(0, (100 - _fileNameExtension.Length));
             }
+            _fileName += _fileNameExtension;
 
             if (toolTextDocOutName.Text.Trim().Length == 0)
             {
@@ -570,6 +571,7 @@ namespace Valdeto.Mig
             {
                 _fileNameShort = _fileNameShort.Substring(0, (100 - _fileNameExtension.Length));
             }
+            _fileNameShort += _fileNameExtension;
 
             // The document name is the file name with up to three trailing extensions stripped.
             // For example, "rep.xml.zip.sig" gives "rep".
