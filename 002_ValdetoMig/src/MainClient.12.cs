@@ -5,7 +5,6 @@ using System.Data;
 using System.Drawing.Printing;
 using System.IO;
 using System.Reflection;
-using System.Text;
 using System.Windows;
 using System.Windows.Controls;
 using Valdeto.Mig.Control;
@@ -101,13 +100,21 @@ namespace Valdeto.Mig
                 return null;
             }
 
-            //отправитель документа и имя исходного файла
+            //отправитель документа, имя, дата и хэш исходного файла (их повторяет техническое
+            //сообщение о приеме)
             DataRow _row = GetDocRow("Doc" + _mode, _docID);
-            int _partnerID = (_row == null) ? 0 : CommonHelper.ToInt32(GetValue(_row, "SN_Users"));
-            int _partnerCompanyID = (_row == null) ? 0 : CommonHelper.ToInt32(GetValue(_row, "SN_Company"));
-            string _fio = (_row == null) ? string.Empty : CommonHelper.ToString(GetValue(_row, "szFio"));
-            string _company = (_row == null) ? string.Empty : CommonHelper.ToString(GetValue(_row, "szCompany"));
-            string _fileInit = (_row == null) ? string.Empty : CommonHelper.ToString(GetValue(_row, "szFileName"));
+            if (_row == null)
+            {
+                ReceiveError(_robot, _worker, codeSendReceive.InboxReceive, "Документ не найден в БД [" + _number + "] ...");
+                return null;
+            }
+            int _partnerID = CommonHelper.ToInt32(GetValue(_row, "SN_Users"));
+            int _partnerCompanyID = CommonHelper.ToInt32(GetValue(_row, "SN_Company"));
+            string _fio = CommonHelper.ToString(GetValue(_row, "szFio"));
+            string _company = CommonHelper.ToString(GetValue(_row, "szCompany"));
+            string _fileInit = CommonHelper.ToString(GetValue(_row, "szFile"));
+            DateTime _fileDate = CommonHelper.ToDateTime(GetValue(_row, "dFileDate")) ?? DateTime.Now;
+            string _sha256 = CommonHelper.ToString(GetValue(_row, "szSha256"));
             if (_fileInit.Length == 0)
             {
                 _fileInit = _number.Replace("/", "_") + (FormatHelper.IsFormat(_mode, _formatMig, _formatStar, _formatSsp, _formatInfo) ? ".xml" : string.Empty);
@@ -155,7 +162,15 @@ namespace Valdeto.Mig
             if (_action)
             {
                 SetStatusText("Проверка ЭП ...");
-                _content = GetSignedContent(_contentSigned, out _error);
+                //XML-форматы подписаны ЭП внутри документа, остальные - PKCS#7 (как при отправке)
+                if (FormatHelper.IsFormat(_mode, _formatMig, _formatStar, _formatSsp, _formatInfo))
+                {
+                    _content = TrustHelper.XmlVerify(_contentSigned, out _error) ? TrustHelper.XmlDeSign(_contentSigned, out _error) : null;
+                }
+                else
+                {
+                    _content = TrustHelper.PkcsDeSign(_contentSigned, out _error);
+                }
                 if (_content == null || _content.Length == 0)
                 {
                     ReceiveError(_robot, _worker, codeSendReceive.InboxSign, "ЭП документа не верифицирована ..." + Environment.NewLine + _error);
@@ -190,30 +205,28 @@ namespace Valdeto.Mig
             bool _isCorrespondence = (_formatDoc == codeFormat.NFD);
 
             // 5. Сохранение файлов, отмеченных флажками: исходный - в папку контрагента,
-            // зашифрованный и подписанный - в ее папку принятых подписанных файлов
+            // зашифрованный и подписанный - в ее папку принятых подписанных файлов (имя и
+            // расширение этапа дает FileAction)
             if (_action && !_print)
             {
                 SetStatusText("Сохранение документа ...");
 
-                string _name = GetFileNameWithoutExt(Path.GetFileName(_fileInit));
-                string _ext = GetExt2(Path.GetFileName(_fileInit));
-                DateTime _now = DateTime.Now;
                 string _pathSign = _pathDocuments + UserSettings.Default.ConfigList[VarsHelper._clientID].InboxSign;
 
                 if (_saveDocInEncrypt)
                 {
-                    ReceiveSave(_robot, _mode, _formatDoc, _formatFull, _partnerID, _isCorrespondence, _contentEncrypt, _pathSign,
-                        CreateFileName(_name, _ext + ".enc", _now, VarsHelper._clientID.ToString(), VarsHelper._clientX509.SerialNumber), codeTypeFiles.InboxEncrypt);
+                    FileAction(_robot, _mode, _formatDoc, _formatFull, 0, _partnerID, _isCorrespondence, false, _contentEncrypt,
+                        _pathSign, _fileInit, codeTypeFiles.InboxEncrypt, false);
                 }
                 if (_saveDocInSign)
                 {
-                    ReceiveSave(_robot, _mode, _formatDoc, _formatFull, _partnerID, _isCorrespondence, _contentSigned, _pathSign,
-                        CreateFileName(_name, GetExt(Path.GetFileName(_fileInit), ".sign"), _now, VarsHelper._clientID.ToString(), VarsHelper._clientX509.SerialNumber), codeTypeFiles.InboxSign);
+                    FileAction(_robot, _mode, _formatDoc, _formatFull, 0, _partnerID, _isCorrespondence, false, _contentSigned,
+                        _pathSign, _fileInit, codeTypeFiles.InboxSign, false);
                 }
                 if (_saveDocInInit)
                 {
-                    ReceiveSave(_robot, _mode, _formatDoc, _formatFull, _partnerID, _isCorrespondence, _content, _pathDocuments,
-                        CreateFileName(_name, _ext, _now, VarsHelper._clientID.ToString(), VarsHelper._clientX509.SerialNumber), codeTypeFiles.InboxInit);
+                    FileAction(_robot, _mode, _formatDoc, _formatFull, 0, _partnerID, _isCorrespondence, false, _content,
+                        _pathDocuments, _fileInit, codeTypeFiles.InboxInit, false);
                 }
             }
 
@@ -234,7 +247,7 @@ namespace Valdeto.Mig
                 DateTime _timeUpload = DateTime.Now;
                 if (SendTechReport(_robot, _mode, _formatMig, _formatStar, _formatSsp, _formatInfo,
                         GetPathService(_robot, GetMasterForm(_formatDoc), _pathFio, UserSettings.Default.ConfigList[VarsHelper._clientID].Service) + @"\", _pathFio, 0,
-                        _fileInit, _content.Length, DateTime.Now, CommonHelper.Sha256Hash(Encoding.UTF8.GetString(_content)),
+                        _fileInit, _content.Length, _fileDate, _sha256,
                         (int)_docID, out _timeUpload, _number, (int)Enums.codeStatus.Recieve, codeSender.Recipient, string.Empty,
                         _partnerID, _partnerCompanyID, _listPartner, codeSenderGroup.None) &&
                     UpdateStatus("UpdateStatus" + _mode, _docID, _techID, (int)Enums.codeStatus.Recieve))
@@ -272,17 +285,6 @@ namespace Valdeto.Mig
             }
 
             LogHelper.addLog(MethodBase.GetCurrentMethod().Name, _text);
-        }
-
-        /// <summary>
-        /// Сохранение одного файла принятого документа в папку _path (GetCorrectPath создает ее).
-        /// </summary>
-        private void ReceiveSave(bool _robot, codeMode _mode, codeFormat _format, string _formatFull, int _partnerID, bool _isCorrespondence, byte[] _data, string _path, string _fileName, codeTypeFiles _type)
-        {
-            string _folder = GetCorrectPath(_mode, _format, CommonHelper.OneSlash(_path, true), _formatFull, _partnerID, VarsHelper._clientID, _type, true) + @"\";
-
-            FileAction(_robot, _mode, _format, _formatFull, 0, _partnerID, _isCorrespondence, false, _data,
-                CommonHelper.OneSlash(_folder, true), _fileName, _type, false);
         }
 
         /// <summary>
@@ -391,29 +393,9 @@ namespace Valdeto.Mig
         }
 
         /// <summary>
-        /// Проверка ЭП и выделение подписанного: PKCS#7 (начинается с 0x30) или XML с ЭП внутри.
-        /// null - ЭП не верифицирована.
-        /// </summary>
-        private byte[] GetSignedContent(byte[] _signed, out string _error)
-        {
-            _error = string.Empty;
-
-            if (_signed == null || _signed.Length == 0) { return null; }
-
-            if (_signed[0] == 0x30)
-            {
-                return TrustHelper.PkcsDeSign(_signed, out _error);
-            }
-
-            if (!TrustHelper.XmlVerify(_signed, out _error)) { return null; }
-
-            return TrustHelper.XmlDeSign(_signed, out _error);
-        }
-
-        /// <summary>
         /// Строка документа по ID (ключ _name, например "DocMIG"): отправитель (SN_Users,
-        /// SN_Company, szFio, szCompany), имя исходного файла (szFileName), архив штампа на
-        /// сервере (szCades). null - строки нет.
+        /// SN_Company, szFio, szCompany), исходный файл (szFile, dFileDate, szSha256), архив
+        /// штампа на сервере (szFileCades) - как их записывает отправка. null - строки нет.
         /// </summary>
         private DataRow GetDocRow(string _name, long _docID)
         {
@@ -528,7 +510,8 @@ namespace Valdeto.Mig
         }
 
         /// <summary>
-        /// Квитанция документа: получение с сервера, проверка ЭП, сохранение в служебную папку
+        /// Квитанция документа (архив: отчет "*.xml" и отделенная ЭП сервера "*.xml.sig"):
+        /// получение с сервера, проверка ЭП, сохранение архива в служебную папку
         /// контрагента (у робота - в его служебную папку, если она задана), отметка о получении.
         /// Сообщения - только не роботу.
         /// </summary>
@@ -545,14 +528,16 @@ namespace Valdeto.Mig
             LogHelper.addLog(MethodBase.GetCurrentMethod().Name, _doc.ID + "|" + _doc.Number + "|" + _tech.ID + "|" + _tech.Number + "|" + _robot);
 
             SetStatusText("Получение технического сообщения ...");
-            byte[] _signed = DownloadFromServer(_robot, _tech.ID, codeDocType.TechMessage, _tech.File, out _error);
+            byte[] _zip = DownloadFromServer(_robot, _tech.ID, codeDocType.TechMessage, _tech.File, out _error);
+            byte[] _xml = (_zip == null) ? null : ZipHelper.GetUnZip(_zip, ".xml", out _error);
+            byte[] _sig = (_zip == null) ? null : ZipHelper.GetUnZip(_zip, ".sig", out _error);
             string _text = string.Empty;
 
-            if (_signed == null)
+            if (_zip == null)
             {
                 _text = "Техническое сообщение не получено с сервера ..." + Environment.NewLine + _error;
             }
-            else if (GetSignedContent(_signed, out _error) == null)
+            else if (_xml == null || _sig == null || !TrustHelper.PkcsVerify(_xml, _sig, true, out _error))
             {
                 _text = "ЭП технического сообщения не верифицирована ..." + Environment.NewLine + _error;
             }
@@ -567,12 +552,12 @@ namespace Valdeto.Mig
                 }
                 else
                 {
-                    string _file = CreateFileName((_doc.Number + "_" + _tech.Number).Replace("/", "_"), (_signed[0] == 0x30) ? ".sign" : ".sign.xml",
+                    string _file = CreateFileName((_doc.Number + "_" + _tech.Number).Replace("/", "_"), ".zip",
                         _tech.Date ?? DateTime.Now, VarsHelper._clientID.ToString(), VarsHelper._clientX509.SerialNumber);
 
                     try
                     {
-                        FileHelper.WriteAllBytes(Path.Combine(_path, _file), _signed);
+                        FileHelper.WriteAllBytes(Path.Combine(_path, _file), _zip);
 
                         if (!UpdateTechReceive("UpdateTech" + _mode, _tech.ID, _sender))
                         {
@@ -699,13 +684,19 @@ namespace Valdeto.Mig
             }
 
             DataRow _row = GetDocRow(_name, _doc.ID);
-            string _cades = (_row == null) ? string.Empty : CommonHelper.ToString(GetValue(_row, "szCades"));
+            string _cades = (_row == null) ? string.Empty : CommonHelper.ToString(GetValue(_row, "szFileCades"));
+            if (_cades.Length == 0)
+            {
+                MessageBox.Show("Штамп времени не найден ...");
+                return null;
+            }
 
             return GetStamp(_doc.ID, codeDocType.Document, _cades);
         }
 
         /// <summary>
-        /// Архив штампа выбранной квитанции (имя архива на сервере - TechInfo.Cades).
+        /// Архив выбранной квитанции: отчет "*.xml" и ее ЭП CAdES "*.xml.sig" (имя на сервере -
+        /// TechInfo.File, пусто - основной файл квитанции).
         /// </summary>
         private byte[] GetTechStamp(ListView _lstTech)
         {
@@ -719,19 +710,15 @@ namespace Valdeto.Mig
                 return null;
             }
 
-            return GetStamp(_tech.ID, codeDocType.TechMessage, _tech.Cades);
+            return GetStamp(_tech.ID, codeDocType.TechMessage, _tech.File);
         }
 
-        private byte[] GetStamp(long _id, codeDocType _docType, string _cades)
+        private byte[] GetStamp(long _id, codeDocType _docType, string _fileName)
         {
             string _error = string.Empty;
-            byte[] _stamp = null;
 
-            if (!string.IsNullOrEmpty(_cades))
-            {
-                SetStatusText("Получение штампа времени ...");
-                _stamp = DownloadFromServer(false, _id, _docType, _cades, out _error);
-            }
+            SetStatusText("Получение штампа времени ...");
+            byte[] _stamp = DownloadFromServer(false, _id, _docType, _fileName, out _error);
 
             if (_stamp == null)
             {
@@ -743,8 +730,8 @@ namespace Valdeto.Mig
         }
 
         /// <summary>
-        /// Сведения о штампе (IService.GetCadesInfo по штампу и подписи из архива): время и служба
-        /// штампов.
+        /// Сведения о штампе (IService.GetCadesInfo): у документа - штамп "*.cades" на отделенную
+        /// ЭП "*.sig", у квитанции - ЭП CAdES "*.sig" на отчет "*.xml". Время и служба штампов.
         /// </summary>
         private void StampView(byte[] _archive)
         {
@@ -753,6 +740,11 @@ namespace Valdeto.Mig
             string _error = string.Empty;
             byte[] _cades = ZipHelper.GetUnZip(_archive, ".cades", out _error);
             byte[] _sig = ZipHelper.GetUnZip(_archive, ".sig", out _error);
+            if (_cades == null)
+            {
+                _cades = _sig;
+                _sig = ZipHelper.GetUnZip(_archive, ".xml", out _error);
+            }
             if (_cades == null || _sig == null)
             {
                 MessageBox.Show("Архив штампа времени имеет некорректную структуру ...");
