@@ -102,7 +102,7 @@ namespace Valdeto.Mig
 
             //отправитель документа, имя, дата и хэш исходного файла (их повторяет техническое
             //сообщение о приеме)
-            DataRow _row = GetDocRow("Doc" + _mode, _docID);
+            DataRow _row = GetDocRow(_robot, "Doc" + _mode, _docID);
             if (_row == null)
             {
                 ReceiveError(_robot, _worker, codeSendReceive.InboxReceive, "Документ не найден в БД [" + _number + "] ...");
@@ -250,7 +250,7 @@ namespace Valdeto.Mig
                         _fileInit, _content.Length, _fileDate, _sha256,
                         (int)_docID, out _timeUpload, _number, (int)Enums.codeStatus.Recieve, codeSender.Recipient, string.Empty,
                         _partnerID, _partnerCompanyID, _listPartner, codeSenderGroup.None) &&
-                    UpdateStatus("UpdateStatus" + _mode, _docID, _techID, (int)Enums.codeStatus.Recieve))
+                    UpdateStatus(_robot, "UpdateStatus" + _mode, _docID, _techID, (int)Enums.codeStatus.Recieve))
                 {
                     SetVerify(_robot, _worker, codeSendReceive.InboxTech, codeVerify.Good, true);
                 }
@@ -397,39 +397,50 @@ namespace Valdeto.Mig
         /// SN_Company, szFio, szCompany), исходный файл (szFile, dFileDate, szSha256), архив
         /// штампа на сервере (szFileCades) - как их записывает отправка. null - строки нет.
         /// </summary>
-        private DataRow GetDocRow(string _name, long _docID)
+        private DataRow GetDocRow(bool _robot, string _name, long _docID)
         {
-            SqlRequest _request = new SqlRequest();
             Dictionary<string, object> _parameter = new Dictionary<string, object>();
             _parameter.Add("UserID", VarsHelper._clientID);
             _parameter.Add("DocID", _docID);
-            _request.Request.Add(_name, GetSqlParam(_parameter));
 
-            SqlResponse resp = SqlSelect(_request);
-            if (resp != null && resp.Response[_name] != null)
-            {
-                DataTable _table = GetTable(resp.Response[_name].DataSet, _name);
-                if (_table != null && _table.Rows.Count > 0) { return _table.Rows[0]; }
-            }
+            SqlAnswer _answer = SqlReceive(_robot, _name, _parameter, codeSql.Select);
+            DataTable _table = (_answer == null) ? null : GetTable(_answer.DataSet, _name);
 
-            return null;
+            return (_table != null && _table.Rows.Count > 0) ? _table.Rows[0] : null;
         }
 
         /// <summary>
         /// Новый статус документа (ключ _name, например "UpdateStatusMIG"); _techID - квитанция,
         /// которую сервер отмечает принятой (0 - нет). false - ошибка запроса.
         /// </summary>
-        private bool UpdateStatus(string _name, long _docID, int _techID, int _status)
+        private bool UpdateStatus(bool _robot, string _name, long _docID, int _techID, int _status)
         {
-            SqlRequest _request = new SqlRequest();
             Dictionary<string, object> _parameter = new Dictionary<string, object>();
             _parameter.Add("UserID", VarsHelper._clientID);
             _parameter.Add("DocID", _docID);
             _parameter.Add("TechID", _techID);
             _parameter.Add("Status", _status);
-            _request.Request.Add(_name, GetSqlParam(_parameter, codeSql.Update));
 
-            return SqlSelect(_request) != null;
+            return SqlReceive(_robot, _name, _parameter, codeSql.Update) != null;
+        }
+
+        /// <summary>
+        /// Один запрос _name к БД сервера; ответ на него или null (ошибка в протоколе). Роботу
+        /// ошибка вызова не показывается (SqlSelect показывает ее окну).
+        /// </summary>
+        private SqlAnswer SqlReceive(bool _robot, string _name, Dictionary<string, object> _parameter, codeSql _type)
+        {
+            SqlRequest _request = new SqlRequest();
+            _request.Request.Add(_name, GetSqlParam(_parameter, _type));
+
+            SqlResponse _response = !_robot ? SqlSelect(_request) : (VarsHelper._client == null) ? null : VarsHelper._client.SqlExecute(null, _request);
+            if (_response == null || !string.IsNullOrEmpty(_response.Error) || !_response.Response.ContainsKey(_name) ||
+                _response.Response[_name] == null || !string.IsNullOrEmpty(_response.Response[_name].Error))
+            {
+                return null;
+            }
+
+            return _response.Response[_name];
         }
 
         #region Печать
@@ -559,7 +570,7 @@ namespace Valdeto.Mig
                     {
                         FileHelper.WriteAllBytes(Path.Combine(_path, _file), _zip);
 
-                        if (!UpdateTechReceive("UpdateTech" + _mode, _tech.ID, _sender))
+                        if (!UpdateTechReceive(_robot, "UpdateTech" + _mode, _tech.ID, _sender))
                         {
                             _text = "Ошибка базы данных ...";
                         }
@@ -590,16 +601,14 @@ namespace Valdeto.Mig
         /// Отметка о получении квитанции (ключ _name, например "UpdateTechMIG"): отправителем
         /// документа (Sender = User) или получателем (Recipient). false - ошибка запроса.
         /// </summary>
-        private bool UpdateTechReceive(string _name, int _techID, codeSender _sender)
+        private bool UpdateTechReceive(bool _robot, string _name, int _techID, codeSender _sender)
         {
-            SqlRequest _request = new SqlRequest();
             Dictionary<string, object> _parameter = new Dictionary<string, object>();
             _parameter.Add("UserID", VarsHelper._clientID);
             _parameter.Add("TechID", _techID);
             _parameter.Add("Sender", (int)_sender);
-            _request.Request.Add(_name, GetSqlParam(_parameter, codeSql.Update));
 
-            return SqlSelect(_request) != null;
+            return SqlReceive(_robot, _name, _parameter, codeSql.Update) != null;
         }
 
         #endregion
@@ -683,7 +692,7 @@ namespace Valdeto.Mig
                 return null;
             }
 
-            DataRow _row = GetDocRow(_name, _doc.ID);
+            DataRow _row = GetDocRow(false, _name, _doc.ID);
             string _cades = (_row == null) ? string.Empty : CommonHelper.ToString(GetValue(_row, "szFileCades"));
             if (_cades.Length == 0)
             {
