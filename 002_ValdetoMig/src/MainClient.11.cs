@@ -309,8 +309,7 @@ namespace Valdeto.Mig
         /// <summary>
         /// Конец отправки или приема документа (поток _workerDoc): итог - в строке состояния (ход
         /// проверок остается на панели), журнал перечитывается, окно снова доступно. Принятый
-        /// документ, если его просили напечатать, показывается для печати (rtfPrint, печать -
-        /// PrintDocument_PrintPage).
+        /// документ, если его просили напечатать, печатается (DocInPrint).
         /// </summary>
         private void WorkerDoc_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
@@ -332,18 +331,7 @@ namespace Valdeto.Mig
                 //прием: статус документа изменился
                 ShowPageDocIn(_pageDocIn);
 
-                if (_result.PrintInfo.Print && _result.PrintInfo.Doc != null)
-                {
-                    if (rtfPrint == null) { rtfPrint = new Valdeto.Mig.Control.RichTextBoxPrintCtrl(); }
-                    rtfPrint.Text = Encoding.UTF8.GetString(_result.PrintInfo.Doc);
-
-                    PrintDocument _document = Resources["printDocument"] as PrintDocument;
-                    _document.DocumentName = _result.PrintInfo.Number;
-
-                    if (_printPreviewDialog == null) { _printPreviewDialog = new System.Windows.Forms.PrintPreviewDialog(); }
-                    _printPreviewDialog.Document = _document;
-                    _printPreviewDialog.ShowDialog(this);
-                }
+                DocInPrint(_result.PrintInfo);
             }
             else
             {

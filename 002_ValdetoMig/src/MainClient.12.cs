@@ -403,7 +403,7 @@ namespace Valdeto.Mig
             _parameter.Add("UserID", VarsHelper._clientID);
             _parameter.Add("DocID", _docID);
 
-            SqlAnswer _answer = SqlReceive(_robot, _name, _parameter, codeSql.Select);
+            SqlAnswer _answer = SqlOne(_name, _parameter, codeSql.Select);
             DataTable _table = (_answer == null) ? null : GetTable(_answer.DataSet, _name);
 
             return (_table != null && _table.Rows.Count > 0) ? _table.Rows[0] : null;
@@ -421,26 +421,7 @@ namespace Valdeto.Mig
             _parameter.Add("TechID", _techID);
             _parameter.Add("Status", _status);
 
-            return SqlReceive(_robot, _name, _parameter, codeSql.Update) != null;
-        }
-
-        /// <summary>
-        /// Один запрос _name к БД сервера; ответ на него или null (ошибка в протоколе). Роботу
-        /// ошибка вызова не показывается (SqlSelect показывает ее окну).
-        /// </summary>
-        private SqlAnswer SqlReceive(bool _robot, string _name, Dictionary<string, object> _parameter, codeSql _type)
-        {
-            SqlRequest _request = new SqlRequest();
-            _request.Request.Add(_name, GetSqlParam(_parameter, _type));
-
-            SqlResponse _response = !_robot ? SqlSelect(_request) : (VarsHelper._client == null) ? null : VarsHelper._client.SqlExecute(null, _request);
-            if (_response == null || !string.IsNullOrEmpty(_response.Error) || !_response.Response.ContainsKey(_name) ||
-                _response.Response[_name] == null || !string.IsNullOrEmpty(_response.Response[_name].Error))
-            {
-                return null;
-            }
-
-            return _response.Response[_name];
+            return SqlOne(_name, _parameter, codeSql.Update) != null;
         }
 
         #region Печать
@@ -608,7 +589,7 @@ namespace Valdeto.Mig
             _parameter.Add("TechID", _techID);
             _parameter.Add("Sender", (int)_sender);
 
-            return SqlReceive(_robot, _name, _parameter, codeSql.Update) != null;
+            return SqlOne(_name, _parameter, codeSql.Update) != null;
         }
 
         #endregion

@@ -300,7 +300,8 @@ namespace Valdeto.Mig
 
             SetStatusText("Сохранение уведомления ...");
             string _text = "[ID пакета = " + _doc.ID + "] Уведомление не получено с сервера ...";
-            byte[] _data = DownloadFcsmFile(_tech.ID, _tech.File, _robot);
+            string _error;
+            byte[] _data = string.IsNullOrEmpty(_tech.File) ? null : DownloadFromServer(_robot, _tech.ID, codeDocType.TechMessage, _tech.File, out _error);
             if (_data != null)
             {
                 string _path = GetFcsmPath(UserSettings.Default.ConfigList[VarsHelper._clientID].InboxSign) + Path.GetFileName(_tech.File);
@@ -325,25 +326,6 @@ namespace Valdeto.Mig
             SetStatusText(_text);
             LogHelper.addLog(MethodBase.GetCurrentMethod().Name, _text);
             if (!_robot) { MessageBox.Show(_text); }
-        }
-
-        /// <summary>
-        /// Файл уведомления или его штампа с сервера обмена (IService.Download по ID уведомления
-        /// и имени файла на сервере); null, если файла нет.
-        /// </summary>
-        private byte[] DownloadFcsmFile(int _techID, string _file, bool _robot)
-        {
-            if (VarsHelper._client == null || string.IsNullOrEmpty(_file)) { return null; }
-
-            MigService.DownloadResponse _response = VarsHelper._client.Take(_robot ? null : this,
-                () => VarsHelper._client.Download(new MigService.DownloadRequest(VarsHelper._clientGuid, _techID, codeDocType.TechMessage, _file)), "Download");
-            if (_response == null) { return null; }
-
-            if (!string.IsNullOrEmpty(_response._error))
-            {
-                LogHelper.addLog(MethodBase.GetCurrentMethod().Name, _file + ": " + _response._error);
-            }
-            return (_response._data != null && _response._data.Length > 0) ? _response._data : null;
         }
 
         /// <summary>
@@ -531,7 +513,8 @@ namespace Valdeto.Mig
         /// </summary>
         private byte[] GetFcsmStamp(TechFcsmInfo _tech)
         {
-            byte[] _data = DownloadFcsmFile(_tech.ID, _tech.Cades, false);
+            string _error;
+            byte[] _data = string.IsNullOrEmpty(_tech.Cades) ? null : DownloadFromServer(false, _tech.ID, codeDocType.TechMessage, _tech.Cades, out _error);
             if (_data == null)
             {
                 MessageBox.Show("Штамп времени уведомления отсутствует ...");

@@ -7,7 +7,9 @@ using Valdeto.Mig.Enums;
 namespace Valdeto.Mig.Model
 {
     /// <summary>
-    /// Настройки пользователя: папки документов, учётные данные Банка России, правила имён (хранятся в настройках пользователя)
+    /// Настройки пользователя: папки документов, учётные данные Банка России, правила имён (хранятся в настройках пользователя).
+    /// Путь папки собирается как Root + Docs + папка формата + папка контрагента + папка этапа;
+    /// имена папок заданы по умолчанию, корневую папку (Root) пользователь выбирает в настройках.
     /// </summary>
     [Serializable]
     public class ConfigInfo : ViewModelBase
@@ -63,7 +65,7 @@ namespace Valdeto.Mig.Model
             }
         }
 
-        private string _docs = string.Empty;
+        private string _docs = @"\Docs\";
         /// <summary>
         /// Папка документов
         /// </summary>
@@ -80,7 +82,7 @@ namespace Valdeto.Mig.Model
             }
         }
 
-        private string _fCSM = string.Empty;
+        private string _fCSM = "FCSM";
         /// <summary>
         /// Папка Банка России
         /// </summary>
@@ -97,7 +99,7 @@ namespace Valdeto.Mig.Model
             }
         }
 
-        private string _inboxSign = string.Empty;
+        private string _inboxSign = @"\InboxSign\";
         /// <summary>
         /// Папка принятых подписанных файлов
         /// </summary>
@@ -114,7 +116,7 @@ namespace Valdeto.Mig.Model
             }
         }
 
-        private string _temp = string.Empty;
+        private string _temp = "Temp";
         /// <summary>
         /// Папка временных файлов
         /// </summary>
@@ -131,7 +133,7 @@ namespace Valdeto.Mig.Model
             }
         }
 
-        private string _rKI = string.Empty;
+        private string _rKI = "RKI";
         /// <summary>
         /// Папка формата РКИ
         /// </summary>
@@ -148,7 +150,7 @@ namespace Valdeto.Mig.Model
             }
         }
 
-        private string _rND = string.Empty;
+        private string _rND = "RND";
         /// <summary>
         /// Папка формата Регистраторы-НД-ЦД
         /// </summary>
@@ -165,7 +167,7 @@ namespace Valdeto.Mig.Model
             }
         }
 
-        private string _tRF = string.Empty;
+        private string _tRF = "TRF";
         /// <summary>
         /// Папка формата TRF
         /// </summary>
@@ -182,7 +184,7 @@ namespace Valdeto.Mig.Model
             }
         }
 
-        private string _nFD = string.Empty;
+        private string _nFD = "NFD";
         /// <summary>
         /// Папка формата НФД
         /// </summary>
@@ -199,7 +201,7 @@ namespace Valdeto.Mig.Model
             }
         }
 
-        private string _sTAR = string.Empty;
+        private string _sTAR = "STAR";
         /// <summary>
         /// Папка формата СТАР
         /// </summary>
@@ -216,7 +218,7 @@ namespace Valdeto.Mig.Model
             }
         }
 
-        private string _sTARZenith = string.Empty;
+        private string _sTARZenith = "STARZenith";
         /// <summary>
         /// Папка формата СТАР (Зенит)
         /// </summary>
@@ -233,7 +235,7 @@ namespace Valdeto.Mig.Model
             }
         }
 
-        private string _sSP = string.Empty;
+        private string _sSP = "SSP";
         /// <summary>
         /// Папка судебных приставов
         /// </summary>
@@ -250,7 +252,7 @@ namespace Valdeto.Mig.Model
             }
         }
 
-        private string _iNFO = string.Empty;
+        private string _iNFO = "INFO";
         /// <summary>
         /// Папка информационных сообщений
         /// </summary>
@@ -267,7 +269,7 @@ namespace Valdeto.Mig.Model
             }
         }
 
-        private string _unworkFormat = string.Empty;
+        private string _unworkFormat = @"\UnworkFormat\";
         /// <summary>
         /// Папка файлов, не прошедших проверку формата
         /// </summary>
@@ -284,7 +286,7 @@ namespace Valdeto.Mig.Model
             }
         }
 
-        private string _unworkSign = string.Empty;
+        private string _unworkSign = @"\UnworkSign\";
         /// <summary>
         /// Папка файлов, не прошедших подписание
         /// </summary>
@@ -301,7 +303,7 @@ namespace Valdeto.Mig.Model
             }
         }
 
-        private string _outboxSign = string.Empty;
+        private string _outboxSign = @"\OutboxSign\";
         /// <summary>
         /// Папка подписанных файлов
         /// </summary>
@@ -318,7 +320,7 @@ namespace Valdeto.Mig.Model
             }
         }
 
-        private string _unworkEncrypt = string.Empty;
+        private string _unworkEncrypt = @"\UnworkEncrypt\";
         /// <summary>
         /// Папка файлов, не прошедших шифрование
         /// </summary>
@@ -335,7 +337,7 @@ namespace Valdeto.Mig.Model
             }
         }
 
-        private string _outboxEncrypt = string.Empty;
+        private string _outboxEncrypt = @"\OutboxEncrypt\";
         /// <summary>
         /// Папка зашифрованных файлов
         /// </summary>
@@ -352,7 +354,7 @@ namespace Valdeto.Mig.Model
             }
         }
 
-        private string _unworkOther = string.Empty;
+        private string _unworkOther = @"\UnworkOther\";
         /// <summary>
         /// Папка файлов, не прошедших отправку
         /// </summary>
@@ -369,7 +371,7 @@ namespace Valdeto.Mig.Model
             }
         }
 
-        private string _outboxSend = string.Empty;
+        private string _outboxSend = @"\OutboxSend\";
         /// <summary>
         /// Папка отправленных файлов
         /// </summary>
@@ -420,7 +422,7 @@ namespace Valdeto.Mig.Model
             }
         }
 
-        private string _service = string.Empty;
+        private string _service = @"\Service\";
         /// <summary>
         /// Служебная папка
         /// </summary>
@@ -471,7 +473,7 @@ namespace Valdeto.Mig.Model
             }
         }
 
-        private string _outboxInit = string.Empty;
+        private string _outboxInit = @"\OutboxInit\";
         /// <summary>
         /// Папка исходных файлов для отправки
         /// </summary>
