@@ -243,6 +243,8 @@ namespace Valdeto.Mig {
       SetCheck(toolCheckDocInEncrypt, "Зашифрованный", "Сохранять зашифрованный файл");
       SetCheck(toolCheckDocInSign, "Подписанный", "Сохранять подписанный файл");
       SetCheck(toolCheckDocInInit, "Исходный", "Сохранять исходный файл");
+      // по умолчанию прием (и робот) сохраняет все три файла
+      toolCheckDocInEncrypt.IsChecked = toolCheckDocInSign.IsChecked = toolCheckDocInInit.IsChecked = true;
       SetButton(toolDocInPrint, "Печать", "Принять и напечатать документ");
       SetButton(toolDocInStampSave, "Сохранить штамп", "Сохранить штамп времени документа");
       SetButton(toolDocInStamp, "Штамп", "Просмотреть штамп времени документа");
