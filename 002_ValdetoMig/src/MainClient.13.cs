@@ -179,8 +179,7 @@ namespace Valdeto.Mig
             //робот уже включен (ждет следующего запуска): файл старта открыт
             if (_robotFile != null) { return true; }
 
-            string _file = CommonHelper.OneSlash(_configInfo.Root + @"
-obot.start", true);
+            string _file = CommonHelper.OneSlash(_configInfo.Root + @"\robot.start", true);
             try
             {
                 Directory.CreateDirectory(_configInfo.Root);
@@ -412,7 +411,7 @@ obot.start", true);
         /// <summary>
         /// Новые файлы для отправки: папки исходных файлов (OutboxInit) каждого контрагента и
         /// каждой группы раздела в папке каждого формата, как их строит отправка
-        /// (SendFileToServer): Root + Docs + формат + "" + контрагент (группа) + OutboxInit.
+        /// (SendFileToServer): Root + Docs + формат + "\" + контрагент (группа) + OutboxInit.
         /// Файл, лежащий в папках нескольких форматов, берется один раз, с первым форматом.
         /// </summary>
         private List<UserFileInfo> NewDocOut(codeMode _mode)
@@ -467,7 +466,7 @@ obot.start", true);
         /// </summary>
         private void AddDocOut(List<UserFileInfo> _list, ConfigInfo _configInfo, codeFormat _format, string _formFolder, string _member, UserInfo _partner, UserInfo _group)
         {
-            string _path = CommonHelper.OneSlash(_configInfo.Root + _configInfo.Docs + _formFolder + @"" + _member + _configInfo.OutboxInit + @"", true);
+            string _path = CommonHelper.OneSlash(_configInfo.Root + _configInfo.Docs + _formFolder + @"\" + _member + _configInfo.OutboxInit + @"\", true);
             if (!Directory.Exists(_path)) { return; }
 
             foreach (string _file in Directory.GetFiles(_path))

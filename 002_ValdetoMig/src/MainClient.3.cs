@@ -174,6 +174,7 @@ namespace Valdeto.Mig {
                 _file_workName = Path.Combine(_work + UserSettings.Default.ConfigList[VarsHelper._clientID].InboxSign, _file_item + "_" + _date_create.ToString("yyyy.MM.dd_HH.mm.ss.fff") + "_" + _statusNew + ".zip");
                 // The raw archive is written before any check, so a notice that later fails
                 // verification is still kept on disk.
+                Directory.CreateDirectory(Path.GetDirectoryName(_file_workName));
                 FileHelper.WriteAllBytes(_file_workName, _xml);
 
                 _zip_9 = null;
