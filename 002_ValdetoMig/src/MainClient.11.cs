@@ -440,8 +440,9 @@ namespace Valdeto.Mig
         /// <summary>
         /// Файл документа в папку этапа _type (_path, уточняется и создается GetCorrectPath).
         /// Есть _content - он записывается под именем файла _fileFullPath с расширением этапа
-        /// (подписанный - ".sign", у XML ".sign.xml"; зашифрованный - ".enc"), при _delete исходный
-        /// файл затем удаляется. Нет _content - в папку переносится сам файл _fileFullPath (при
+        /// (подписанный - ".sign", у XML ".sign.xml"; зашифрованный - ".enc"), при _delete на
+        /// последнем этапе (OutboxSend) исходный файл затем удаляется (до него исходный нужен
+        /// следующим этапам, а при ошибке переносится в их папку необработанных). Нет _content - в папку переносится сам файл _fileFullPath (при
         /// _isContent - копируется), если он еще есть. Имя - по правилу пользователя (CreateFileName),
         /// переписка (НФД) сохраняет свое имя. Без папки файл остается на месте; ошибка - в
         /// протокол и, вне режима робота, в сообщение.
@@ -483,7 +484,7 @@ namespace Valdeto.Mig
                 {
                     FileHelper.WriteAllBytes(_target, _content);
 
-                    if (_delete && File.Exists(_fileFullPath)) { File.Delete(_fileFullPath); }
+                    if (_delete && _type == codeTypeFiles.OutboxSend && File.Exists(_fileFullPath)) { File.Delete(_fileFullPath); }
                 }
                 else if (File.Exists(_fileFullPath))
                 {

@@ -384,6 +384,7 @@ namespace Valdeto.Mig
                 }
                 else
                 {
+                    GetPartnerThemes(new UserInfo() { Name = _listPartner[0].Fio, Company = _listPartner[0].Company }); //тематики получателя (при щелчке по списку выбран еще прежний)
                     ThemeValdeto win_tp = new ThemeValdeto();
                     win_tp.Owner = this;
                     win_tp.ShowDialog();
