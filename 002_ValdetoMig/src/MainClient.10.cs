@@ -1029,30 +1029,39 @@ namespace Valdeto.Mig
         {
             if (toolComboDocFcsmShowStatus.Items.Count > 0) return;
 
-            string name = "FcsmStatus";
-            Dictionary<string, object> _parameter = new Dictionary<string, object>();
-            _parameter.Add("UserID", VarsHelper._clientID);
-            SqlRequest _request = new SqlRequest();
-            _request.Request.Add(name, GetSqlParam(_parameter));
+            List<VocabularyType> _list = GetVocabulary("FcsmStatus", "szStatus");
+            if (_list == null) return;
 
-            SqlResponse resp = SqlSelect(_request);
-            if (resp == null || resp.Response[name] == null) return;
-
-            DataTable _table = GetTable(resp.Response[name].DataSet, name);
-            if (_table == null) return;
-
-            List<VocabularyType> _list = new List<VocabularyType>();
-            _list.Add(new VocabularyType() { AlternativeID = "0", Title = "Все" });
-            _list.AddRange(
-                from row in _table.AsEnumerable()
-                select new VocabularyType()
-                {
-                    AlternativeID = CommonHelper.ToInt32(GetValue(row, "SN")).ToString(),
-                    Title = CommonHelper.ToString(GetValue(row, "szStatus"))
-                });
+            _list.Insert(0, new VocabularyType() { AlternativeID = "0", Title = "Все" });
 
             toolComboDocFcsmShowStatus.ItemsSource = _list;
             toolComboDocFcsmShowStatus.SelectedIndex = 0;
+        }
+
+        /// <summary>
+        /// Словарь сервера (ключ _name): SN - значение (AlternativeID), столбец _title -
+        /// наименование. null - ответа нет.
+        /// </summary>
+        private List<VocabularyType> GetVocabulary(string _name, string _title)
+        {
+            Dictionary<string, object> _parameter = new Dictionary<string, object>();
+            _parameter.Add("UserID", VarsHelper._clientID);
+            SqlRequest _request = new SqlRequest();
+            _request.Request.Add(_name, GetSqlParam(_parameter));
+
+            SqlResponse resp = SqlSelect(_request);
+            if (resp == null || resp.Response[_name] == null) return null;
+
+            DataTable _table = GetTable(resp.Response[_name].DataSet, _name);
+            if (_table == null) return null;
+
+            return
+                (from row in _table.AsEnumerable()
+                 select new VocabularyType()
+                 {
+                     AlternativeID = CommonHelper.ToInt32(GetValue(row, "SN")).ToString(),
+                     Title = CommonHelper.ToString(GetValue(row, _title))
+                 }).ToList();
         }
 
         /// <summary>

@@ -183,27 +183,8 @@ namespace Valdeto.Mig
         {
             if (cbType.Items.Count > 0) return;
 
-            string name = "NotaryType";
-            Dictionary<string, object> _parameter = new Dictionary<string, object>();
-            _parameter.Add("UserID", VarsHelper._clientID);
-            SqlRequest _request = new SqlRequest();
-            _request.Request.Add(name, GetSqlParam(_parameter));
-
-            SqlResponse resp = SqlSelect(_request);
-            if (resp == null || resp.Response[name] == null) return;
-
-            DataTable _table = GetTable(resp.Response[name].DataSet, name);
-            if (_table == null) return;
-
-            List<VocabularyType> _list = new List<VocabularyType>();
-            foreach (DataRow row in _table.Rows)
-            {
-                _list.Add(new VocabularyType()
-                {
-                    AlternativeID = CommonHelper.ToInt32(GetValue(row, "SN")).ToString(),
-                    Title = CommonHelper.ToString(GetValue(row, "szName"))
-                });
-            }
+            List<VocabularyType> _list = GetVocabulary("NotaryType", "szName");
+            if (_list == null) return;
 
             cbType.ItemsSource = _list;
         }
