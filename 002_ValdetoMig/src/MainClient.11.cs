@@ -82,16 +82,17 @@ namespace Valdeto.Mig
         }
 
         /// <summary>
-        /// Новый поток отправки/приема документа на каждый запуск (как InitWorkerNotary).
+        /// Новый поток отправки/приема документа на каждый запуск (как InitWorkerNotary); _form -
+        /// прием или отправка, по нему завершение выбирает журнал.
         /// </summary>
-        private void InitWorkerDoc()
+        private void InitWorkerDoc(codeForm _form)
         {
             _workerDoc = new BackgroundWorker();
             _workerDoc.WorkerReportsProgress = true;
             _workerDoc.WorkerSupportsCancellation = true;
             _workerDoc.DoWork += new DoWorkEventHandler(WorkerDoc_DoWork);
             _workerDoc.ProgressChanged += new ProgressChangedEventHandler(WorkerDoc_ProgressChanged);
-            _workerDoc.RunWorkerCompleted += new RunWorkerCompletedEventHandler(WorkerDoc_RunWorkerCompleted);
+            _workerDoc.RunWorkerCompleted += (s, e) => WorkerDoc_RunWorkerCompleted(_form, e);
         }
 
         /// <summary>
@@ -309,9 +310,10 @@ namespace Valdeto.Mig
         /// <summary>
         /// Конец отправки или приема документа (поток _workerDoc): итог - в строке состояния (ход
         /// проверок остается на панели), журнал перечитывается, окно снова доступно. Принятый
-        /// документ, если его просили напечатать, печатается (DocInPrint).
+        /// документ, если его просили напечатать, печатается (DocInPrint). Прием или отправка -
+        /// по _form запуска, не по результату: после ошибки результата нет.
         /// </summary>
-        private void WorkerDoc_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        private void WorkerDoc_RunWorkerCompleted(codeForm _form, RunWorkerCompletedEventArgs e)
         {
             DoWorkResultInfo _result = null;
 
@@ -326,12 +328,12 @@ namespace Valdeto.Mig
 
             MemoryManagement.FlushMemory();
 
-            if (_result != null && _result.PrintInfo != null)
+            if (_form == codeForm.Inbox)
             {
                 //прием: статус документа изменился
                 ShowPageDocIn(_pageDocIn);
 
-                DocInPrint(_result.PrintInfo);
+                if (_result != null && _result.PrintInfo != null) { DocInPrint(_result.PrintInfo); }
             }
             else
             {

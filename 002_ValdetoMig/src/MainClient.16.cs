@@ -75,11 +75,16 @@ namespace Valdeto.Mig
             System.Text.Encoding _encb = System.Text.Encoding.UTF8;
 
             string _login = string.Empty;
+            string _password = string.Empty;
             try
             {
                 if (_config.FcsmLogin.Length > 0)
                 {
                     _login = CryptHelper.Decrypt(_encb.GetString(Convert.FromBase64String(_config.FcsmLogin)), "<crypt-key>");
+                }
+                if (_config.FcsmPassword.Length > 0)
+                {
+                    _password = CryptHelper.Decrypt(_encb.GetString(Convert.FromBase64String(_config.FcsmPassword)), "<crypt-key>");
                 }
             }
             catch (Exception err)
@@ -87,8 +92,7 @@ namespace Valdeto.Mig
                 LogHelper.addLog(MethodBase.GetCurrentMethod().Name, err);
             }
 
-            string _password;
-            if (!ShowFcsmLogin(ref _login, out _password)) { return; }
+            if (!ShowFcsmLogin(ref _login, ref _password)) { return; }
 
             _config.FcsmLogin = Convert.ToBase64String(_encb.GetBytes(CryptHelper.Encrypt(_login, "<crypt-key>")));
             _config.FcsmPassword = Convert.ToBase64String(_encb.GetBytes(CryptHelper.Encrypt(_password, "<crypt-key>")));
@@ -145,10 +149,10 @@ namespace Valdeto.Mig
         /// <summary>
         /// Окно ввода логина и пароля Банка России; false - ввод отменен.
         /// </summary>
-        private bool ShowFcsmLogin(ref string _login, out string _password)
+        private bool ShowFcsmLogin(ref string _login, ref string _password)
         {
             TextBox _txtLogin = new TextBox { Text = _login, Width = 250, Margin = new Thickness(0, 0, 0, 5) };
-            PasswordBox _txtPassword = new PasswordBox { Width = 250, Margin = new Thickness(0, 0, 0, 5) };
+            PasswordBox _txtPassword = new PasswordBox { Password = _password, Width = 250, Margin = new Thickness(0, 0, 0, 5) };
             Button _ok = new Button { Content = "OK", IsDefault = true, Width = 90, Margin = new Thickness(0, 0, 5, 0) };
             Button _cancel = new Button { Content = "Отмена", IsCancel = true, Width = 90 };
 
@@ -174,7 +178,6 @@ namespace Valdeto.Mig
             };
             _ok.Click += (s, a) => { _dlg.DialogResult = true; };
 
-            _password = string.Empty;
             if (_dlg.ShowDialog() != true) { return false; }
 
             _login = _txtLogin.Text.Trim();

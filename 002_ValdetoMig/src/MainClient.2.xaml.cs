@@ -430,7 +430,7 @@ namespace Valdeto.Mig
             _doWorkInfo.Form = codeForm.Outbox;
             _doWorkInfo.SendInfo = _doWorkSendInfo;
 
-            InitWorkerDoc();
+            InitWorkerDoc(_doWorkInfo.Form);
             // Validation runs on the UI thread. The send itself runs on the document worker, and
             // UI controls are re-enabled only on the early-return paths.
             _workerDoc.RunWorkerAsync(_doWorkInfo);
@@ -763,7 +763,7 @@ namespace Valdeto.Mig
             _doWorkInfo.Form = codeForm.Inbox;
             _doWorkInfo.ReceiveInfo = _doWorkReceiveInfo;
 
-            InitWorkerDoc();
+            InitWorkerDoc(_doWorkInfo.Form);
             _workerDoc.RunWorkerAsync(_doWorkInfo);
         }
 

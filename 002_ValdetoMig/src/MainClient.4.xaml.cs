@@ -727,14 +727,14 @@ namespace Valdeto.Mig
 
                     XmlNodeList _xmlList_content = TrustHelper.XmlSignature(_contentSigned_content, out _error_content);
                     string _os_content = string.Empty;
-                    for (int i = 0; i < _xmlList_content.Count; i++)
+                    for (int i = 0; (_xmlList_content != null) && (i < _xmlList_content.Count); i++)
                     {
                         _os_content += _xmlList_content[i].OuterXml;
                     }
 
                     // If the signature nodes do not verify against the unsigned content, no
                     // detached signature is kept. The timestamp and the archive then receive null.
-                    if (TrustHelper.XmlVerify(_xmlList_content, _contentFormatXml_content, out _error_content))
+                    if ((_xmlList_content != null) && TrustHelper.XmlVerify(_xmlList_content, _contentFormatXml_content, out _error_content))
                     {
                         _contentCades_content = Encoding.UTF8.GetBytes(_os_content);
                     }
@@ -764,7 +764,7 @@ namespace Valdeto.Mig
 
                     // The detached form is what the timestamp is requested for, and it is placed
                     // in the archive as "<format>.sig". A failed verification drops it to null.
-                    _contentCades_content = TrustHelper.PkcsDetach(_contentSigned_content);
+                    _contentCades_content = ((_contentSigned_content == null) || (_contentSigned_content.Length == 0)) ? null : TrustHelper.PkcsDetach(_contentSigned_content);
 
                     if (_contentCades_content == null || !TrustHelper.PkcsVerify(_contentFormatXml_content, _contentCades_content, true, out _error_content))
                     {
@@ -1457,8 +1457,10 @@ namespace Valdeto.Mig
 
                                 _action = false;
                             }
-
-                            SetVerify(_robot, _worker, codeSendReceive.OutboxTech, codeVerify.Good, true);
+                            else
+                            {
+                                SetVerify(_robot, _worker, codeSendReceive.OutboxTech, codeVerify.Good, true);
+                            }
                         }
                         else
                         {

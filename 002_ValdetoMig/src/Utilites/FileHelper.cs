@@ -40,13 +40,13 @@ namespace Valdeto.Mig.Utilites
         }
 
         /// <summary>
-        /// Запись файла целиком (файл создается или перезаписывается)
+        /// Запись файла целиком (файл создается или перезаписывается); null - файл без данных
         /// </summary>
         public static void WriteAllBytes(string _path, byte[] _data)
         {
             using (FileStream _fs = new FileStream(_path, FileMode.Create, FileAccess.Write, FileShare.Read))
             {
-                _fs.Write(_data, 0, _data.Length);
+                if (_data != null) { _fs.Write(_data, 0, _data.Length); }
             }
         }
 
