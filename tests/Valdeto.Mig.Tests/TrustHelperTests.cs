@@ -117,6 +117,23 @@ namespace Valdeto.Mig.Tests
     }
 
     [Fact]
+    public void XmlSignFailureReportsItsOwnErrorAndWritesNoFile()
+    {
+      // Ключ RSA не подписывает по ГОСТ: ошибка подписания видна, неподписанный файл не пишется
+      X509Certificate2 _cert = LoadCert();
+      string _error;
+
+      Assert.Null(TrustHelper.XmlSign(_content, _cert, "", out _error));
+      Assert.Contains("Ошибка подписания ЭП", _error);
+
+      string _in = Path.GetTempFileName(), _out = _in + ".sig";
+      File.WriteAllBytes(_in, _content);
+      TrustHelper.XmlSign(_in, _out, _cert, "", out _error);
+      Assert.NotEqual(string.Empty, _error);
+      Assert.False(File.Exists(_out));
+    }
+
+    [Fact]
     public void XmlDeSignRemovesSignatureElements()
     {
       string _xml = "<doc><header/><service><Signature xmlns=\"http://www.w3.org/2000/09/xmldsig#\"><SignatureValue>AA==</SignatureValue></Signature></service><body>Тестовый документ</body></doc>";

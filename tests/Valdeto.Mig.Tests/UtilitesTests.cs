@@ -135,5 +135,16 @@ namespace Valdeto.Mig.Tests
       Assert.Equal("0", CommonClientHelper.GetFcsmStatusAlternativeIDOnID("ошибка"));
       Assert.Equal(string.Empty, CommonClientHelper.GetFcsmStatusIDOnAlternativeID(0));
     }
+
+    [Fact]
+    public void SessionInfoAdminNotifiesLogAndMessageByTheirNames()
+    {
+      SessionInfoAdmin _info = new SessionInfoAdmin();
+      List<string> _names = new List<string>();
+      _info.PropertyChanged += (s, e) => _names.Add(e.PropertyName);
+      _info.Log = new List<DateInfo>();
+      _info.Message = new List<DateInfo>();
+      Assert.Equal(new[] { "Log", "Message" }, _names);
+    }
   }
 }

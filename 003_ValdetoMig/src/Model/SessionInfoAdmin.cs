@@ -60,10 +60,6 @@ namespace Valdeto.Mig.Model
         }
         private DateTime _last = DateTime.Now;
 
-        /// <summary>
-        /// The notification names the property "Event" rather than "Log", so a view bound to Log is
-        /// not refreshed when a new list is assigned.
-        /// </summary>
         public List<DateInfo> Log
         {
             get { return _log; }
@@ -73,16 +69,12 @@ namespace Valdeto.Mig.Model
                 {
                     this._log = value;
                     // Сигнализирует на то, что изменилось такое-то свойство, для его обновления в представлениях
-                    OnPropertyChanged("Event");
+                    OnPropertyChanged("Log");
                 }
             }
         }
         private List<DateInfo> _log = new List<DateInfo>();
 
-        /// <summary>
-        /// The notification names "Error", not "Message", so assigning a new list refreshes views
-        /// bound to Error instead of those bound to Message.
-        /// </summary>
         public List<DateInfo> Message
         {
             get { return _message; }
@@ -92,7 +84,7 @@ namespace Valdeto.Mig.Model
                 {
                     this._message = value;
                     // Сигнализирует на то, что изменилось такое-то свойство, для его обновления в представлениях
-                    OnPropertyChanged("Error");
+                    OnPropertyChanged("Message");
                 }
             }
         }

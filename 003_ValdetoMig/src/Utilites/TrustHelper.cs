@@ -521,7 +521,7 @@ namespace Valdeto.Mig.Utilites
           // Цикл проверки контрподписей
           foreach (SignerInfo signerCounterInfo in signerInfo.CounterSignerInfos)
           {
-            _error = CommonHelper.AddNewLine(_error) + "Проверка соподписи для соподписавшего '" + signerCounterInfo.Certificate.SubjectName.Name + "' ...";
+            _error = CommonHelper.AddNewLine(_error) + (signerCounterInfo.Certificate != null ? "Проверка соподписи для соподписавшего '" + signerCounterInfo.Certificate.SubjectName.Name + "' ..." : "Проверка соподписи для соподписавшего без сертификата ...");
 
             x509coa = new X509CertificateAtom();
             x509coa.X509 = signerCounterInfo.Certificate;
@@ -997,6 +997,8 @@ namespace Valdeto.Mig.Utilites
 
           return null;
         }
+
+        result = PkcsDetach(message);
       }
       catch (Exception e)
       {
@@ -1231,7 +1233,7 @@ namespace Valdeto.Mig.Utilites
           }
         }
 
-        encrypt = encrypt_target.ToArray();
+        if (encrypt != null) encrypt = encrypt_target.ToArray();
       }
 
       MemoryManagement.FlushMemory();
@@ -1293,7 +1295,7 @@ namespace Valdeto.Mig.Utilites
           }
         }
 
-        encrypt = encrypt_target.ToArray();
+        if (encrypt != null) encrypt = encrypt_target.ToArray();
       }
 
       MemoryManagement.FlushMemory();
@@ -1459,7 +1461,9 @@ namespace Valdeto.Mig.Utilites
       try
       {
         _error = CommonHelper.AddNewLine(_error) + "Подписание ЭП ...";
-        XmlSign(xmlDoc, clientX509, _xsd, out _error);
+        string _errorSign;
+        XmlSign(xmlDoc, clientX509, _xsd, out _errorSign);
+        if (_errorSign != string.Empty) throw new CryptographicException(_errorSign);
         _error = CommonHelper.AddNewLine(_error) + "Подписание ЭП успешно ...";
       }
       catch (Exception e)
@@ -1797,6 +1801,10 @@ namespace Valdeto.Mig.Utilites
       catch (Exception ex)
       {
         _error = CommonHelper.AddNewLine(_error) + ex.Message;
+
+        MemoryManagement.FlushMemory();
+
+        return;
       }
 
       // Выделение XML сигнатуры.
