@@ -139,7 +139,7 @@ namespace Valdeto.Mig
             }
 
             // Certificates that expired among directly chosen partners are reported here. Group
-            // members are checked later, and their list is never shown in this method.
+            // members are checked and reported after the group is read.
             MessageExpireCertificate(_listExpiredCert);
 
             // The group table name is set only for MIG and STAR. In other modes _groupTableName
@@ -204,6 +204,8 @@ namespace Valdeto.Mig
                         _listPartner.Add(_partner);
                     }
                 }
+
+                MessageExpireCertificate(_listExpiredCert);
             }
 
             if (_listPartner.Count == 0)
@@ -263,11 +265,11 @@ namespace Valdeto.Mig
 
             FileInfo _fileInfo = new FileInfo(_fileFullPath);
 
-            // Unlike the earlier exits, this branch and the format checks below re-enable only the
-            // document area, not toolMain or gridHeader.
             if (_fileInfo.Length > _maxSize)
             {
                 SetDocVisible(true);
+                toolMain.IsEnabled = true;
+                gridHeader.IsEnabled = true;
                 MessageBox.Show("Размер файла превышает " + _maxSizeMess + " ...");
                 return;
             }
@@ -281,6 +283,8 @@ namespace Valdeto.Mig
             else
             {
                 SetDocVisible(true);
+                toolMain.IsEnabled = true;
+                gridHeader.IsEnabled = true;
                 MessageBox.Show("Не указан формат документа ...");
                 return;
             }
@@ -312,6 +316,8 @@ namespace Valdeto.Mig
                 else
                 {
                     SetDocVisible(true);
+                    toolMain.IsEnabled = true;
+                    gridHeader.IsEnabled = true;
                     MessageBox.Show("Не указан формат ...");
                     return;
                 }
@@ -333,6 +339,8 @@ namespace Valdeto.Mig
                 else
                 {
                     SetDocVisible(true);
+                    toolMain.IsEnabled = true;
+                    gridHeader.IsEnabled = true;
                     MessageBox.Show("Не указан формат ...");
                     return;
                 }
@@ -347,6 +355,8 @@ namespace Valdeto.Mig
                 else
                 {
                     SetDocVisible(true);
+                    toolMain.IsEnabled = true;
+                    gridHeader.IsEnabled = true;
                     MessageBox.Show("Не указан формат ...");
                     return;
                 }
@@ -625,8 +635,6 @@ namespace Valdeto.Mig
             }
             else if (_mode == codeMode.STAR)
             {
-                // A STAR format other than STAR or ZENITH does not abort here. It is sent with
-                // form ID 0 and the default Inbox format value.
                 if (_userFile.Format == codeFormat.STAR)
                 {
                     _form_id = 2;
@@ -636,6 +644,10 @@ namespace Valdeto.Mig
                 {
                     _form_id = 3;
                     _formatSTAR = codeFormatSTAR.STARZenith;
+                }
+                else
+                {
+                    return;
                 }
             }
             else if (_mode == codeMode.SSP)

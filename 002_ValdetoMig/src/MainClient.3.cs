@@ -294,7 +294,11 @@ namespace Valdeto.Mig {
                                 }
                             }
                         }
-                        catch (Exception eUnZip) { LogHelper.addLog(MethodInfo.GetCurrentMethod().Name, eUnZip); }
+                        catch (Exception eUnZip) {
+                            LogHelper.addLog(MethodInfo.GetCurrentMethod().Name, eUnZip);
+                            SetVerify(_robot, _worker, codeSendReceive.FcsmTechFormat, codeVerify.Bad, true);
+                            _flag = false;
+                        }
 
 
 
@@ -313,6 +317,10 @@ namespace Valdeto.Mig {
 
                                 SetVerify(_robot, _worker, codeSendReceive.FcsmTechFormat, codeVerify.Good, true);
                                 SetVerify(_robot, _worker, codeSendReceive.FcsmTechSign, codeVerify.Good, true);
+                            }
+                            else {
+                                SetVerify(_robot, _worker, codeSendReceive.FcsmTechFormat, codeVerify.Bad, true);
+                                _flag = false;
                             }
                         }
                     }

@@ -591,13 +591,14 @@ namespace Valdeto.Mig
                                 _xmlDoc.InsertBefore(_xmlDoc.CreateXmlDeclaration("1.0", "UTF-8", null), _xmlDoc.FirstChild);
                             }
                         }
-                        else
+                        else if (_action)
                         {
                             _xmlDoc.InsertBefore(_xmlDoc.CreateXmlDeclaration("1.0", "UTF-8", null), _xmlDoc.FirstChild);
                         }
 
                         // These saved bytes, not the original file, are what gets verified, signed
-                        // and encrypted from here on.
+                        // and encrypted from here on. A file that failed above is not saved.
+                        if (_action)
                         using (MemoryStream ms = new MemoryStream())
                         {
                             _xmlDoc.Save(ms);
@@ -624,16 +625,15 @@ namespace Valdeto.Mig
                     }
 
                     _error_content = string.Empty;
-                    // A null content, from a missing file, also lands in the Bad branch. The first
-                    // FileAction has already moved the file by then, so the move and the Bad mark
-                    // happen twice.
+                    // A file that failed above (missing, unreadable or broken XML) has already been
+                    // moved and marked Bad, so it is not checked or moved again.
                     if (_contentFormat_content != null && FormatHelper.VerifyFormat(
                         _contentFormat_content, codeDocTech.Document, _mode, _formatMig, _formatStar, _formatSsp, _formatInfo,
                         out _error_content, out _xsd))
                     {
                         SetVerify(_robot, _worker, codeSendReceive.OutboxFormat, codeVerify.Good, true);
                     }
-                    else
+                    else if (_action)
                     {
                         FileAction(
                             _robot, _mode, _formatDoc, _formatFull, _groupID, GetOnePartnerID(_listPartner), _isCorrespondence, false, null,
@@ -1295,7 +1295,7 @@ namespace Valdeto.Mig
                                     X509Certificate2 networkSaveX509 = VarsHelper._clientX509;
                                     networkSaveFileCert = Path.Combine(networkSaveDir, _numberDoc.Replace(@"\", "_").Replace("/", "_") + ".cer");
 
-                                    using (ImpersonationHelper helper = new ImpersonationHelper("VALDETO", "service_user", "PASSWORD_PLACEHOLDER"))
+                                    using (ImpersonationHelper helper = new ImpersonationHelper(System.Configuration.ConfigurationManager.AppSettings["MigDomain"], System.Configuration.ConfigurationManager.AppSettings["MigUser"], System.Configuration.ConfigurationManager.AppSettings["MigPassword"]))
                                     {
                                         if (!Directory.Exists(networkSaveDir))
                                         {

@@ -425,9 +425,7 @@ namespace Valdeto.Mig
                 case Enums.codeDirectoryAuthor.CompanyUserLastFistMiddle:
                     if (szCompany.Length > 0)
                     {
-                        // In this mode the folder is the company name alone; the user ID and name
-                        // are not added.
-                        szPath = szCompany;
+                        szPath = szCompany + "_" + szFio + "_" + szUserID;
                     }
                     else //[!] v3041 чтобы не было ошибки при пустой компании
                     {

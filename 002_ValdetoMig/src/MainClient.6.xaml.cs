@@ -147,8 +147,8 @@ namespace Valdeto.Mig {
                 MigCommon.EventType.STAR_MONTHLY_VALUTAPOS, MigCommon.EventType.STAR_MONTHLY_OPENEXTERNALACCOUNT, MigCommon.EventType.STAR_MONTHLY_KAZDOCUMENTS
             };
 
-            // Dictionary.Add throws ArgumentException on a key already present. Desc values, and
-            // the "Общие" key, must therefore be unique across all event types in PageOrders.
+            // Dictionary.Add throws ArgumentException on a key already present, so Desc values must
+            // be unique across the excepted event types. The shared "Общие" entry is written by index.
             foreach (var item in SettingsManager.PageOrders) {
                 if (exceptMigEvent.Contains(item.Key) || exceptStarEvent.Contains(item.Key)) {
                     foreach (var val in item.Value) {
@@ -166,11 +166,11 @@ namespace Valdeto.Mig {
                     var DocumentsAsc = string.Join(",", item.Value.OrderBy(i => i.OrderDoc).Where(i => i.IsDocumentSelected).ToList().Select(i => i.Desc));
                     var TechnologiesAsc = string.Join(",", item.Value.OrderBy(i => i.OrderTech).Where(i => i.IsTechSelected).ToList().Select(i => i.Desc));
 
-                    sourceList.Add("Общие", new OrderData() {
+                    sourceList["Общие"] = new OrderData() {
                         Desc = "Общие",
                         OrderDoc = item.Value.Where(i => i.IsDocumentSelected).ToList().Count > 0 ? DocumentsAsc : "",
                         OrderTech = item.Value.Where(i => i.IsTechSelected).ToList().Count > 0 ? TechnologiesAsc : ""
-                    });
+                    };
                 }
             }
 

@@ -462,7 +462,7 @@ namespace Valdeto.Mig
                     doctech.Doc = new DocInfo();
                     // The document key comes from SN_Document, while SN in this table is the
                     // receipt's own key.
-                    doctech.Doc.ID = CommonHelper.ToInt32(row["SN_Document"]);
+                    doctech.Doc.ID = CommonHelper.ToInt64(row["SN_Document"]);
                     doctech.Doc.Number = CommonHelper.ToString(row["szNumberDoc"]);
                     doctech.Doc.UserID = CommonHelper.ToInt32(row["SN_Users"]);
                     doctech.Doc.RecipientID = CommonHelper.ToInt32(row["SN_Recipient"]);

@@ -403,10 +403,9 @@ namespace Valdeto.Mig
                     //Принудительное освобождение памяти перед обработкой следующего субъекта
                     MemoryManagement.FlushMemory();
                     
-                    // This exits the whole subject loop, not just the current subject. Clearing
-                    // one subject's flag mid-run therefore also skips the subjects after it in
-                    // this pass.
-                    if (asyncMethod.CancellationPending || !_autoMode.HasFlag(mode))
+                    // Only cancelling the worker exits the subject loop; a cleared subject flag has
+                    // already stopped that subject's stages above.
+                    if (asyncMethod.CancellationPending)
                     {
                         LogHelper.addLog(System.Reflection.MethodBase.GetCurrentMethod().Name, "Обработка прервана пользователем [12] ...");
                         break;
@@ -497,13 +496,14 @@ namespace Valdeto.Mig
         #region Работа с интерфейсом
         /// <summary>
         /// A Preview mouse event is raised before the list handles the click. SelectedItem can
-        /// therefore still be the previous selection, or null, when it is read here.
+        /// therefore still be the previous selection, so the clicked item is taken from the
+        /// element under the mouse.
         /// </summary>
         private void lstPartner_PreviewMouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
             SetStatusText("");
             SetVerifyAllCollapse();
-            UserInfo user = lstPartner.SelectedItem as UserInfo;            
+            UserInfo user = (System.Windows.Controls.ItemsControl.ContainerFromElement(lstPartner, e.OriginalSource as DependencyObject) as System.Windows.Controls.ListBoxItem)?.Content as UserInfo;
             GetPartnerThemes(user);
             // Partner and group selection are exclusive. Choosing a partner clears the group
             // selection, and the group handler does the reverse.

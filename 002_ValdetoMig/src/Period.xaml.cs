@@ -149,6 +149,8 @@ namespace Valdeto.Mig
 
                 lstCompanyInit.BeginInit();
                 owner._listPersonInit.Remove(comp);
+                // Новый список: тот же объект в DataContext не обновляет представление
+                owner._listPersonInit = owner._listPersonInit.ToList();
                 lstCompanyInit.DataContext = owner._listPersonInit;
                 lstCompanyInit.EndInit();
 
@@ -181,6 +183,7 @@ namespace Valdeto.Mig
 
                 lstCompanySelect.BeginInit();
                 owner._listPersonSelect.Remove(comp);
+                owner._listPersonSelect = owner._listPersonSelect.ToList();
                 lstCompanySelect.DataContext = owner._listPersonSelect;
                 lstCompanySelect.EndInit();
 

@@ -106,7 +106,7 @@ namespace Valdeto.Mig
                 // Filtering always starts from the full registry, not the current list, so a
                 // second filter replaces the first instead of narrowing it; the match is a
                 // case-insensitive substring of FullName, ShortName or Name after trimming.
-                this._lstStarMembers = VarsHelper._init.ReestrStar.StarMembers.StarMember.Where(_model => _model.FullName.Trim().ToLower().Contains(txtSearch.Text.Trim().ToLower()) || _model.ShortName.Trim().ToLower().Contains(txtSearch.Text.Trim().ToLower()) || _model.Name.Trim().ToLower().Contains(txtSearch.Text.Trim().ToLower())).ToList();
+                this._lstStarMembers = VarsHelper._init.ReestrStar?.StarMembers?.StarMember?.Where(_model => _model.FullName.Trim().ToLower().Contains(txtSearch.Text.Trim().ToLower()) || _model.ShortName.Trim().ToLower().Contains(txtSearch.Text.Trim().ToLower()) || _model.Name.Trim().ToLower().Contains(txtSearch.Text.Trim().ToLower())).ToList() ?? new List<StarMember>();
                 lstRegistr.ItemsSource = _lstStarMembers;
                 lstRegistr.EndInit();
 
@@ -121,8 +121,8 @@ namespace Valdeto.Mig
         private void btnListAll_Click(object sender, RoutedEventArgs e)
         {
             lstRegistr.BeginInit();
-            // Resets to the whole registry and selects the first row.
-            this._lstStarMembers = VarsHelper._init.ReestrStar.StarMembers.StarMember;
+            // Resets to the whole registry (empty when it is not loaded) and selects the first row.
+            this._lstStarMembers = VarsHelper._init.ReestrStar?.StarMembers?.StarMember ?? new List<StarMember>();
             lstRegistr.ItemsSource = _lstStarMembers;
             lstRegistr.EndInit();
 

@@ -23,7 +23,7 @@ namespace Valdeto.Mig.Enums
 		/// </summary>
 		UserLastFistMiddleCompany = 3,
 		/// <summary>
-		///		Организация
+		///		Организация, ФИО и ИД пользователя
 		/// </summary>
 		CompanyUserLastFistMiddle = 4,
 	}

@@ -35,7 +35,7 @@ namespace Valdeto.Mig.Utilites
                 }
                 XmlSerializer xmlSer = new XmlSerializer(_model.GetType());
                 res = xDoc.OuterXml;
-                res = res.Replace("av:", "");
+                res = System.Text.RegularExpressions.Regex.Replace(res, @"(</?|\s)av:(?=[^<>]*>)", "$1");
 
                 _model = xmlSer.Deserialize(new StringReader(res));
             }

@@ -56,9 +56,9 @@ namespace Valdeto.Mig.Utilites
                 xDoc.Load(_xmlFile);
                 XmlSerializer xmlSer = new XmlSerializer(_model.GetType());
                 res = xDoc.OuterXml;
-                // Strips every "av:" in the text, content included, so prefixed names match the
-                // model's.
-                res = res.Replace("av:", "");
+                // Strips the "av:" prefix from element and attribute names (text and values stay), so
+                // prefixed names match the model's.
+                res = System.Text.RegularExpressions.Regex.Replace(res, @"(</?|\s)av:(?=[^<>]*>)", "$1");
 
                 _model = xmlSer.Deserialize(new StringReader(res));
             }
@@ -105,7 +105,7 @@ namespace Valdeto.Mig.Utilites
                 }
                 XmlSerializer xmlSer = new XmlSerializer(_model.GetType());
                 res = xDoc.OuterXml;
-                res = res.Replace("av:", "");
+                res = System.Text.RegularExpressions.Regex.Replace(res, @"(</?|\s)av:(?=[^<>]*>)", "$1");
 
                 _model = xmlSer.Deserialize(new StringReader(res));
             }
