@@ -131,6 +131,7 @@ namespace Valdeto.Mig.Tests
       TrustHelper.XmlSign(_in, _out, _cert, "", out _error);
       Assert.NotEqual(string.Empty, _error);
       Assert.False(File.Exists(_out));
+      File.Delete(_in);
     }
 
     [Fact]

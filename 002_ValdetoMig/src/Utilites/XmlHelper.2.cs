@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Runtime.CompilerServices;
+using System.Text.RegularExpressions;
 using System.Xml;
 using System.Xml.Serialization;
 using System.Windows;
@@ -35,7 +36,7 @@ namespace Valdeto.Mig.Utilites
                 }
                 XmlSerializer xmlSer = new XmlSerializer(_model.GetType());
                 res = xDoc.OuterXml;
-                res = System.Text.RegularExpressions.Regex.Replace(res, @"(</?|\s)av:(?=[^<>]*>)", "$1");
+                res = ClearPrefix(res);
 
                 _model = xmlSer.Deserialize(new StringReader(res));
             }
@@ -53,6 +54,14 @@ namespace Valdeto.Mig.Utilites
             }
 
             return _model;
+        }
+
+        /// <summary>
+        /// Снятие префикса "av:" с имен элементов и атрибутов (текст и значения не меняются)
+        /// </summary>
+        private static string ClearPrefix(string _xml)
+        {
+            return Regex.Replace(_xml, @"(</?|\s)av:(?=[^<>]*>)", "$1");
         }
 
         /// <summary>

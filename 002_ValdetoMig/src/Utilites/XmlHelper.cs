@@ -58,7 +58,7 @@ namespace Valdeto.Mig.Utilites
                 res = xDoc.OuterXml;
                 // Strips the "av:" prefix from element and attribute names (text and values stay), so
                 // prefixed names match the model's.
-                res = System.Text.RegularExpressions.Regex.Replace(res, @"(</?|\s)av:(?=[^<>]*>)", "$1");
+                res = ClearPrefix(res);
 
                 _model = xmlSer.Deserialize(new StringReader(res));
             }
@@ -105,7 +105,7 @@ namespace Valdeto.Mig.Utilites
                 }
                 XmlSerializer xmlSer = new XmlSerializer(_model.GetType());
                 res = xDoc.OuterXml;
-                res = System.Text.RegularExpressions.Regex.Replace(res, @"(</?|\s)av:(?=[^<>]*>)", "$1");
+                res = ClearPrefix(res);
 
                 _model = xmlSer.Deserialize(new StringReader(res));
             }
