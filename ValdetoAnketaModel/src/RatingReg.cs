@@ -340,7 +340,7 @@ namespace Valdeto.Anketa.Model
         int _IsSedStar;
         int _IsPlatform;
         int _NumOperOpenAccount;
-        decimal _PartPersonIssuer;
+        decimal _PartPersonInsur;
         decimal _PartPersonInnerControl;
         decimal _PartPersonPodFt;
         decimal _PartPersonInfoSecure;
@@ -1443,24 +1443,19 @@ namespace Valdeto.Anketa.Model
                 }
             }
         }
-        /// <summary>
-        /// The getter and setter both use the _PartPersonIssuer field, and the notification raises
-        /// "PartPersonInsur". Renaming either the property or the field needs care so the bound
-        /// view still gets its update.
-        /// </summary>
         [Description("")]
         
         public decimal PartPersonInsur
         {
             get
             {
-                return _PartPersonIssuer;
+                return _PartPersonInsur;
             }
             set
             {
-                if( _PartPersonIssuer != value )
+                if( _PartPersonInsur != value )
                 {
-                    _PartPersonIssuer = value;
+                    _PartPersonInsur = value;
                     OnPropertyChanged( "PartPersonInsur" );
                 }
             }
