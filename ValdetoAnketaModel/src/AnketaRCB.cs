@@ -8,7 +8,7 @@ namespace Valdeto.Anketa.Model
 {
   /// <summary>
   /// Root of one questionnaire. Every collection and nested object starts out null, because no
-  /// initializer or constructor is shown here, so a reader or binder must assign each before use.
+  /// initializer or constructor is declared, so a reader or binder must assign each before use.
   /// </summary>
   public class AnketaRCB
   {
