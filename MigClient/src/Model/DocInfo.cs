@@ -8,18 +8,18 @@ namespace Valdeto.Mig.Model
     /// </summary>
     public class DocInfo : ViewModelBase
     {
-        private long _iD;
+        private long _id;
         /// <summary>
         /// ИД документа
         /// </summary>
         public long ID
         {
-            get { return _iD; }
+            get { return _id; }
             set
             {
-                if (_iD != value)
+                if (_id != value)
                 {
-                    _iD = value;
+                    _id = value;
                     OnPropertyChanged("ID");
                 }
             }

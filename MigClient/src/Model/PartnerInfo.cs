@@ -7,18 +7,18 @@ namespace Valdeto.Mig.Model
     /// </summary>
     public class PartnerInfo : ViewModelBase
     {
-        private int _iD;
+        private int _id;
         /// <summary>
         /// ИД участника (SN_Users)
         /// </summary>
         public int ID
         {
-            get { return _iD; }
+            get { return _id; }
             set
             {
-                if (_iD != value)
+                if (_id != value)
                 {
-                    _iD = value;
+                    _id = value;
                     OnPropertyChanged("ID");
                 }
             }
