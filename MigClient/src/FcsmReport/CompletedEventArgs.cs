@@ -19,7 +19,7 @@ namespace Valdeto.Mig.FcsmReport {
         public object Result {
             get {
                 this.RaiseExceptionIfNecessary();
-                return ((object)(this.results[0]));
+                return this.results[0];
             }
         }
     }
@@ -41,7 +41,7 @@ namespace Valdeto.Mig.FcsmReport {
         public object Result {
             get {
                 this.RaiseExceptionIfNecessary();
-                return ((object)(this.results[0]));
+                return this.results[0];
             }
         }
     }
@@ -63,7 +63,7 @@ namespace Valdeto.Mig.FcsmReport {
         public object Result {
             get {
                 this.RaiseExceptionIfNecessary();
-                return ((object)(this.results[0]));
+                return this.results[0];
             }
         }
     }
@@ -85,7 +85,7 @@ namespace Valdeto.Mig.FcsmReport {
         public object Result {
             get {
                 this.RaiseExceptionIfNecessary();
-                return ((object)(this.results[0]));
+                return this.results[0];
             }
         }
     }
@@ -107,7 +107,7 @@ namespace Valdeto.Mig.FcsmReport {
         public object Result {
             get {
                 this.RaiseExceptionIfNecessary();
-                return ((object)(this.results[0]));
+                return this.results[0];
             }
         }
     }
@@ -129,7 +129,7 @@ namespace Valdeto.Mig.FcsmReport {
         public object Result {
             get {
                 this.RaiseExceptionIfNecessary();
-                return ((object)(this.results[0]));
+                return this.results[0];
             }
         }
     }
@@ -151,7 +151,7 @@ namespace Valdeto.Mig.FcsmReport {
         public object Result {
             get {
                 this.RaiseExceptionIfNecessary();
-                return ((object)(this.results[0]));
+                return this.results[0];
             }
         }
     }
@@ -173,7 +173,7 @@ namespace Valdeto.Mig.FcsmReport {
         public object Result {
             get {
                 this.RaiseExceptionIfNecessary();
-                return ((object)(this.results[0]));
+                return this.results[0];
             }
         }
     }
