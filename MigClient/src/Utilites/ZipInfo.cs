@@ -153,29 +153,29 @@ namespace Valdeto.Mig.Utilites
             try
             {
 
-                using (var _muStream = new MemoryStream(_data))
+                using (var _dataStream = new MemoryStream(_data))
                 {
-                    using (var _zipFile = ZipFile.Read(_muStream, _readOptions))
+                    using (var _zipFile = ZipFile.Read(_dataStream, _readOptions))
                     {
 
                        
-                        foreach (var _entitie in _zipFile)
+                        foreach (var _entry in _zipFile)
                         {
-                            using (var _meStream = new MemoryStream())
+                            using (var _entryStream = new MemoryStream())
                             {
 
                                 // Each entry is extracted before its extension is checked, so
                                 // non-matching entries are still decompressed and then discarded.
-                                _entitie.Extract(_meStream);
+                                _entry.Extract(_entryStream);
 
                                 // The entry's extension is lowercased, but _ext is compared as
                                 // given, so it must already be lowercase and include the dot, e.g.
                                 // ".xml"; only the first match in archive order is returned.
-                                if (System.IO.Path.GetExtension(_entitie.FileName).ToLower()!=_ext)
+                                if (System.IO.Path.GetExtension(_entry.FileName).ToLower()!=_ext)
                                 {
                                     continue;
                                 }
-                                return _meStream.ToArray();
+                                return _entryStream.ToArray();
 
                                 
                             }
