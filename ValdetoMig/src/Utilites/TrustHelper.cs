@@ -300,7 +300,7 @@ namespace Valdeto.Mig.Utilites
       inBytes = CommonHelper.DecompressAndDeserialize(CommonHelper.CompressAndSerialize(_in, out error), out error) as byte[];
 
       CryptoApiHelper.CRYPT_CONTENT_INFO_SEQUENCE_OF_ANY contentInfo = new CryptoApiHelper.CRYPT_CONTENT_INFO_SEQUENCE_OF_ANY();
-      GCHandle hRSBAA = new GCHandle();
+      GCHandle decodedHandle = new GCHandle();
       IntPtr pPtr = IntPtr.Zero;
 
       int byteCount = 0;
@@ -345,10 +345,10 @@ namespace Valdeto.Mig.Utilites
         }
 
         // Получаем структуру CRYPT_CONTENT_INFO_SEQUENCE_OF_ANY из декодированного буфера.
-        hRSBAA = GCHandle.Alloc(bufE, GCHandleType.Pinned);
+        decodedHandle = GCHandle.Alloc(bufE, GCHandleType.Pinned);
 
         contentInfo = (CryptoApiHelper.CRYPT_CONTENT_INFO_SEQUENCE_OF_ANY)Marshal.PtrToStructure(
-                                                               hRSBAA.AddrOfPinnedObject(),
+                                                               decodedHandle.AddrOfPinnedObject(),
                                                                typeof(CryptoApiHelper.CRYPT_CONTENT_INFO_SEQUENCE_OF_ANY));
 
         // Копируем указатели из значения rgValue структуры CRYPT_CONTENT_INFO_SEQUENCE_OF_ANY
@@ -362,7 +362,7 @@ namespace Valdeto.Mig.Utilites
         bufP = Convert.FromBase64String("MAsGCSqGSIb3DQEHAQ==");
 
         // Мы заполняем строку.
-        Marshal.Copy((byte[])bufP, 0, asnPtr_t[5], ((byte[])bufP).Length);
+        Marshal.Copy(bufP, 0, asnPtr_t[5], bufP.Length);
 
         // Копируем указатели обратно в структуру.
         Marshal.Copy(asnPtr_t, 0, contentInfo.rgValue, asnPtr_t.Length);
@@ -402,7 +402,7 @@ namespace Valdeto.Mig.Utilites
       {
         // Освобождаем любые неуправляемые объекты перед тем как возвращать управление, даже если
         // будет выдана ошибка.
-        if (hRSBAA.IsAllocated) hRSBAA.Free();
+        if (decodedHandle.IsAllocated) decodedHandle.Free();
 
         // Освобождаем память, чтобы избежать утечки памяти.
         Marshal.FreeHGlobal(pPtr);
