@@ -195,7 +195,7 @@ namespace Valdeto.Mig.Utilites
     {
       X509Certificate2Collection collectionX509 = null;
 
-      List<X509Certificate2> certX509 = new List<System.Security.Cryptography.X509Certificates.X509Certificate2>();
+      List<X509Certificate2> certX509 = new List<X509Certificate2>();
 
       X509Store store = new X509Store(StoreName.My, StoreLocation.CurrentUser);
       try
@@ -208,20 +208,20 @@ namespace Valdeto.Mig.Utilites
         {
           foreach (X509Certificate2 x509 in collectionX509)
           {
-            bool flag = false;
+            bool nameMatches = false;
             if (!string.IsNullOrEmpty(_cn))
             {
               if (GetValueFromSubjectX509(x509.Subject, Subject.CN).ToLower() == _cn.ToLower())
               {
-                flag = true;
+                nameMatches = true;
               }
             }
             else
             {
-              flag = true;
+              nameMatches = true;
             }
 
-            if (flag)
+            if (nameMatches)
             {
               if (x509.PrivateKey != null)
               {
@@ -1946,7 +1946,7 @@ namespace Valdeto.Mig.Utilites
           return null;
         }
 
-        System.Reflection.PropertyInfo propInfo = type.GetProperty(propName);
+        PropertyInfo propInfo = type.GetProperty(propName);
         if (propInfo == null)
         {
           _error = CommonHelper.AddNewLine(_error) + "Property = null";
