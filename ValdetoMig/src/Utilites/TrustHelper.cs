@@ -435,7 +435,7 @@ namespace Valdeto.Mig.Utilites
       X509CertificateAtom x509a = null;
       X509CertificateAtom x509coa = null;
 
-      SignedCms unsignCms = null;
+      SignedCms signedCms = null;
 
       if (detach)
       {
@@ -450,18 +450,18 @@ namespace Valdeto.Mig.Utilites
         _error = CommonHelper.AddNewLine(_error) + "ContentInfo ...";
         ContentInfo contentInfo = new ContentInfo(content);
 
-        unsignCms = new SignedCms(contentInfo, detach);
+        signedCms = new SignedCms(contentInfo, detach);
         _error = CommonHelper.AddNewLine(_error) + "ContentInfo успешно ...";
       }
       else
       {
-        unsignCms = new SignedCms();
+        signedCms = new SignedCms();
       }
 
       try
       {
         _error = CommonHelper.AddNewLine(_error) + "Decode ...";
-        unsignCms.Decode(message);
+        signedCms.Decode(message);
         _error = CommonHelper.AddNewLine(_error) + "Decode успешно ...";
       }
       catch (Exception e)
@@ -472,7 +472,7 @@ namespace Valdeto.Mig.Utilites
         return false;
       }
 
-      if (unsignCms.SignerInfos.Count == 0)
+      if (signedCms.SignerInfos.Count == 0)
       {
         _error = CommonHelper.AddNewLine(_error) + "Документ не подписан ...";
         _error = CommonHelper.AddNewLine(_error) + "[" + MethodInfo.GetCurrentMethod().Name + "] Выход ...";
@@ -482,7 +482,7 @@ namespace Valdeto.Mig.Utilites
 
       bool res = true;
 
-      foreach (SignerInfo signerInfo in unsignCms.SignerInfos)
+      foreach (SignerInfo signerInfo in signedCms.SignerInfos)
       {
         x509a = new X509CertificateAtom();
 
@@ -588,10 +588,10 @@ namespace Valdeto.Mig.Utilites
         }
 
         _error = CommonHelper.AddNewLine(_error) + "ContentInfo ...";
-        ContentInfo content2 = new ContentInfo(content);
+        ContentInfo contentInfo = new ContentInfo(content);
 
         _error = CommonHelper.AddNewLine(_error) + "SignedCms ...";
-        signedCms = new SignedCms(content2, detach);
+        signedCms = new SignedCms(contentInfo, detach);
         _error = CommonHelper.AddNewLine(_error) + "SignedCms создан успешно ...";
       }
       else
@@ -720,7 +720,7 @@ namespace Valdeto.Mig.Utilites
     {
       _error = "[" + MethodInfo.GetCurrentMethod().Name + "] Вход ...";
 
-      byte[] p = null;
+      byte[] signedMessage = null;
 
       _error = CommonHelper.AddNewLine(_error) + "Контент = " + CommonHelper.GetLength(content);
 
@@ -748,7 +748,7 @@ namespace Valdeto.Mig.Utilites
         _error = CommonHelper.AddNewLine(_error) + "ComputeSignature успешно ...";
 
         _error = CommonHelper.AddNewLine(_error) + "Encode #1 ...";
-        p = cms.Encode();
+        signedMessage = cms.Encode();
         _error = CommonHelper.AddNewLine(_error) + "Encode успешно ...";
       }
       catch (Exception e)
@@ -756,7 +756,7 @@ namespace Valdeto.Mig.Utilites
         _error = CommonHelper.AddNewLine(_error) + "Ошибка #1: " + e.Message;
       }
 
-      if (p == null || p.Length == 0)
+      if (signedMessage == null || signedMessage.Length == 0)
       {
         try
         {
@@ -765,7 +765,7 @@ namespace Valdeto.Mig.Utilites
           _error = CommonHelper.AddNewLine(_error) + "ComputeSignature успешно ...";
 
           _error = CommonHelper.AddNewLine(_error) + "Encode #2 ...";
-          p = cms.Encode();
+          signedMessage = cms.Encode();
           _error = CommonHelper.AddNewLine(_error) + "Encode успешно ...";
         }
         catch (Exception e)
@@ -779,9 +779,9 @@ namespace Valdeto.Mig.Utilites
         }
       }
 
-      _error = CommonHelper.AddNewLine(_error) + "ЭП = " + CommonHelper.GetLength(p);
+      _error = CommonHelper.AddNewLine(_error) + "ЭП = " + CommonHelper.GetLength(signedMessage);
 
-      if (p == null || p.Length == 0)
+      if (signedMessage == null || signedMessage.Length == 0)
       {
         _error = CommonHelper.AddNewLine(_error) + "[" + MethodInfo.GetCurrentMethod().Name + "] Выход ...";
         MemoryManagement.FlushMemory();
@@ -790,7 +790,7 @@ namespace Valdeto.Mig.Utilites
       }
 
       // [Проверка подписи PKCS#7]
-      if (!PkcsVerify(content, p, detach, out _error))
+      if (!PkcsVerify(content, signedMessage, detach, out _error))
       {
         _error = CommonHelper.AddNewLine(_error) + "Ошибка проверки ЭП ...";
         _error = CommonHelper.AddNewLine(_error) + "[" + MethodInfo.GetCurrentMethod().Name + "] Выход ...";
@@ -802,12 +802,12 @@ namespace Valdeto.Mig.Utilites
       _error = CommonHelper.AddNewLine(_error) + "[" + MethodInfo.GetCurrentMethod().Name + "] Выход ...";
       MemoryManagement.FlushMemory();
 
-      if (p != null)
+      if (signedMessage != null)
       {
         _error = string.Empty;
       }
 
-      return p;
+      return signedMessage;
     }
 
     /// <summary>Добавление подписи к PKCS#7</summary>
@@ -815,7 +815,7 @@ namespace Valdeto.Mig.Utilites
     {
       _error = "[" + MethodInfo.GetCurrentMethod().Name + "] Вход ...";
 
-      byte[] p = null;
+      byte[] signedMessage = null;
 
       _error = CommonHelper.AddNewLine(_error) + "Контент = " + CommonHelper.GetLength(content);
       _error = CommonHelper.AddNewLine(_error) + "ЭП = " + CommonHelper.GetLength(message);
@@ -837,7 +837,7 @@ namespace Valdeto.Mig.Utilites
 
       try
       {
-        SignedCms unsignCms = null;
+        SignedCms signedCms = null;
 
         if (detach)
         {
@@ -853,16 +853,16 @@ namespace Valdeto.Mig.Utilites
           _error = CommonHelper.AddNewLine(_error) + "ContentInfo ...";
           ContentInfo contentInfo = new ContentInfo(content);
 
-          unsignCms = new SignedCms(contentInfo, true);
+          signedCms = new SignedCms(contentInfo, true);
           _error = CommonHelper.AddNewLine(_error) + "ContentInfo успешно ...";
         }
         else
         {
-          unsignCms = new SignedCms();
+          signedCms = new SignedCms();
         }
 
         _error = CommonHelper.AddNewLine(_error) + "Decode ...";
-        unsignCms.Decode(message);
+        signedCms.Decode(message);
         _error = CommonHelper.AddNewLine(_error) + "Decode успешно ...";
 
         if (!PkcsVerify(content, message, detach, out _error))
@@ -878,14 +878,14 @@ namespace Valdeto.Mig.Utilites
         CmsSigner signer = new CmsSigner(clientX509);
 
         _error = CommonHelper.AddNewLine(_error) + "ComputeSignature ...";
-        unsignCms.ComputeSignature(signer);
+        signedCms.ComputeSignature(signer);
         _error = CommonHelper.AddNewLine(_error) + "ComputeSignature успешно ...";
 
         _error = CommonHelper.AddNewLine(_error) + "Encode ...";
-        p = unsignCms.Encode();
+        signedMessage = signedCms.Encode();
         _error = CommonHelper.AddNewLine(_error) + "Encode успешно ...";
 
-        if (!PkcsVerify(content, p, detach, out _error))
+        if (!PkcsVerify(content, signedMessage, detach, out _error))
         {
           _error = CommonHelper.AddNewLine(_error) + "Ошибка проверки ЭП ...";
           _error = CommonHelper.AddNewLine(_error) + "[" + MethodInfo.GetCurrentMethod().Name + "] Выход ...";
@@ -906,12 +906,12 @@ namespace Valdeto.Mig.Utilites
       _error = CommonHelper.AddNewLine(_error) + "[" + MethodInfo.GetCurrentMethod().Name + "] Выход ...";
       MemoryManagement.FlushMemory();
 
-      if (p != null)
+      if (signedMessage != null)
       {
         _error = string.Empty;
       }
 
-      return p;
+      return signedMessage;
     }
 
     /// <summary>
