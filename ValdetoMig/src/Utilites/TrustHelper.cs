@@ -2036,7 +2036,7 @@ namespace Valdeto.Mig.Utilites
 
       // При выявлении ошибки, результату результат "ложь"
       bool res = true;
-      bool res2 = false;
+      bool signatureFound = false;
       SignedXml signedXml = null;
 
 
@@ -2044,7 +2044,7 @@ namespace Valdeto.Mig.Utilites
       for (int i = 0; i < nodeList.Count; i++)
       {
         _error = CommonHelper.AddNewLine(_error) + "Цикл проверки ЭП ...";
-        res2 = true;
+        signatureFound = true;
         try
         {
           signedXml = new SignedXml(xmlDoc);
@@ -2080,7 +2080,7 @@ namespace Valdeto.Mig.Utilites
 
       _error = CommonHelper.AddNewLine(_error) + "[" + MethodInfo.GetCurrentMethod().Name + "] Выход ...";
 
-      return (res & res2);
+      return (res & signatureFound);
     }
 
     /// <summary>
@@ -2104,13 +2104,13 @@ namespace Valdeto.Mig.Utilites
       // При выявлении ошибки, результату результат "ложь"
       bool res = true;
 
-      bool res2 = false;
+      bool signatureFound = false;
       SignedXml signedXml = null;
 
       // Цикл перебора и проверка каждого из найденных элементов
       for (int i = 0; i < nodeList.Count; i++)
       {
-        res2 = true;
+        signatureFound = true;
         try
         {
           _error = CommonHelper.AddNewLine(_error) + "Загрузка XML ...";
@@ -2147,7 +2147,7 @@ namespace Valdeto.Mig.Utilites
 
       MemoryManagement.FlushMemory();
 
-      return (res & res2);
+      return (res & signatureFound);
     }
 
     /// <summary>
@@ -2177,13 +2177,13 @@ namespace Valdeto.Mig.Utilites
       // При выявлении ошибки, результату результат "ложь"
       bool res = true;
 
-      bool res2 = false;
+      bool signatureFound = false;
       SignedXml signedXml = null;
 
       // Цикл перебора и проверка каждого из найденных элементов
       for (int i = 0; i < nodeList.Count; i++)
       {
-        res2 = true;
+        signatureFound = true;
         try
         {
           _error = CommonHelper.AddNewLine(_error) + "Загрузка XML ...";
@@ -2245,7 +2245,7 @@ namespace Valdeto.Mig.Utilites
 
       MemoryManagement.FlushMemory();
 
-      return (res & res2);
+      return (res & signatureFound);
     }
 
     /// <summary>Добавление допустимого метода канонизации "http://www.w3.org/TR/1999/REC-xpath-19991116"</summary>
@@ -2419,13 +2419,13 @@ namespace Valdeto.Mig.Utilites
       // При выявлении ошибки, результату результат "ложь"
       bool res = true;
 
-      bool res2 = false;
+      bool signatureFound = false;
       SignedXml signedXml = null;
 
       // Цикл перебора и проверка каждого из найденных элементов
       for (int i = 0; i < nodeList.Count; i++)
       {
-        res2 = true;
+        signatureFound = true;
         try
         {
           signedXml = new SignedXml(xmlDoc);
@@ -2445,7 +2445,7 @@ namespace Valdeto.Mig.Utilites
 
       MemoryManagement.FlushMemory();
 
-      if (!(res && res2))
+      if (!(res && signatureFound))
       {
         nodeList = null;
       }
@@ -2470,13 +2470,13 @@ namespace Valdeto.Mig.Utilites
       // При выявлении ошибки, результату результат "ложь"
       bool res = true;
 
-      bool res2 = false;
+      bool signatureFound = false;
       SignedXml signedXml = null;
 
       // Цикл перебора и проверка каждого из найденных элементов
       for (int i = 0; i < _listSign.Count; i++)
       {
-        res2 = true;
+        signatureFound = true;
         try
         {
           signedXml = new SignedXml(xmlDoc);
@@ -2496,7 +2496,7 @@ namespace Valdeto.Mig.Utilites
 
       MemoryManagement.FlushMemory();
 
-      if (!(res && res2))
+      if (!(res && signatureFound))
       {
         return false;
       }
