@@ -223,8 +223,8 @@ namespace Valdeto.Mig.Model
         private bool _enableSSP = false;
 
         /// <summary>
-        /// This is a separate flag from EnableSSP, and the shown code does not tie the two
-        /// together, so each must be set on its own.
+        /// This is a separate flag from EnableSSP, and nothing here ties the two together, so each
+        /// must be set on its own.
         /// </summary>
         public bool SelfSSP
         {
