@@ -195,7 +195,7 @@ namespace Valdeto.Mig.Utilites
     {
       X509Certificate2Collection collectionX509 = null;
 
-      List<X509Certificate2> certX509 = new List<System.Security.Cryptography.X509Certificates.X509Certificate2>();
+      List<X509Certificate2> certX509 = new List<X509Certificate2>();
 
       X509Store store = new X509Store(StoreName.My, StoreLocation.CurrentUser);
       try
@@ -208,20 +208,20 @@ namespace Valdeto.Mig.Utilites
         {
           foreach (X509Certificate2 x509 in collectionX509)
           {
-            bool flag = false;
+            bool nameMatches = false;
             if (!string.IsNullOrEmpty(_cn))
             {
               if (GetValueFromSubjectX509(x509.Subject, Subject.CN).ToLower() == _cn.ToLower())
               {
-                flag = true;
+                nameMatches = true;
               }
             }
             else
             {
-              flag = true;
+              nameMatches = true;
             }
 
-            if (flag)
+            if (nameMatches)
             {
               if (x509.PrivateKey != null)
               {
@@ -300,7 +300,7 @@ namespace Valdeto.Mig.Utilites
       inBytes = CommonHelper.DecompressAndDeserialize(CommonHelper.CompressAndSerialize(_in, out error), out error) as byte[];
 
       CryptoApiHelper.CRYPT_CONTENT_INFO_SEQUENCE_OF_ANY contentInfo = new CryptoApiHelper.CRYPT_CONTENT_INFO_SEQUENCE_OF_ANY();
-      GCHandle hRSBAA = new GCHandle();
+      GCHandle decodedHandle = new GCHandle();
       IntPtr pPtr = IntPtr.Zero;
 
       int byteCount = 0;
@@ -345,10 +345,10 @@ namespace Valdeto.Mig.Utilites
         }
 
         // Получаем структуру CRYPT_CONTENT_INFO_SEQUENCE_OF_ANY из декодированного буфера.
-        hRSBAA = GCHandle.Alloc(bufE, GCHandleType.Pinned);
+        decodedHandle = GCHandle.Alloc(bufE, GCHandleType.Pinned);
 
         contentInfo = (CryptoApiHelper.CRYPT_CONTENT_INFO_SEQUENCE_OF_ANY)Marshal.PtrToStructure(
-                                                               hRSBAA.AddrOfPinnedObject(),
+                                                               decodedHandle.AddrOfPinnedObject(),
                                                                typeof(CryptoApiHelper.CRYPT_CONTENT_INFO_SEQUENCE_OF_ANY));
 
         // Копируем указатели из значения rgValue структуры CRYPT_CONTENT_INFO_SEQUENCE_OF_ANY
@@ -362,7 +362,7 @@ namespace Valdeto.Mig.Utilites
         bufP = Convert.FromBase64String("MAsGCSqGSIb3DQEHAQ==");
 
         // Мы заполняем строку.
-        Marshal.Copy((byte[])bufP, 0, asnPtr_t[5], ((byte[])bufP).Length);
+        Marshal.Copy(bufP, 0, asnPtr_t[5], bufP.Length);
 
         // Копируем указатели обратно в структуру.
         Marshal.Copy(asnPtr_t, 0, contentInfo.rgValue, asnPtr_t.Length);
@@ -402,7 +402,7 @@ namespace Valdeto.Mig.Utilites
       {
         // Освобождаем любые неуправляемые объекты перед тем как возвращать управление, даже если
         // будет выдана ошибка.
-        if (hRSBAA.IsAllocated) hRSBAA.Free();
+        if (decodedHandle.IsAllocated) decodedHandle.Free();
 
         // Освобождаем память, чтобы избежать утечки памяти.
         Marshal.FreeHGlobal(pPtr);
@@ -435,7 +435,7 @@ namespace Valdeto.Mig.Utilites
       X509CertificateAtom x509a = null;
       X509CertificateAtom x509coa = null;
 
-      SignedCms unsignCms = null;
+      SignedCms signedCms = null;
 
       if (detach)
       {
@@ -450,18 +450,18 @@ namespace Valdeto.Mig.Utilites
         _error = CommonHelper.AddNewLine(_error) + "ContentInfo ...";
         ContentInfo contentInfo = new ContentInfo(content);
 
-        unsignCms = new SignedCms(contentInfo, detach);
+        signedCms = new SignedCms(contentInfo, detach);
         _error = CommonHelper.AddNewLine(_error) + "ContentInfo успешно ...";
       }
       else
       {
-        unsignCms = new SignedCms();
+        signedCms = new SignedCms();
       }
 
       try
       {
         _error = CommonHelper.AddNewLine(_error) + "Decode ...";
-        unsignCms.Decode(message);
+        signedCms.Decode(message);
         _error = CommonHelper.AddNewLine(_error) + "Decode успешно ...";
       }
       catch (Exception e)
@@ -472,7 +472,7 @@ namespace Valdeto.Mig.Utilites
         return false;
       }
 
-      if (unsignCms.SignerInfos.Count == 0)
+      if (signedCms.SignerInfos.Count == 0)
       {
         _error = CommonHelper.AddNewLine(_error) + "Документ не подписан ...";
         _error = CommonHelper.AddNewLine(_error) + "[" + MethodInfo.GetCurrentMethod().Name + "] Выход ...";
@@ -482,7 +482,7 @@ namespace Valdeto.Mig.Utilites
 
       bool res = true;
 
-      foreach (SignerInfo signerInfo in unsignCms.SignerInfos)
+      foreach (SignerInfo signerInfo in signedCms.SignerInfos)
       {
         x509a = new X509CertificateAtom();
 
@@ -588,10 +588,10 @@ namespace Valdeto.Mig.Utilites
         }
 
         _error = CommonHelper.AddNewLine(_error) + "ContentInfo ...";
-        ContentInfo content2 = new ContentInfo(content);
+        ContentInfo contentInfo = new ContentInfo(content);
 
         _error = CommonHelper.AddNewLine(_error) + "SignedCms ...";
-        signedCms = new SignedCms(content2, detach);
+        signedCms = new SignedCms(contentInfo, detach);
         _error = CommonHelper.AddNewLine(_error) + "SignedCms создан успешно ...";
       }
       else
@@ -720,7 +720,7 @@ namespace Valdeto.Mig.Utilites
     {
       _error = "[" + MethodInfo.GetCurrentMethod().Name + "] Вход ...";
 
-      byte[] p = null;
+      byte[] signedMessage = null;
 
       _error = CommonHelper.AddNewLine(_error) + "Контент = " + CommonHelper.GetLength(content);
 
@@ -748,7 +748,7 @@ namespace Valdeto.Mig.Utilites
         _error = CommonHelper.AddNewLine(_error) + "ComputeSignature успешно ...";
 
         _error = CommonHelper.AddNewLine(_error) + "Encode #1 ...";
-        p = cms.Encode();
+        signedMessage = cms.Encode();
         _error = CommonHelper.AddNewLine(_error) + "Encode успешно ...";
       }
       catch (Exception e)
@@ -756,7 +756,7 @@ namespace Valdeto.Mig.Utilites
         _error = CommonHelper.AddNewLine(_error) + "Ошибка #1: " + e.Message;
       }
 
-      if (p == null || p.Length == 0)
+      if (signedMessage == null || signedMessage.Length == 0)
       {
         try
         {
@@ -765,7 +765,7 @@ namespace Valdeto.Mig.Utilites
           _error = CommonHelper.AddNewLine(_error) + "ComputeSignature успешно ...";
 
           _error = CommonHelper.AddNewLine(_error) + "Encode #2 ...";
-          p = cms.Encode();
+          signedMessage = cms.Encode();
           _error = CommonHelper.AddNewLine(_error) + "Encode успешно ...";
         }
         catch (Exception e)
@@ -779,9 +779,9 @@ namespace Valdeto.Mig.Utilites
         }
       }
 
-      _error = CommonHelper.AddNewLine(_error) + "ЭП = " + CommonHelper.GetLength(p);
+      _error = CommonHelper.AddNewLine(_error) + "ЭП = " + CommonHelper.GetLength(signedMessage);
 
-      if (p == null || p.Length == 0)
+      if (signedMessage == null || signedMessage.Length == 0)
       {
         _error = CommonHelper.AddNewLine(_error) + "[" + MethodInfo.GetCurrentMethod().Name + "] Выход ...";
         MemoryManagement.FlushMemory();
@@ -790,7 +790,7 @@ namespace Valdeto.Mig.Utilites
       }
 
       // [Проверка подписи PKCS#7]
-      if (!PkcsVerify(content, p, detach, out _error))
+      if (!PkcsVerify(content, signedMessage, detach, out _error))
       {
         _error = CommonHelper.AddNewLine(_error) + "Ошибка проверки ЭП ...";
         _error = CommonHelper.AddNewLine(_error) + "[" + MethodInfo.GetCurrentMethod().Name + "] Выход ...";
@@ -802,12 +802,12 @@ namespace Valdeto.Mig.Utilites
       _error = CommonHelper.AddNewLine(_error) + "[" + MethodInfo.GetCurrentMethod().Name + "] Выход ...";
       MemoryManagement.FlushMemory();
 
-      if (p != null)
+      if (signedMessage != null)
       {
         _error = string.Empty;
       }
 
-      return p;
+      return signedMessage;
     }
 
     /// <summary>Добавление подписи к PKCS#7</summary>
@@ -815,7 +815,7 @@ namespace Valdeto.Mig.Utilites
     {
       _error = "[" + MethodInfo.GetCurrentMethod().Name + "] Вход ...";
 
-      byte[] p = null;
+      byte[] signedMessage = null;
 
       _error = CommonHelper.AddNewLine(_error) + "Контент = " + CommonHelper.GetLength(content);
       _error = CommonHelper.AddNewLine(_error) + "ЭП = " + CommonHelper.GetLength(message);
@@ -837,7 +837,7 @@ namespace Valdeto.Mig.Utilites
 
       try
       {
-        SignedCms unsignCms = null;
+        SignedCms signedCms = null;
 
         if (detach)
         {
@@ -853,16 +853,16 @@ namespace Valdeto.Mig.Utilites
           _error = CommonHelper.AddNewLine(_error) + "ContentInfo ...";
           ContentInfo contentInfo = new ContentInfo(content);
 
-          unsignCms = new SignedCms(contentInfo, true);
+          signedCms = new SignedCms(contentInfo, true);
           _error = CommonHelper.AddNewLine(_error) + "ContentInfo успешно ...";
         }
         else
         {
-          unsignCms = new SignedCms();
+          signedCms = new SignedCms();
         }
 
         _error = CommonHelper.AddNewLine(_error) + "Decode ...";
-        unsignCms.Decode(message);
+        signedCms.Decode(message);
         _error = CommonHelper.AddNewLine(_error) + "Decode успешно ...";
 
         if (!PkcsVerify(content, message, detach, out _error))
@@ -878,14 +878,14 @@ namespace Valdeto.Mig.Utilites
         CmsSigner signer = new CmsSigner(clientX509);
 
         _error = CommonHelper.AddNewLine(_error) + "ComputeSignature ...";
-        unsignCms.ComputeSignature(signer);
+        signedCms.ComputeSignature(signer);
         _error = CommonHelper.AddNewLine(_error) + "ComputeSignature успешно ...";
 
         _error = CommonHelper.AddNewLine(_error) + "Encode ...";
-        p = unsignCms.Encode();
+        signedMessage = signedCms.Encode();
         _error = CommonHelper.AddNewLine(_error) + "Encode успешно ...";
 
-        if (!PkcsVerify(content, p, detach, out _error))
+        if (!PkcsVerify(content, signedMessage, detach, out _error))
         {
           _error = CommonHelper.AddNewLine(_error) + "Ошибка проверки ЭП ...";
           _error = CommonHelper.AddNewLine(_error) + "[" + MethodInfo.GetCurrentMethod().Name + "] Выход ...";
@@ -906,12 +906,12 @@ namespace Valdeto.Mig.Utilites
       _error = CommonHelper.AddNewLine(_error) + "[" + MethodInfo.GetCurrentMethod().Name + "] Выход ...";
       MemoryManagement.FlushMemory();
 
-      if (p != null)
+      if (signedMessage != null)
       {
         _error = string.Empty;
       }
 
-      return p;
+      return signedMessage;
     }
 
     /// <summary>
@@ -1946,7 +1946,7 @@ namespace Valdeto.Mig.Utilites
           return null;
         }
 
-        System.Reflection.PropertyInfo propInfo = type.GetProperty(propName);
+        PropertyInfo propInfo = type.GetProperty(propName);
         if (propInfo == null)
         {
           _error = CommonHelper.AddNewLine(_error) + "Property = null";
@@ -2036,7 +2036,7 @@ namespace Valdeto.Mig.Utilites
 
       // При выявлении ошибки, результату результат "ложь"
       bool res = true;
-      bool res2 = false;
+      bool signatureFound = false;
       SignedXml signedXml = null;
 
 
@@ -2044,7 +2044,7 @@ namespace Valdeto.Mig.Utilites
       for (int i = 0; i < nodeList.Count; i++)
       {
         _error = CommonHelper.AddNewLine(_error) + "Цикл проверки ЭП ...";
-        res2 = true;
+        signatureFound = true;
         try
         {
           signedXml = new SignedXml(xmlDoc);
@@ -2080,7 +2080,7 @@ namespace Valdeto.Mig.Utilites
 
       _error = CommonHelper.AddNewLine(_error) + "[" + MethodInfo.GetCurrentMethod().Name + "] Выход ...";
 
-      return (res & res2);
+      return (res & signatureFound);
     }
 
     /// <summary>
@@ -2104,13 +2104,13 @@ namespace Valdeto.Mig.Utilites
       // При выявлении ошибки, результату результат "ложь"
       bool res = true;
 
-      bool res2 = false;
+      bool signatureFound = false;
       SignedXml signedXml = null;
 
       // Цикл перебора и проверка каждого из найденных элементов
       for (int i = 0; i < nodeList.Count; i++)
       {
-        res2 = true;
+        signatureFound = true;
         try
         {
           _error = CommonHelper.AddNewLine(_error) + "Загрузка XML ...";
@@ -2147,7 +2147,7 @@ namespace Valdeto.Mig.Utilites
 
       MemoryManagement.FlushMemory();
 
-      return (res & res2);
+      return (res & signatureFound);
     }
 
     /// <summary>
@@ -2177,13 +2177,13 @@ namespace Valdeto.Mig.Utilites
       // При выявлении ошибки, результату результат "ложь"
       bool res = true;
 
-      bool res2 = false;
+      bool signatureFound = false;
       SignedXml signedXml = null;
 
       // Цикл перебора и проверка каждого из найденных элементов
       for (int i = 0; i < nodeList.Count; i++)
       {
-        res2 = true;
+        signatureFound = true;
         try
         {
           _error = CommonHelper.AddNewLine(_error) + "Загрузка XML ...";
@@ -2245,7 +2245,7 @@ namespace Valdeto.Mig.Utilites
 
       MemoryManagement.FlushMemory();
 
-      return (res & res2);
+      return (res & signatureFound);
     }
 
     /// <summary>Добавление допустимого метода канонизации "http://www.w3.org/TR/1999/REC-xpath-19991116"</summary>
@@ -2419,13 +2419,13 @@ namespace Valdeto.Mig.Utilites
       // При выявлении ошибки, результату результат "ложь"
       bool res = true;
 
-      bool res2 = false;
+      bool signatureFound = false;
       SignedXml signedXml = null;
 
       // Цикл перебора и проверка каждого из найденных элементов
       for (int i = 0; i < nodeList.Count; i++)
       {
-        res2 = true;
+        signatureFound = true;
         try
         {
           signedXml = new SignedXml(xmlDoc);
@@ -2445,7 +2445,7 @@ namespace Valdeto.Mig.Utilites
 
       MemoryManagement.FlushMemory();
 
-      if (!(res && res2))
+      if (!(res && signatureFound))
       {
         nodeList = null;
       }
@@ -2470,13 +2470,13 @@ namespace Valdeto.Mig.Utilites
       // При выявлении ошибки, результату результат "ложь"
       bool res = true;
 
-      bool res2 = false;
+      bool signatureFound = false;
       SignedXml signedXml = null;
 
       // Цикл перебора и проверка каждого из найденных элементов
       for (int i = 0; i < _listSign.Count; i++)
       {
-        res2 = true;
+        signatureFound = true;
         try
         {
           signedXml = new SignedXml(xmlDoc);
@@ -2496,7 +2496,7 @@ namespace Valdeto.Mig.Utilites
 
       MemoryManagement.FlushMemory();
 
-      if (!(res && res2))
+      if (!(res && signatureFound))
       {
         return false;
       }
