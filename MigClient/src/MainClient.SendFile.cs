@@ -49,30 +49,30 @@ namespace Valdeto.Mig
            codeFormatMIG _formatMig, codeFormatSTAR _formatStar, codeFormatSSP _formatSsp, codeFormatINFO _formatInfo,
            codeSenderGroup _senderGroup, codeThemeValdeto _themeValdeto)
         {
-            long _length_content = 0;
-            bool _isArray_content = false;
+            long _lengthSigned = 0;
+            bool _zipSigned = false;
             bool _action = true;
             bool _isCorrespondence = false;
 
-            // s keeps the user's original file name. _file is overwritten with the server-side
-            // name before upload, and s is still needed later for the ".sig" entry inside the
+            // _fileOriginal keeps the user's original file name. _file is overwritten with the server-side
+            // name before upload, and _fileOriginal is still needed later for the ".sig" entry inside the
             // archive, the robot document name, the database row and the extension of the network
             // copy.
-            string s = _file;
+            string _fileOriginal = _file;
 
             string _extension = string.Empty;
             string _format = string.Empty;
             string _xsd = string.Empty;
 
-            byte[] _contentFormat_content = null;
-            byte[] _contentFormatXml_content = null;
-            byte[] _contentSigned_content = null;
-            byte[] _contentEncrypt_content = null;
-            byte[] _contentCades_content = null;
-            byte[] _contentCadesTime_content = null;
-            byte[] _contentArchive_content = null;
+            byte[] _contentFormat = null;
+            byte[] _contentFormatXml = null;
+            byte[] _contentSigned = null;
+            byte[] _contentEncrypt = null;
+            byte[] _contentCades = null;
+            byte[] _contentCadesTime = null;
+            byte[] _contentArchive = null;
 
-            string _error_content = string.Empty;
+            string _error = string.Empty;
 
             codeFormat _formatDoc = codeFormat.None;
             string _formatShort = string.Empty;
@@ -106,13 +106,13 @@ namespace Valdeto.Mig
 
             string _pathUnworkService = string.Empty;
 
-            string _file_content = string.Empty;
-            string _fileSign_content = string.Empty;
+            string _fileContent = string.Empty;
+            string _fileSignContent = string.Empty;
 
-            System.Text.Encoding _encoding_content = System.Text.Encoding.GetEncoding("cp866");
+            System.Text.Encoding _encoding = System.Text.Encoding.GetEncoding("cp866");
 
             ReadOptions _options = new ReadOptions();
-            _options.Encoding = _encoding_content;
+            _options.Encoding = _encoding;
             InitConfig();
 
             if ((VarsHelper._clientX509 != null) && (VarsHelper._clientX509.Handle != IntPtr.Zero))
@@ -424,7 +424,7 @@ namespace Valdeto.Mig
                     {
                         if (_extension == ".xml")
                         {
-                            _isArray_content = true;
+                            _zipSigned = true;
                             _isAllowedExtension = true;
                         }
                     }
@@ -549,19 +549,19 @@ namespace Valdeto.Mig
                                 // instructions are allowed around it.
                                 if (!_xmlDoc.DocumentElement.Equals(_xmlDoc.FirstChild))
                                 {
-                                    XmlNode _node_content = _xmlDoc.FirstChild;
-                                    int _elementCount_content = 0;
+                                    XmlNode _node = _xmlDoc.FirstChild;
+                                    int _elementCount = 0;
                                     bool _next = true;
                                     while (_next)
                                     {
-                                        if (_node_content.NodeType == XmlNodeType.Element)
+                                        if (_node.NodeType == XmlNodeType.Element)
                                         {
-                                            _elementCount_content++;
+                                            _elementCount++;
                                         }
 
-                                        if (_node_content.NextSibling != null)
+                                        if (_node.NextSibling != null)
                                         {
-                                            _node_content = _node_content.NextSibling;
+                                            _node = _node.NextSibling;
                                         }
                                         else
                                         {
@@ -569,7 +569,7 @@ namespace Valdeto.Mig
                                         }
                                     }
 
-                                    if (_elementCount_content != 1)
+                                    if (_elementCount != 1)
                                     {
                                         FileAction(
                                             _robot, _mode, _formatDoc, _formatFull, _groupID, GetOnePartnerID(_listPartner), _isCorrespondence, false, null,
@@ -603,7 +603,7 @@ namespace Valdeto.Mig
                         {
                             _xmlDoc.Save(ms);
 
-                            _contentFormat_content = ms.ToArray();
+                            _contentFormat = ms.ToArray();
                         }
                     }
                     else
@@ -624,12 +624,12 @@ namespace Valdeto.Mig
                         _action = false;
                     }
 
-                    _error_content = string.Empty;
+                    _error = string.Empty;
                     // A file that failed above (missing, unreadable or broken XML) has already been
                     // moved and marked Bad, so it is not checked or moved again.
-                    if (_contentFormat_content != null && FormatHelper.VerifyFormat(
-                        _contentFormat_content, codeDocTech.Document, _mode, _formatMig, _formatStar, _formatSsp, _formatInfo,
-                        out _error_content, out _xsd))
+                    if (_contentFormat != null && FormatHelper.VerifyFormat(
+                        _contentFormat, codeDocTech.Document, _mode, _formatMig, _formatStar, _formatSsp, _formatInfo,
+                        out _error, out _xsd))
                     {
                         SetVerify(_robot, _worker, codeSendReceive.OutboxFormat, codeVerify.Good, true);
                     }
@@ -651,15 +651,15 @@ namespace Valdeto.Mig
                         _action = false;
                     }
 
-                    if (_error_content.Length > 0)
+                    if (_error.Length > 0)
                     {
-                        LogHelper.addLog(MethodBase.GetCurrentMethod().Name, _error_content);
+                        LogHelper.addLog(MethodBase.GetCurrentMethod().Name, _error);
                     }
                 }
                 else
                 {
                     // Formats without an XML schema are taken as raw bytes with no validation.
-                    _contentFormat_content = FileHelper.ReadAllBytes(_fileFullPath);
+                    _contentFormat = FileHelper.ReadAllBytes(_fileFullPath);
                 }
             }
 
@@ -667,12 +667,12 @@ namespace Valdeto.Mig
             {
                 SetStatusText("Уточнение формата документа по СТАР ...");
 
-                _error_content = string.Empty;
-                XmlDocument _starDoc = TrustHelper.Byte2Xml(_contentFormat_content, out _error_content);
+                _error = string.Empty;
+                XmlDocument _starDoc = TrustHelper.Byte2Xml(_contentFormat, out _error);
 
-                if (_error_content.Length > 0)
+                if (_error.Length > 0)
                 {
-                    LogHelper.addLog(MethodBase.GetCurrentMethod().Name, "Файл [" + _fileFullPath + "]: " + _error_content);
+                    LogHelper.addLog(MethodBase.GetCurrentMethod().Name, "Файл [" + _fileFullPath + "]: " + _error);
                 }
 
                 // STAR content must parse and have the root FREE_FORMAT_MESSAGE_V02. ZENITH
@@ -704,7 +704,7 @@ namespace Valdeto.Mig
             {
                 SetStatusText("Подписание ЭП ...");
 
-                LogHelper.addLog(MethodBase.GetCurrentMethod().Name, "Контент = " + CommonHelper.GetLength(_contentFormat_content));
+                LogHelper.addLog(MethodBase.GetCurrentMethod().Name, "Контент = " + CommonHelper.GetLength(_contentFormat));
 
                 if ((VarsHelper._clientX509 == null) || (VarsHelper._clientX509.Handle == IntPtr.Zero))
                 {
@@ -713,34 +713,34 @@ namespace Valdeto.Mig
 
                 LogHelper.addLog(MethodBase.GetCurrentMethod().Name, "Xsd = " + _xsd + "|" + _codeSign);
 
-                _error_content = string.Empty;
+                _error = string.Empty;
                 if (FormatHelper.IsFormat(_mode, _formatMig, _formatStar, _formatSsp, _formatInfo))
                 {
                     _format = "xml";
                     // XML formats get a signature inside the document. XmlDeSign recovers the
                     // content without the signature, and the signature nodes are concatenated into
                     // the detached ".sig" used for the timestamp. Each call overwrites
-                    // _error_content, so only the last message survives.
-                    _contentSigned_content = TrustHelper.XmlSign(_contentFormat_content, VarsHelper._clientX509, _xsd, out _error_content);
+                    // _error, so only the last message survives.
+                    _contentSigned = TrustHelper.XmlSign(_contentFormat, VarsHelper._clientX509, _xsd, out _error);
 
-                    _contentFormatXml_content = TrustHelper.XmlDeSign(_contentFormat_content, out _error_content);
+                    _contentFormatXml = TrustHelper.XmlDeSign(_contentFormat, out _error);
 
-                    XmlNodeList _xmlList_content = TrustHelper.XmlSignature(_contentSigned_content, out _error_content);
-                    string _os_content = string.Empty;
-                    for (int i = 0; (_xmlList_content != null) && (i < _xmlList_content.Count); i++)
+                    XmlNodeList _xmlList = TrustHelper.XmlSignature(_contentSigned, out _error);
+                    string _signatureXml = string.Empty;
+                    for (int i = 0; (_xmlList != null) && (i < _xmlList.Count); i++)
                     {
-                        _os_content += _xmlList_content[i].OuterXml;
+                        _signatureXml += _xmlList[i].OuterXml;
                     }
 
                     // If the signature nodes do not verify against the unsigned content, no
                     // detached signature is kept. The timestamp and the archive then receive null.
-                    if ((_xmlList_content != null) && TrustHelper.XmlVerify(_xmlList_content, _contentFormatXml_content, out _error_content))
+                    if ((_xmlList != null) && TrustHelper.XmlVerify(_xmlList, _contentFormatXml, out _error))
                     {
-                        _contentCades_content = Encoding.UTF8.GetBytes(_os_content);
+                        _contentCades = Encoding.UTF8.GetBytes(_signatureXml);
                     }
                     else
                     {
-                        _contentCades_content = null;
+                        _contentCades = null;
                     }
                 }
                 else
@@ -752,32 +752,32 @@ namespace Valdeto.Mig
                     // fresh and is its own content.
                     if (_codeSign == codeSign.Sign)
                     {
-                        _contentSigned_content = TrustHelper.PkcsSignAdd(null, _contentFormat_content, VarsHelper._clientX509, false, out _error_content);
+                        _contentSigned = TrustHelper.PkcsSignAdd(null, _contentFormat, VarsHelper._clientX509, false, out _error);
 
-                        _contentFormatXml_content = TrustHelper.PkcsDeSign(_contentFormat_content, out _error_content);
+                        _contentFormatXml = TrustHelper.PkcsDeSign(_contentFormat, out _error);
                     }
                     else
                     {
-                        _contentSigned_content = TrustHelper.PkcsSign(_contentFormat_content, VarsHelper._clientX509, false, out _error_content);
-                        _contentFormatXml_content = _contentFormat_content;
+                        _contentSigned = TrustHelper.PkcsSign(_contentFormat, VarsHelper._clientX509, false, out _error);
+                        _contentFormatXml = _contentFormat;
                     }
 
                     // The detached form is what the timestamp is requested for, and it is placed
                     // in the archive as "<format>.sig". A failed verification drops it to null.
-                    _contentCades_content = ((_contentSigned_content == null) || (_contentSigned_content.Length == 0)) ? null : TrustHelper.PkcsDetach(_contentSigned_content);
+                    _contentCades = ((_contentSigned == null) || (_contentSigned.Length == 0)) ? null : TrustHelper.PkcsDetach(_contentSigned);
 
-                    if (_contentCades_content == null || !TrustHelper.PkcsVerify(_contentFormatXml_content, _contentCades_content, true, out _error_content))
+                    if (_contentCades == null || !TrustHelper.PkcsVerify(_contentFormatXml, _contentCades, true, out _error))
                     {
-                        _contentCades_content = null;
+                        _contentCades = null;
                     }
                 }
 
-                LogHelper.addLog(MethodBase.GetCurrentMethod().Name, "ЭП = " + CommonHelper.GetLength(_contentSigned_content));
-                LogHelper.addLog(MethodBase.GetCurrentMethod().Name, "Error #1 = " + _error_content);
+                LogHelper.addLog(MethodBase.GetCurrentMethod().Name, "ЭП = " + CommonHelper.GetLength(_contentSigned));
+                LogHelper.addLog(MethodBase.GetCurrentMethod().Name, "Error #1 = " + _error);
 
                 // A missing or empty signature stops the pipeline at the signing stage. The error
                 // text is shown only if a helper filled it in.
-                if ((_contentSigned_content == null) || (_contentSigned_content.Length == 0))
+                if ((_contentSigned == null) || (_contentSigned.Length == 0))
                 {
                     FileAction(
                         _robot, _mode, _formatDoc, _formatFull, _groupID, GetOnePartnerID(_listPartner), _isCorrespondence, false, null,
@@ -785,12 +785,12 @@ namespace Valdeto.Mig
 
                     SetVerify(_robot, _worker, codeSendReceive.OutboxSign, codeVerify.Bad, true);
 
-                    if ((!_robot) && (_error_content.Length > 0))
+                    if ((!_robot) && (_error.Length > 0))
                     {
-                        System.Windows.MessageBox.Show(_error_content);
+                        System.Windows.MessageBox.Show(_error);
                     }
 
-                    LogHelper.addLog(MethodBase.GetCurrentMethod().Name, "Bad" + "|" + _isCorrespondence + "|" + _pathSignDocuments + "|" + _fileFullPath + "|" + _error_content);
+                    LogHelper.addLog(MethodBase.GetCurrentMethod().Name, "Bad" + "|" + _isCorrespondence + "|" + _pathSignDocuments + "|" + _fileFullPath + "|" + _error);
 
                     MemoryManagement.FlushMemory();
 
@@ -800,12 +800,12 @@ namespace Valdeto.Mig
                 {
                     // Cleared so the content check below shows no leftover text from the signing
                     // helpers.
-                    _error_content = string.Empty;
-                    LogHelper.addLog(MethodBase.GetCurrentMethod().Name, "Error #2 = " + _error_content);
+                    _error = string.Empty;
+                    LogHelper.addLog(MethodBase.GetCurrentMethod().Name, "Error #2 = " + _error);
 
                     // A signature alone is not enough; the unsigned content is needed for the
                     // database lengths and the final OutboxSend copy.
-                    if (_contentFormatXml_content == null || _contentFormatXml_content.Length == 0)
+                    if (_contentFormatXml == null || _contentFormatXml.Length == 0)
                     {
                         FileAction(
                             _robot, _mode, _formatDoc, _formatFull, _groupID, GetOnePartnerID(_listPartner), _isCorrespondence, false, null,
@@ -813,12 +813,12 @@ namespace Valdeto.Mig
 
                         SetVerify(_robot, _worker, codeSendReceive.OutboxSign, codeVerify.Bad, true);
 
-                        if ((!_robot) && (_error_content.Length > 0))
+                        if ((!_robot) && (_error.Length > 0))
                         {
-                            System.Windows.MessageBox.Show(_error_content);
+                            System.Windows.MessageBox.Show(_error);
                         }
 
-                        LogHelper.addLog(MethodBase.GetCurrentMethod().Name, "Bad" + "|" + _isCorrespondence + "|" + _pathSignDocuments + "|" + _fileFullPath + "|" + _error_content);
+                        LogHelper.addLog(MethodBase.GetCurrentMethod().Name, "Bad" + "|" + _isCorrespondence + "|" + _pathSignDocuments + "|" + _fileFullPath + "|" + _error);
 
                         MemoryManagement.FlushMemory();
 
@@ -828,7 +828,7 @@ namespace Valdeto.Mig
                     if (_action)
                     {
                         // A timestamp and archive are made only when TestChain returns 2 or 3.
-                        // Otherwise _contentArchive_content stays null and the second upload
+                        // Otherwise _contentArchive stays null and the second upload
                         // receives null.
                         if ((TestChain() == 2) || (TestChain() == 3))
                         {
@@ -836,37 +836,37 @@ namespace Valdeto.Mig
 
                             LogHelper.addLog(MethodBase.GetCurrentMethod().Name, "Штамп времени #1 ...");
 
-                            _error_content = string.Empty;
+                            _error = string.Empty;
                             try
                             {
                                 // Timestamp errors are only logged. The archive is still built,
                                 // possibly with a null "<format>.cades" entry, and signing counts
                                 // as Good.
-                                _contentCadesTime_content = GetCadesSign(_robot, _contentCades_content, out _error_content);
+                                _contentCadesTime = GetCadesSign(_robot, _contentCades, out _error);
                             }
                             catch (Exception ex)
                             {
                                 LogHelper.addLog(MethodBase.GetCurrentMethod().Name, "Ошибка штампа времени #1: " + ex);
                             }
 
-                            if (_error_content.Length > 0)
+                            if (_error.Length > 0)
                             {
-                                LogHelper.addLog(MethodBase.GetCurrentMethod().Name, "Ошибка штампа времени #2: " + _error_content);
+                                LogHelper.addLog(MethodBase.GetCurrentMethod().Name, "Ошибка штампа времени #2: " + _error);
                             }
 
                             // The archive holds a readme, "<format>.cades" (the timestamped
                             // signature) and "<format>.sig" (the detached signature). For example,
                             // an XML document gives "xml.cades" and "xml.sig".
-                            _contentArchive_content = GetZipWithReadme(
+                            _contentArchive = GetZipWithReadme(
                                 "Штамп времени установлен на файл " + _format + ".sig, который является отделенной электронной подписью на исходный файл.",
-                                "readme.txt", _contentCadesTime_content, _format + ".cades", _contentCades_content, _format + ".sig");
+                                "readme.txt", _contentCadesTime, _format + ".cades", _contentCades, _format + ".sig");
                         }
 
-                        LogHelper.addLog(MethodBase.GetCurrentMethod().Name, "Good" + "|" + _isCorrespondence + "|" + CommonHelper.GetLength(_contentSigned_content) + "|" + _fullPathSignDocuments + "|" + _fileFullPath);
+                        LogHelper.addLog(MethodBase.GetCurrentMethod().Name, "Good" + "|" + _isCorrespondence + "|" + CommonHelper.GetLength(_contentSigned) + "|" + _fullPathSignDocuments + "|" + _fileFullPath);
                         // The signed result is saved to the outbox sign folder while the source
                         // path is passed along. The Good mark follows only after this call.
                         FileAction(
-                            _robot, _mode, _formatDoc, _formatFull, _groupID, GetOnePartnerID(_listPartner), _isCorrespondence, false, _contentSigned_content,
+                            _robot, _mode, _formatDoc, _formatFull, _groupID, GetOnePartnerID(_listPartner), _isCorrespondence, false, _contentSigned,
                             _fullPathSignDocuments, _fileFullPath, codeTypeFiles.OutboxSign, true);
 
                         SetVerify(_robot, _worker, codeSendReceive.OutboxSign, codeVerify.Good, true);
@@ -880,7 +880,7 @@ namespace Valdeto.Mig
             {
                 SetStatusText("Шифрование ...");
 
-                _error_content = string.Empty;
+                _error = string.Empty;
 
                 // With an empty partner list nothing is encrypted, and the empty-result branch
                 // below fails the stage.
@@ -899,21 +899,21 @@ namespace Valdeto.Mig
                     // For the ПАРТАД partner the signed bytes are wrapped in a zip entry
                     // "<original name>.sig" before encryption. Their length is saved first, so the
                     // database records the signed size, not the zip size.
-                    if (_isArray_content)
+                    if (_zipSigned)
                     {
-                        _length_content = _contentSigned_content.Length;
+                        _lengthSigned = _contentSigned.Length;
 
-                        _contentSigned_content = GetZipWithReadme(string.Empty, string.Empty, _contentSigned_content, s + ".sig", null, string.Empty);
+                        _contentSigned = GetZipWithReadme(string.Empty, string.Empty, _contentSigned, _fileOriginal + ".sig", null, string.Empty);
                     }
 
-                    _contentEncrypt_content = TrustHelper.PkcsEncrypt(_contentSigned_content, _x509, out _error_content);
-                    if (_error_content.Length > 0)
+                    _contentEncrypt = TrustHelper.PkcsEncrypt(_contentSigned, _x509, out _error);
+                    if (_error.Length > 0)
                     {
-                        LogHelper.addLog(MethodBase.GetCurrentMethod().Name, _error_content);
+                        LogHelper.addLog(MethodBase.GetCurrentMethod().Name, _error);
                     }
                 }
 
-                if ((_contentEncrypt_content == null) || (_contentEncrypt_content.Length == 0))
+                if ((_contentEncrypt == null) || (_contentEncrypt.Length == 0))
                 {
                     FileAction(_robot, _mode, _formatDoc, _formatFull, _groupID, GetOnePartnerID(_listPartner), _isCorrespondence, 
                         false, null, _pathEncryptDocuments, _fileFullPath, codeTypeFiles.OutboxEncrypt, false);
@@ -922,9 +922,9 @@ namespace Valdeto.Mig
 
                     if (!_robot)
                     {
-                        if (_error_content.Length > 0)
+                        if (_error.Length > 0)
                         {
-                            System.Windows.MessageBox.Show("Документ не зашифрован ..." + System.Environment.NewLine + _error_content);
+                            System.Windows.MessageBox.Show("Документ не зашифрован ..." + System.Environment.NewLine + _error);
                         }
                         else
                         {
@@ -941,7 +941,7 @@ namespace Valdeto.Mig
                 else
                 {
                     FileAction(
-                        _robot, _mode, _formatDoc, _formatFull, _groupID, GetOnePartnerID(_listPartner), _isCorrespondence, false, _contentEncrypt_content,
+                        _robot, _mode, _formatDoc, _formatFull, _groupID, GetOnePartnerID(_listPartner), _isCorrespondence, false, _contentEncrypt,
                         _fullPathEncryptDocuments, _fileFullPath, codeTypeFiles.OutboxEncrypt, true);
 
                     SetVerify(_robot, _worker, codeSendReceive.OutboxEncrypt, codeVerify.Good, true);
@@ -950,7 +950,7 @@ namespace Valdeto.Mig
 
             MemoryManagement.FlushMemory();
 
-            string extTSDoc = string.Empty;
+            string _fileZip = string.Empty;
 
             if (_action)
             {
@@ -971,32 +971,32 @@ namespace Valdeto.Mig
                     // without padding, so 5 ms gives "_5", not "_005". The name is used whatever
                     // the real format of the payload is.
                     _file = VarsHelper._clientX509.SerialNumber + "_" + dateTime.ToString("yyyy.MM.dd_HH.mm.ss") + "_" + dateTime.Millisecond.ToString() + ".xml";
-                    _error_content = string.Empty;
+                    _error = string.Empty;
                     LogHelper.addLog(MethodBase.GetCurrentMethod().Name, "Файл [Docs] #1 = " + _file + "|" + _formatFull);
 
                     // Only the encrypted payload is uploaded here. An empty returned name means
                     // failure; the error text, if any, is shown in the message below.
-                    _file_content = SendDataToServer(_contentEncrypt_content, _file, dateTime,
-                        VarsHelper._clientX509.SerialNumber, _formatDoc, codeDocType.Document, out _error_content, out extTSDoc);
+                    _fileContent = SendDataToServer(_contentEncrypt, _file, dateTime,
+                        VarsHelper._clientX509.SerialNumber, _formatDoc, codeDocType.Document, out _error, out _fileZip);
 
-                    LogHelper.addLog(MethodBase.GetCurrentMethod().Name, "Файл [Docs] #2 = " + _file_content);
-                    if (_error_content.Length > 0)
+                    LogHelper.addLog(MethodBase.GetCurrentMethod().Name, "Файл [Docs] #2 = " + _fileContent);
+                    if (_error.Length > 0)
                     {
-                        LogHelper.addLog(MethodBase.GetCurrentMethod().Name, _error_content);
+                        LogHelper.addLog(MethodBase.GetCurrentMethod().Name, _error);
                     }
 
                     // The timestamp archive is uploaded under the name the server returned plus
                     // ".zip". Its failure is only logged, and the send still counts as Good.
-                    if (_file_content != string.Empty)
+                    if (_fileContent != string.Empty)
                     {
-                        _error_content = string.Empty;
-                        _fileSign_content = SendDataToServer(_contentArchive_content, _file_content + ".zip", dateTime,
-                            VarsHelper._clientX509.SerialNumber, _formatDoc, codeDocType.Document, out _error_content, out extTSDoc);
+                        _error = string.Empty;
+                        _fileSignContent = SendDataToServer(_contentArchive, _fileContent + ".zip", dateTime,
+                            VarsHelper._clientX509.SerialNumber, _formatDoc, codeDocType.Document, out _error, out _fileZip);
                         
-                        LogHelper.addLog(MethodBase.GetCurrentMethod().Name, "Файл [Cades] = " + _fileSign_content);
-                        if (_error_content.Length > 0)
+                        LogHelper.addLog(MethodBase.GetCurrentMethod().Name, "Файл [Cades] = " + _fileSignContent);
+                        if (_error.Length > 0)
                         {
-                            LogHelper.addLog(MethodBase.GetCurrentMethod().Name, _error_content);
+                            LogHelper.addLog(MethodBase.GetCurrentMethod().Name, _error);
                         }
 
                         SetVerify(_robot, _worker, codeSendReceive.OutboxSend, codeVerify.Good, true);
@@ -1011,9 +1011,9 @@ namespace Valdeto.Mig
 
                         if (!_robot)
                         {
-                            if (_error_content.Length > 0)
+                            if (_error.Length > 0)
                             {
-                                System.Windows.MessageBox.Show("Документ не отправлен ..." + System.Environment.NewLine + _error_content);
+                                System.Windows.MessageBox.Show("Документ не отправлен ..." + System.Environment.NewLine + _error);
                             }
                             else
                             {
@@ -1038,9 +1038,9 @@ namespace Valdeto.Mig
 
                     if (!_robot)
                     {
-                        if (_error_content.Length > 0)
+                        if (_error.Length > 0)
                         {
-                            System.Windows.MessageBox.Show("Документ не отправлен ..." + System.Environment.NewLine + _error_content);
+                            System.Windows.MessageBox.Show("Документ не отправлен ..." + System.Environment.NewLine + _error);
                         }
                         else
                         {
@@ -1106,7 +1106,7 @@ namespace Valdeto.Mig
                 int _sign = 3;
                 if (_robot)
                 {
-                    _name = System.IO.Path.GetFileNameWithoutExtension(s);
+                    _name = System.IO.Path.GetFileNameWithoutExtension(_fileOriginal);
                 }
 
                 if (_formatDoc == codeFormat.NFD)
@@ -1120,16 +1120,16 @@ namespace Valdeto.Mig
 
                 // Lengths for the record: _length1 is the content without signature, _length2 the
                 // signed content, and _length3 the encrypted upload.
-                long _length1 = _contentFormatXml_content.Length;
-                long _length2 = _contentSigned_content.Length;
+                long _length1 = _contentFormatXml.Length;
+                long _length2 = _contentSigned.Length;
                 // Restores the pre-zip signed length for the ПАРТАД zip case, so _length2 always
                 // means the signed document size.
-                if (_isArray_content)
+                if (_zipSigned)
                 {
-                    _length2 = _length_content;
+                    _length2 = _lengthSigned;
                 }
 
-                long _length3 = _contentEncrypt_content.Length;
+                long _length3 = _contentEncrypt.Length;
 
                 // Only One stores the group ID on the record. Many and None store
                 // 0 and are recorded per partner.
@@ -1201,9 +1201,9 @@ namespace Valdeto.Mig
                         // Quote normalization runs before every insert and lookup, because these
                         // values are sent as text in the database calls.
                         _name = CommonHelper.GetNormOneQuotes(_name);
-                        s = CommonHelper.GetNormOneQuotes(s);
-                        _file_content = CommonHelper.GetNormOneQuotes(_file_content);
-                        _fileSign_content = CommonHelper.GetNormOneQuotes(_fileSign_content);
+                        _fileOriginal = CommonHelper.GetNormOneQuotes(_fileOriginal);
+                        _fileContent = CommonHelper.GetNormOneQuotes(_fileContent);
+                        _fileSignContent = CommonHelper.GetNormOneQuotes(_fileSignContent);
 
                         // The theme is passed on only for a direct MIG signed message to a single
                         // partner whose company is ПАРТАД. Every other case resets it to None
@@ -1218,37 +1218,37 @@ namespace Valdeto.Mig
                         {
                             InsertDocument("InsertDocumentMIG",
                                 _partnerID, _x509, _senderGroupID, _formID, _name, dateTime, _length1, _length2, _length3,
-                                s, _file_content, _fileSign_content, _form, _sign, _themeValdeto, _fileDate, _sha256);
+                                _fileOriginal, _fileContent, _fileSignContent, _form, _sign, _themeValdeto, _fileDate, _sha256);
 
                             // The new ID is looked up again by partner, group, form, name and
                             // server file name rather than being returned by the insert.
-                            // _file_content must already be normalized, as done above, to match
+                            // _fileContent must already be normalized, as done above, to match
                             // the stored row.
-                            _docId = DocId("DocIdMIG", _partnerID, _senderGroupID, _formID, _name, _file_content);
+                            _docId = DocId("DocIdMIG", _partnerID, _senderGroupID, _formID, _name, _fileContent);
                         }
                         else if (_mode == codeMode.STAR)
                         {
                             InsertDocumentSTAR(_robot, "InsertDocumentSTAR",
                                 _partnerID, _x509, _senderGroupID, _formID, _name, dateTime, _length1, _length2, _length3,
-                                s, _file_content, _fileSign_content, _form, _sign, _contentFormat_content, _fileDate, _sha256);
+                                _fileOriginal, _fileContent, _fileSignContent, _form, _sign, _contentFormat, _fileDate, _sha256);
 
-                            _docId = DocId("DocIdSTAR", _partnerID, _senderGroupID, _formID, _name, _file_content);
+                            _docId = DocId("DocIdSTAR", _partnerID, _senderGroupID, _formID, _name, _fileContent);
                         }
                         else if (_mode == codeMode.SSP)
                         {
                             InsertDocument("InsertDocumentSSP",
                                 _partnerID, _x509, _senderGroupID, _formID, _name, dateTime, _length1, _length2, _length3,
-                                s, _file_content, _fileSign_content, _form, _sign, codeThemeValdeto.None, _fileDate, _sha256);
+                                _fileOriginal, _fileContent, _fileSignContent, _form, _sign, codeThemeValdeto.None, _fileDate, _sha256);
 
-                            _docId = DocId("DocIdSSP", _partnerID, _senderGroupID, _formID, _name, _file_content);
+                            _docId = DocId("DocIdSSP", _partnerID, _senderGroupID, _formID, _name, _fileContent);
                         }
                         else if (_mode == codeMode.INFO)
                         {
                             InsertDocument("InsertDocumentINFO",
                                 _partnerID, _x509, _senderGroupID, _formID, _name, dateTime, _length1, _length2, _length3,
-                                s, _file_content, _fileSign_content, _form, _sign, codeThemeValdeto.None, _fileDate, _sha256);
+                                _fileOriginal, _fileContent, _fileSignContent, _form, _sign, codeThemeValdeto.None, _fileDate, _sha256);
 
-                            _docId = DocId("DocIdINFO", _partnerID, _senderGroupID, _formID, _name, _file_content);
+                            _docId = DocId("DocIdINFO", _partnerID, _senderGroupID, _formID, _name, _fileContent);
                         }
 
                         _noticeDoc.NameDoc = _name;
@@ -1265,7 +1265,7 @@ namespace Valdeto.Mig
                             // so the number ends in "/".
                             string _numberDoc = Convert.ToString(_docId - _docIdBefore) + "/" + dateTime.Year + "/" + _formatShort;
 
-                            string _documentForResponse = Path.GetExtension(s);
+                            string _documentForResponse = Path.GetExtension(_fileOriginal);
 
                             string inn = TrustHelper.GetValueFromSubjectX509(VarsHelper._clientX509.Subject, TrustHelper.Subject.ИНН);
                             string org = TrustHelper.GetValueFromSubjectX509(VarsHelper._clientX509.Subject, TrustHelper.Subject.O);
@@ -1302,8 +1302,8 @@ namespace Valdeto.Mig
                                             Directory.CreateDirectory(networkSaveDir);
                                         }
 
-                                        File.WriteAllBytes(networkSaveFileSign, _contentSigned_content);
-                                        File.WriteAllBytes(networkSaveFile, _contentFormat_content);
+                                        File.WriteAllBytes(networkSaveFileSign, _contentSigned);
+                                        File.WriteAllBytes(networkSaveFile, _contentFormat);
                                         File.WriteAllBytes(networkSaveFileCert, networkSaveX509.RawData);
                                     }
                                 }
@@ -1382,7 +1382,7 @@ namespace Valdeto.Mig
                                                 "Отправка группе: " + _noticeDoc.Group + Environment.NewLine +
                                                 "Статус: " + _noticeDoc.Status;
 
-                                            _data = CommonHelper.CompressAndSerialize(_notice, out _error_content);
+                                            _data = CommonHelper.CompressAndSerialize(_notice, out _error);
 
                                             if ((_data != null) && (_data.Length > 0))
                                             {
@@ -1417,7 +1417,7 @@ namespace Valdeto.Mig
                                             _notGroup +
                                             "Статус: " + _noticeDoc.Status;
 
-                                        _data = CommonHelper.CompressAndSerialize(_notice, out _error_content);
+                                        _data = CommonHelper.CompressAndSerialize(_notice, out _error);
 
                                         if ((_data != null) && (_data.Length > 0))
                                         {
@@ -1496,7 +1496,7 @@ namespace Valdeto.Mig
             if (_action)
             {
                 FileAction(
-                    _robot, _mode, _formatDoc, _formatFull, _groupID, GetOnePartnerID(_listPartner), _isCorrespondence, false, _contentFormatXml_content,
+                    _robot, _mode, _formatDoc, _formatFull, _groupID, GetOnePartnerID(_listPartner), _isCorrespondence, false, _contentFormatXml,
                     _fullPathServices, _fileFullPath, codeTypeFiles.OutboxSend, true);
             }
             else
