@@ -28,25 +28,25 @@ namespace Valdeto.Mig
 
             // Subjects are processed in the fixed order MIG, STAR, SSP, FCSM. Only the first three
             // refresh their partner list first; FCSM is added without a partner request.
-            List<codeMode> source = new List<codeMode>();
+            List<codeMode> modes = new List<codeMode>();
             if (_autoMode.HasFlag(codeMode.MIG))
             {
                 RequestListPartner(codeMode.MIG);
-                source.Add(codeMode.MIG);
+                modes.Add(codeMode.MIG);
             }
             if (_autoMode.HasFlag(codeMode.STAR))
             {
                 RequestListPartner(codeMode.STAR);
-                source.Add(codeMode.STAR);
+                modes.Add(codeMode.STAR);
             }
             if (_autoMode.HasFlag(codeMode.SSP))
             {
                 RequestListPartner(codeMode.SSP);
-                source.Add(codeMode.SSP);
+                modes.Add(codeMode.SSP);
             }
             if (_autoMode.HasFlag(codeMode.FCSM))
             {
-                source.Add(codeMode.FCSM);
+                modes.Add(codeMode.FCSM);
             }
 
             // If the sender is not a BackgroundWorker, no subject is processed and only the entry
@@ -57,7 +57,7 @@ namespace Valdeto.Mig
                 // _autoMode is read again before each stage and before each item. Clearing one
                 // subject's flag during a run therefore stops that subject without cancelling the
                 // whole worker.
-                foreach (codeMode mode in source)
+                foreach (codeMode mode in modes)
                 {
                     if (mode == codeMode.MIG)
                     {
@@ -67,18 +67,18 @@ namespace Valdeto.Mig
                             // The bar stays indeterminate for the whole stage. It is reset after
                             // the loop, including after a break.
                             _progressBarMIG.Dispatcher.Invoke(new System.Action(() => { _progressBarMIG.IsIndeterminate = true; }));
-                            List<DocInfo> source_ = new List<DocInfo>();                            
+                            List<DocInfo> items = new List<DocInfo>();                            
                             LogHelper.addLog(System.Reflection.MethodBase.GetCurrentMethod().Name, "Проверка входящих документов МИГ ...");
-                            source_ = NewDocIn("NewDocInMIG");
+                            items = NewDocIn("NewDocInMIG");
                             LogHelper.addLog(System.Reflection.MethodBase.GetCurrentMethod().Name, "Проверка завершена ...");
                             
                             // The count is captured by the lambdas below, and each item decrements
                             // it on the UI thread. For example, 3 documents show 3, then 2, 1 and
                             // 0. After an interruption the label keeps the number of unprocessed
                             // items.
-                            int _count = source_.Count;
+                            int _count = items.Count;
                             AutoInDraftMIG.Dispatcher.Invoke(new System.Action(() => { AutoInDraftMIG.Content = _count.ToString(); }));
-                            foreach (DocInfo item in source_)
+                            foreach (DocInfo item in items)
                             {
                                 // Cancellation is checked before each item, never in the middle of
                                 // one. The item in progress always finishes.
@@ -103,14 +103,14 @@ namespace Valdeto.Mig
                             // during the incoming loop also skips this stage and the
                             // technical-message stage.
                             _progressBarMIG.Dispatcher.Invoke(new System.Action(() => { _progressBarMIG.IsIndeterminate = true; }));                         
-                            List<UserFileInfo> source_ = new List<UserFileInfo>();
+                            List<UserFileInfo> items = new List<UserFileInfo>();
                             LogHelper.addLog(System.Reflection.MethodBase.GetCurrentMethod().Name, "Проверка исходящих документов МИГ ...");
-                            source_ = NewDocOut(codeMode.MIG);
+                            items = NewDocOut(codeMode.MIG);
                             LogHelper.addLog(System.Reflection.MethodBase.GetCurrentMethod().Name, "Проверка завершена ...");
 
-                            int _count = source_.Count;
+                            int _count = items.Count;
                             AutoOutDraftMIG.Dispatcher.Invoke(new System.Action(() => { AutoOutDraftMIG.Content = _count.ToString(); }));
-                            foreach (UserFileInfo item in source_)
+                            foreach (UserFileInfo item in items)
                             {
                                 if (asyncMethod.CancellationPending || !_autoMode.HasFlag(mode))
                                 {
@@ -130,16 +130,16 @@ namespace Valdeto.Mig
                         if (!asyncMethod.CancellationPending && _autoMode.HasFlag(mode))
                         {
                             _progressBarMIG.Dispatcher.Invoke(new System.Action(() => { _progressBarMIG.IsIndeterminate = true; }));
-                            List<DocTechInfo> source_ = new List<DocTechInfo>();
+                            List<DocTechInfo> items = new List<DocTechInfo>();
                             LogHelper.addLog(System.Reflection.MethodBase.GetCurrentMethod().Name, "Проверка технических сообщений МИГ ...");
                             // Technical messages are fetched after incoming and outgoing
                             // documents, so the list reflects the documents just processed.
-                            source_ = NewTech(codeMode.MIG);
+                            items = NewTech(codeMode.MIG);
                             LogHelper.addLog(System.Reflection.MethodBase.GetCurrentMethod().Name, "Проверка завершена ...");
 
-                            int _count = source_.Count;
+                            int _count = items.Count;
                             AutoTechDraftMIG.Dispatcher.Invoke(new System.Action(() => { AutoTechDraftMIG.Content = _count.ToString(); }));
-                            foreach (DocTechInfo item in source_)
+                            foreach (DocTechInfo item in items)
                             {
                                 if (asyncMethod.CancellationPending || !_autoMode.HasFlag(mode))
                                 {
@@ -161,14 +161,14 @@ namespace Valdeto.Mig
                         if (!asyncMethod.CancellationPending && _autoMode.HasFlag(mode))
                         {
                             _progressBarSTAR.Dispatcher.Invoke(new System.Action(() => { _progressBarSTAR.IsIndeterminate = true; }));
-                            List<DocInfo> source_ = new List<DocInfo>();
+                            List<DocInfo> items = new List<DocInfo>();
                             LogHelper.addLog(System.Reflection.MethodBase.GetCurrentMethod().Name, "Проверка входящих документов СТАР ...");
-                            source_ = NewDocIn("NewDocInSTAR");
+                            items = NewDocIn("NewDocInSTAR");
                             LogHelper.addLog(System.Reflection.MethodBase.GetCurrentMethod().Name, "Проверка завершена ...");
 
-                            int _count = source_.Count;
+                            int _count = items.Count;
                             AutoInDraftSTAR.Dispatcher.Invoke(new System.Action(() => { AutoInDraftSTAR.Content = _count.ToString();}));
-                            foreach (DocInfo item in source_)
+                            foreach (DocInfo item in items)
                             {
                                 if (asyncMethod.CancellationPending || !_autoMode.HasFlag(mode))
                                 {
@@ -188,14 +188,14 @@ namespace Valdeto.Mig
                         if (!asyncMethod.CancellationPending && _autoMode.HasFlag(mode))
                         {
                             _progressBarSTAR.Dispatcher.Invoke(new System.Action(() => { _progressBarSTAR.IsIndeterminate = true; }));
-                            List<UserFileInfo> source_ = new List<UserFileInfo>();
+                            List<UserFileInfo> items = new List<UserFileInfo>();
                             LogHelper.addLog(System.Reflection.MethodBase.GetCurrentMethod().Name, "Проверка исходящих документов СТАР ...");
-                            source_ = NewDocOut(codeMode.STAR);
+                            items = NewDocOut(codeMode.STAR);
                             LogHelper.addLog(System.Reflection.MethodBase.GetCurrentMethod().Name, "Проверка завершена ...");
 
-                            int _count = source_.Count;
+                            int _count = items.Count;
                             AutoOutDraftSTAR.Dispatcher.Invoke(new System.Action(() => { AutoOutDraftSTAR.Content = _count.ToString(); }));
-                            foreach (UserFileInfo item in source_)
+                            foreach (UserFileInfo item in items)
                             {
                                 if (asyncMethod.CancellationPending || !_autoMode.HasFlag(mode))
                                 {
@@ -215,14 +215,14 @@ namespace Valdeto.Mig
                         if (!asyncMethod.CancellationPending && _autoMode.HasFlag(mode))
                         {
                             _progressBarSTAR.Dispatcher.Invoke(new System.Action(() => { _progressBarSTAR.IsIndeterminate = true; }));
-                            List<DocTechInfo> source_ = new List<DocTechInfo>();
+                            List<DocTechInfo> items = new List<DocTechInfo>();
                             LogHelper.addLog(System.Reflection.MethodBase.GetCurrentMethod().Name, "Проверка технических сообщений СТАР ...");
-                            source_ = NewTech(codeMode.STAR);
+                            items = NewTech(codeMode.STAR);
                             LogHelper.addLog(System.Reflection.MethodBase.GetCurrentMethod().Name, "Проверка завершена ...");
 
-                            int _count = source_.Count;
+                            int _count = items.Count;
                             AutoTechDraftSTAR.Dispatcher.Invoke(new System.Action(() => { AutoTechDraftSTAR.Content = _count.ToString();}));
-                            foreach (DocTechInfo item in source_)
+                            foreach (DocTechInfo item in items)
                             {
                                 if (asyncMethod.CancellationPending || !_autoMode.HasFlag(mode))
                                 {
@@ -244,14 +244,14 @@ namespace Valdeto.Mig
                         if (!asyncMethod.CancellationPending && _autoMode.HasFlag(mode))
                         {
                             _progressBarSSP.Dispatcher.Invoke(new System.Action(() => { _progressBarSSP.IsIndeterminate = true; }));
-                            List<DocInfo> source_ = new List<DocInfo>();
+                            List<DocInfo> items = new List<DocInfo>();
                             LogHelper.addLog(System.Reflection.MethodBase.GetCurrentMethod().Name, "Проверка входящих документов ССП ...");
-                            source_ = NewDocIn("NewDocInSSP");
+                            items = NewDocIn("NewDocInSSP");
                             LogHelper.addLog(System.Reflection.MethodBase.GetCurrentMethod().Name, "Проверка завершена ...");
                             
-                            int _count = source_.Count;
+                            int _count = items.Count;
                             AutoInDraftSSP.Dispatcher.Invoke(new System.Action(() => { AutoInDraftSSP.Content = _count.ToString(); }));
-                            foreach (DocInfo item in source_)
+                            foreach (DocInfo item in items)
                             {
                                 if (asyncMethod.CancellationPending || !_autoMode.HasFlag(mode))
                                 {
@@ -271,14 +271,14 @@ namespace Valdeto.Mig
                         if (!asyncMethod.CancellationPending && _autoMode.HasFlag(mode))
                         {
                             _progressBarSSP.Dispatcher.Invoke(new System.Action(() => { _progressBarSSP.IsIndeterminate = true; }));
-                            List<UserFileInfo> source_ = new List<UserFileInfo>();
+                            List<UserFileInfo> items = new List<UserFileInfo>();
                             LogHelper.addLog(System.Reflection.MethodBase.GetCurrentMethod().Name, "Проверка исходящих документов ССП ...");
-                            source_ = NewDocOut(codeMode.SSP);
+                            items = NewDocOut(codeMode.SSP);
                             LogHelper.addLog(System.Reflection.MethodBase.GetCurrentMethod().Name, "Проверка завершена ...");
 
-                            int _count = source_.Count;
+                            int _count = items.Count;
                             AutoOutDraftSSP.Dispatcher.Invoke(new System.Action(() => { AutoOutDraftSSP.Content = _count.ToString(); }));
-                            foreach (UserFileInfo item in source_)
+                            foreach (UserFileInfo item in items)
                             {
                                 if (asyncMethod.CancellationPending || !_autoMode.HasFlag(mode))
                                 {
@@ -298,14 +298,14 @@ namespace Valdeto.Mig
                         if (!asyncMethod.CancellationPending && _autoMode.HasFlag(mode))
                         {
                             _progressBarSSP.Dispatcher.Invoke(new System.Action(() => { _progressBarSSP.IsIndeterminate = true; }));
-                            List<DocTechInfo> source_ = new List<DocTechInfo>();
+                            List<DocTechInfo> items = new List<DocTechInfo>();
                             LogHelper.addLog(System.Reflection.MethodBase.GetCurrentMethod().Name, "Проверка технических сообщений ССП ...");
-                            source_ = NewTech(codeMode.SSP);
+                            items = NewTech(codeMode.SSP);
                             LogHelper.addLog(System.Reflection.MethodBase.GetCurrentMethod().Name, "Проверка завершена ...");
 
-                            int _count = source_.Count;
+                            int _count = items.Count;
                             AutoTechDraftSSP.Dispatcher.Invoke(new System.Action(() => { AutoTechDraftSSP.Content = _count.ToString(); }));
-                            foreach (DocTechInfo item in source_)
+                            foreach (DocTechInfo item in items)
                             {
                                 if (asyncMethod.CancellationPending || !_autoMode.HasFlag(mode))
                                 {
@@ -329,14 +329,14 @@ namespace Valdeto.Mig
                             // FCSM has no incoming-document stage. It sends outgoing documents and
                             // then checks notifications for what is already recorded.
                             _progressBarFCSM.Dispatcher.Invoke(new System.Action(() => { _progressBarFCSM.IsIndeterminate = true; }));
-                            List<string> source_ = new List<string>();
+                            List<string> items = new List<string>();
                             LogHelper.addLog(System.Reflection.MethodBase.GetCurrentMethod().Name, "Проверка исходящих документов в Банк России ...");
-                            source_ = NewDocOutFCSM();
+                            items = NewDocOutFCSM();
                             LogHelper.addLog(System.Reflection.MethodBase.GetCurrentMethod().Name, "Проверка завершена ...");
 
-                            int _count = source_.Count;
+                            int _count = items.Count;
                             AutoOutDraftFCSM.Dispatcher.Invoke(new System.Action(() => { AutoOutDraftFCSM.Content = _count.ToString(); }));
-                            foreach (string item in source_)
+                            foreach (string item in items)
                             {
                                 if (asyncMethod.CancellationPending || !_autoMode.HasFlag(mode))
                                 {
@@ -361,15 +361,15 @@ namespace Valdeto.Mig
                             AutoInDraftFCSM.Dispatcher.Invoke(new System.Action(() => { AutoInDraftFCSM.Content = "0"; }));
 
                             string spName = "RefreshFCSM";
-                            DataSet source_ = GetRefreshFcsm(spName);
+                            DataSet items = GetRefreshFcsm(spName);
                             // The result is used only when it is non-null, has tables and the
                             // table named after the procedure has rows. Otherwise the stage only
                             // toggles the progress bar.
-                            if (source_ != null && source_.Tables.Count > 0 && source_.Tables[spName].Rows.Count > 0)
+                            if (items != null && items.Tables.Count > 0 && items.Tables[spName].Rows.Count > 0)
                             {
-                                int _count = source_.Tables[spName].Rows.Count;
+                                int _count = items.Tables[spName].Rows.Count;
                                 AutoInDraftFCSM.Dispatcher.Invoke(new System.Action(() => { AutoInDraftFCSM.Content = _count.ToString(); }));
-                                foreach (DataRow item in source_.Tables[spName].Rows)
+                                foreach (DataRow item in items.Tables[spName].Rows)
                                 {
                                     // Rows without a GUID or with a non-positive SN are skipped
                                     // without decrementing the counter.

@@ -39,7 +39,6 @@ namespace Valdeto.Mig {
             string _note = string.Empty;
             byte[] _xml = null;
             byte[] _sig = null;
-            byte[] _zip_9 = null;
             DateTime _date_create = DateTime.Now;
             string _file_workName = string.Empty;
             // The base name for the local copy comes from the caller's file name, not from the
@@ -56,7 +55,7 @@ namespace Valdeto.Mig {
             _readOptions.Encoding = _enc;
 
             string _id = string.Empty;
-            string _file_item2 = string.Empty;
+            string _contentEntryName = string.Empty;
             string _date_sign = string.Empty;
             string _file_server = string.Empty;
             FcsmService.NotificationResult _results = null;
@@ -177,7 +176,6 @@ namespace Valdeto.Mig {
                 Directory.CreateDirectory(Path.GetDirectoryName(_file_workName));
                 FileHelper.WriteAllBytes(_file_workName, _xml);
 
-                _zip_9 = null;
                 _sig = null;
                 byte[] _fileSign = null;
                 try {
@@ -204,7 +202,7 @@ namespace Valdeto.Mig {
                                     }
                                     else {
                                         _fileSign = _fileMemory.ToArray();
-                                        _file_item2 = _entry.FileName;
+                                        _contentEntryName = _entry.FileName;
                                     }
                                 }
                             }
@@ -263,7 +261,7 @@ namespace Valdeto.Mig {
 
 
                     // Необходимо разархивировать
-                    if (_flag && _file_item2 != string.Empty && Path.GetExtension(_file_item2) == ".zip") {
+                    if (_flag && _contentEntryName != string.Empty && Path.GetExtension(_contentEntryName) == ".zip") {
 
                         // Разархивация
                         try {
@@ -361,11 +359,11 @@ namespace Valdeto.Mig {
 
                 SetStatusText("Запись в БД информации об уведомлении ...");
                 try {
-                    string _file_item3 = Path.GetFileName(_file_server);
+                    string _fileServerName = Path.GetFileName(_file_server);
                     // The name is capped at 100 characters and keeps its extension. For example, a
                     // 104-character name ending in ".zip" keeps the first 96 characters of its
                     // stem, then ".zip".
-                    if (_file_item3.Length > 100) { _file_item3 = Path.GetFileNameWithoutExtension(_file_item3).Substring(0, 100 - Path.GetExtension(_file_item3).Length) + Path.GetExtension(_file_item3); }
+                    if (_fileServerName.Length > 100) { _fileServerName = Path.GetFileNameWithoutExtension(_fileServerName).Substring(0, 100 - Path.GetExtension(_fileServerName).Length) + Path.GetExtension(_fileServerName); }
 
                     // The status code is mapped to its alternative ID. Text fields pass through
                     // GetNormOneQuotes before they go to the database.

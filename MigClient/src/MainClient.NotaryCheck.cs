@@ -484,11 +484,11 @@ namespace Valdeto.Mig
 
         private void pickerDate_SelectedDateChanged(object sender, SelectionChangedEventArgs e)
         {
-            DateTime _date_ = DateTime.MinValue;
+            DateTime _date = DateTime.MinValue;
             if (pickerDate.SelectedDate != null)
             {
-                _date_ = (DateTime)pickerDate.SelectedDate;
-                var ttt = _date_.ToString("dd.MM.yyyy");
+                _date = (DateTime)pickerDate.SelectedDate;
+                var _dateText = _date.ToString("dd.MM.yyyy");
             }
         }
 
