@@ -173,7 +173,7 @@ namespace Valdeto.Mig
             DateTime? _end = null;
             if (_journalDate)
             {
-                _filter = 1;
+                _filter = (int)codeFilter.Date;
                 _start = _dateJournalStart ?? _dateJournalEnd ?? DateTime.Today;
                 if (_dateJournalStart != null && _dateJournalEnd != null && _dateJournalStart != _dateJournalEnd)
                 {

@@ -138,18 +138,17 @@ namespace Valdeto.Mig
                 LogHelper.addLog(MethodBase.GetCurrentMethod().Name, ex);
             }
 
-            // If zipping failed, req is null and that null is still passed to GetNotariatResponse.
-            byte[] req = _bytesNotary;
+            // If zipping failed, _bytesNotary is null and that null is still passed to GetNotariatResponse.
             _err = string.Empty;
             byte[] _response = null;
             _ByteInfo = new ByteInfo();
-            byte[] rbs = null;
+            byte[] _responseData = null;
 
             if (VarsHelper._client != null)
             {
                 // Round trip 2: the zipped request goes out, and the answer is a ByteInfo whose
                 // Result is itself a zip archive.
-                _response = VarsHelper._client.Take(this, () => { return VarsHelper._client.GetNotariatResponse(VarsHelper._clientGuid, req); }, "GetNotariatResponse");
+                _response = VarsHelper._client.Take(this, () => { return VarsHelper._client.GetNotariatResponse(VarsHelper._clientGuid, _bytesNotary); }, "GetNotariatResponse");
                 if (_response != null && _response.Length > 0)
                 {
                     _error = string.Empty;
@@ -166,8 +165,8 @@ namespace Valdeto.Mig
                         }
                         else LogHelper.addLog(MethodBase.GetCurrentMethod().Name, "Лог пуст ...");
 
-                        rbs = _ByteInfo.Result;
-                        LogHelper.addLog(MethodBase.GetCurrentMethod().Name, "Ответ: " + CommonHelper.GetLength(rbs));
+                        _responseData = _ByteInfo.Result;
+                        LogHelper.addLog(MethodBase.GetCurrentMethod().Name, "Ответ: " + CommonHelper.GetLength(_responseData));
                     }
                     else LogHelper.addLog(MethodBase.GetCurrentMethod().Name, "Ответ = null");
                 }
@@ -183,11 +182,11 @@ namespace Valdeto.Mig
             }
             // A null response returns without a message; only an empty but non-null one reaches
             // the "response is empty" text below.
-            if (rbs == null) return;
+            if (_responseData == null) return;
 
             _error = "";
 
-            if (rbs == null || rbs.Length == 0)
+            if (_responseData == null || _responseData.Length == 0)
             {
                 gbResult.Dispatcher.Invoke((Action)(() => { gbResult.Header = "Результат проверки"; txtInfo.Text = "Ответ на запрос пуст ..."; spInfo.Visibility = System.Windows.Visibility.Visible; }));
                 return;
@@ -201,7 +200,7 @@ namespace Valdeto.Mig
             byte[] _notaryResult = null;
             try
             {
-                using (MemoryStream MemoryStreamResponse = new MemoryStream(rbs))
+                using (MemoryStream MemoryStreamResponse = new MemoryStream(_responseData))
                 {
                     using (ZipFile zip = ZipFile.Read(MemoryStreamResponse, options))
                     {

@@ -26,7 +26,7 @@ namespace Valdeto.Mig
             // A mode code of 0 means no mode key matched. This happens when nothing is selected,
             // the item is not a ModeInfo, or the key belongs to another main mode. The code is
             // passed to the fill call unchanged.
-            int tmpMode = 0;
+            int _modeID = 0;
 
             if (lstMode.SelectedIndex >= 0 && lstMode.SelectedItem is ModeInfo)
             {
@@ -36,11 +36,11 @@ namespace Valdeto.Mig
                 {
                     switch ((lstMode.SelectedItem as ModeInfo).Key)
                     {
-                        case "Inbox_RKI": tmpMode = 1; break;
-                        case "Inbox_RND": tmpMode = 2; break;
-                        case "Inbox_TRF": tmpMode = 5; break;//Трансформационные файлы TRF
-                        case "Inbox_SSP": tmpMode = 7; break;
-                        case "Inbox_NFD": tmpMode = 3; break;//Notification of Delivery
+                        case "Inbox_RKI": _modeID = 1; break;
+                        case "Inbox_RND": _modeID = 2; break;
+                        case "Inbox_TRF": _modeID = 5; break;//Трансформационные файлы TRF
+                        case "Inbox_SSP": _modeID = 7; break;
+                        case "Inbox_NFD": _modeID = 3; break;//Notification of Delivery
                     }
                 }
                 else if (_mainMode == Enums.codeMode.STAR)
@@ -49,19 +49,19 @@ namespace Valdeto.Mig
                     // above. A code only has meaning together with _mainMode.
                     switch ((lstMode.SelectedItem as ModeInfo).Key)
                     {
-                        case "Inbox_STAR": tmpMode = 2; break;
-                        case "Inbox_ZENITH": tmpMode = 3; break;
+                        case "Inbox_STAR": _modeID = 2; break;
+                        case "Inbox_ZENITH": _modeID = 3; break;
                     }
                 }
             }
             #endregion
 
-            int tmpPartnerID = 0;
+            int _partnerID = 0;
             // A partner id is taken only from an entry whose UserGroup is User. A group entry in
             // the partner list leaves the id at 0.
             if (lstPartner.SelectedIndex >= 0 && lstPartner.SelectedItem is UserInfo && (lstPartner.SelectedItem as UserInfo).UserGroup == Model.codeUserGroup.User)
             {
-                tmpPartnerID = (lstPartner.SelectedItem as UserInfo).ID;
+                _partnerID = (lstPartner.SelectedItem as UserInfo).ID;
             }
 
             lstDocIn.BeginInit();
@@ -75,11 +75,11 @@ namespace Valdeto.Mig
             // methods receive this number, not the enum.
             if (_filterDocIn == Enums.codeFilter.All)
             {
-                _filter = 0;
+                _filter = (int)Enums.codeFilter.All;
             }
             else if (_filterDocIn == Enums.codeFilter.Date)
             {
-                _filter = 1;
+                _filter = (int)Enums.codeFilter.Date;
                 if (toolPickerDocInShowDateStart.SelectedDate != null && toolPickerDocInShowDateEnd.SelectedDate != null)
                 {
                     // When both dates are equal, only the start is sent and the end stays null. A
@@ -117,7 +117,7 @@ namespace Valdeto.Mig
             }
             else if (_filterDocIn == Enums.codeFilter.Status)
             {
-                _filter = 2;
+                _filter = (int)Enums.codeFilter.Status;
                 // The status filter sends the combo's SelectedIndex, not an item value. The order
                 // of the combo items must therefore match the status codes. With no selection
                 // (-1), 0 is sent.
@@ -131,19 +131,19 @@ namespace Valdeto.Mig
             // The first argument of FillUniformDocIn selects the exchange: 0 for MIG and 1 for
             // SSP. STAR uses its own method. Any other _mainMode skips loading, and the
             // count stays 0.
-            int tmpPageSize = GetPageSize(toolComboDocInPageSize);
+            int _pageSize = GetPageSize(toolComboDocInPageSize);
 
             if (_mainMode == Enums.codeMode.MIG)
             {
-                _count = FillUniformDocIn(0, tmpMode, tmpPartnerID, _page, tmpPageSize, _filter, _filterParamStart, _filterParamEnd, _filterStatus);
+                _count = FillUniformDocIn(0, _modeID, _partnerID, _page, _pageSize, _filter, _filterParamStart, _filterParamEnd, _filterStatus);
             }
             else if (_mainMode == Enums.codeMode.STAR)
             {
-                _count = FillUniformDocInSTAR(tmpMode, tmpPartnerID, _page, tmpPageSize, _filter, _filterParamStart, _filterParamEnd, _filterStatus);
+                _count = FillUniformDocInSTAR(_modeID, _partnerID, _page, _pageSize, _filter, _filterParamStart, _filterParamEnd, _filterStatus);
             }
             else if (_mainMode == Enums.codeMode.SSP)
             {
-                _count = FillUniformDocIn(1, tmpMode, tmpPartnerID, _page, tmpPageSize, _filter, _filterParamStart, _filterParamEnd, _filterStatus);
+                _count = FillUniformDocIn(1, _modeID, _partnerID, _page, _pageSize, _filter, _filterParamStart, _filterParamEnd, _filterStatus);
             }
 
             // ShowTechIn and ShowTechOut read _uniformDoc. While it is true and _dsTech is set,
@@ -175,9 +175,9 @@ namespace Valdeto.Mig
         private void ShowDocOut(int _page)
         {
             #region Режим и Партнер
-            int tmpMode = 0;
-            int tmpPartnerID = 0;
-            int tmpGroupID = 0;
+            int _modeID = 0;
+            int _partnerID = 0;
+            int _groupID = 0;
 
             if (lstMode.SelectedIndex >= 0 && lstMode.SelectedItem is ModeInfo)
             {
@@ -185,19 +185,19 @@ namespace Valdeto.Mig
                 {
                     switch ((lstMode.SelectedItem as ModeInfo).Key)
                     {
-                        case "Outbox_RKI": tmpMode = 1; break;
-                        case "Outbox_RND": tmpMode = 2; break;
-                        case "Outbox_TRF": tmpMode = 5; break;
-                        case "Outbox_SSP": tmpMode = 7; break;
-                        case "Outbox_NFD": tmpMode = 3; break;
+                        case "Outbox_RKI": _modeID = 1; break;
+                        case "Outbox_RND": _modeID = 2; break;
+                        case "Outbox_TRF": _modeID = 5; break;
+                        case "Outbox_SSP": _modeID = 7; break;
+                        case "Outbox_NFD": _modeID = 3; break;
                     }
                 }
                 else if (_mainMode == Enums.codeMode.STAR)
                 {
                     switch ((lstMode.SelectedItem as ModeInfo).Key)
                     {
-                        case "Outbox_STAR": tmpMode = 2; break;
-                        case "Outbox_ZENITH": tmpMode = 3; break;
+                        case "Outbox_STAR": _modeID = 2; break;
+                        case "Outbox_ZENITH": _modeID = 3; break;
                     }
                 }
             }
@@ -208,7 +208,7 @@ namespace Valdeto.Mig
             {
                 if (lstPartner.SelectedItem is UserInfo && (lstPartner.SelectedItem as UserInfo).UserGroup == Model.codeUserGroup.User)
                 {
-                    tmpPartnerID = (lstPartner.SelectedItem as UserInfo).ID;
+                    _partnerID = (lstPartner.SelectedItem as UserInfo).ID;
                 }
             }
             else
@@ -217,7 +217,7 @@ namespace Valdeto.Mig
                 {
                     if (lstGroup.SelectedItem is UserInfo && (lstGroup.SelectedItem as UserInfo).UserGroup == Model.codeUserGroup.Group)
                     {
-                        tmpGroupID = (lstGroup.SelectedItem as UserInfo).ID;
+                        _groupID = (lstGroup.SelectedItem as UserInfo).ID;
                     }
                 }
             }
@@ -233,11 +233,11 @@ namespace Valdeto.Mig
             int _filterStatus = 0;
             if (_filterDocOut == Enums.codeFilter.All)
             {
-                _filter = 0;
+                _filter = (int)Enums.codeFilter.All;
             }
             else if (_filterDocOut == Enums.codeFilter.Date)
             {
-                _filter = 1;
+                _filter = (int)Enums.codeFilter.Date;
                 if (toolPickerDocOutShowDateStart.SelectedDate != null && toolPickerDocOutShowDateEnd.SelectedDate != null)
                 {
                     if (toolPickerDocOutShowDateStart.SelectedDate == toolPickerDocOutShowDateEnd.SelectedDate)
@@ -269,7 +269,7 @@ namespace Valdeto.Mig
             }
             else if (_filterDocOut == Enums.codeFilter.Status)
             {
-                _filter = 2;
+                _filter = (int)Enums.codeFilter.Status;
                 _filterStatus = toolComboDocOutShowStatus.SelectedIndex;
                 if (_filterStatus < 0)
                 {
@@ -277,20 +277,20 @@ namespace Valdeto.Mig
                 }
             }
 
-            int tmpPageSize = GetPageSize(toolComboDocOutPageSize);
+            int _pageSize = GetPageSize(toolComboDocOutPageSize);
 
             if (_mainMode == Enums.codeMode.MIG)
             {
-                _count = FillUniformDocOut(0, tmpMode, tmpPartnerID, tmpGroupID, _page, tmpPageSize, _filter, _filterParamStart, _filterParamEnd, _filterStatus);
+                _count = FillUniformDocOut(0, _modeID, _partnerID, _groupID, _page, _pageSize, _filter, _filterParamStart, _filterParamEnd, _filterStatus);
             }
             else if (_mainMode == Enums.codeMode.STAR)
             {
-                _count = FillUniformDocOutSTAR(tmpMode, tmpPartnerID, tmpGroupID, _page, tmpPageSize, _filter, _filterParamStart, _filterParamEnd, _filterStatus);
+                _count = FillUniformDocOutSTAR(_modeID, _partnerID, _groupID, _page, _pageSize, _filter, _filterParamStart, _filterParamEnd, _filterStatus);
 
             }
             else if (_mainMode == Enums.codeMode.SSP)
             {
-                _count = FillUniformDocOut(1, tmpMode, tmpPartnerID, tmpGroupID, _page, tmpPageSize, _filter, _filterParamStart, _filterParamEnd, _filterStatus);
+                _count = FillUniformDocOut(1, _modeID, _partnerID, _groupID, _page, _pageSize, _filter, _filterParamStart, _filterParamEnd, _filterStatus);
 
             }
 
@@ -328,11 +328,11 @@ namespace Valdeto.Mig
             int _filterStatus = 0;
             if (_filterDocFcsm == Enums.codeFilter.All)
             {
-                _filter = 0;
+                _filter = (int)Enums.codeFilter.All;
             }
             else if (_filterDocFcsm == Enums.codeFilter.Date)
             {
-                _filter = 1;
+                _filter = (int)Enums.codeFilter.Date;
                 if (toolPickerDocFcsmShowDateStart.SelectedDate != null && toolPickerDocFcsmShowDateEnd.SelectedDate != null)
                 {
                     if (toolPickerDocFcsmShowDateStart.SelectedDate == toolPickerDocFcsmShowDateEnd.SelectedDate)
@@ -364,7 +364,7 @@ namespace Valdeto.Mig
             }
             else if (_filterDocFcsm == Enums.codeFilter.Status)
             {
-                _filter = 2;
+                _filter = (int)Enums.codeFilter.Status;
 
                 // Unlike the other lists, the status sent here is the AlternativeID of the
                 // selected VocabularyType, not its index. A missing or negative value becomes 0.
@@ -390,9 +390,9 @@ namespace Valdeto.Mig
             // labRowCount matches the filtered set.
             _count = CountDocFcsm(_filter, _filterParamStart, _filterParamEnd, _filterStatus);
 
-            int tmpPageSize = GetPageSize(toolComboDocFcsmPageSize);
+            int _pageSize = GetPageSize(toolComboDocFcsmPageSize);
 
-            FillDocFcsm(_page, tmpPageSize, _filter, _filterParamStart, _filterParamEnd, _filterStatus);
+            FillDocFcsm(_page, _pageSize, _filter, _filterParamStart, _filterParamEnd, _filterStatus);
 
             labRowCount.Content = _count;
 
