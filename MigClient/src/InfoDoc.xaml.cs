@@ -18,7 +18,7 @@ namespace Valdeto.Mig
             InitializeComponent();
         }
 
-        private void button1_Click(object sender, RoutedEventArgs e)
+        private void btnCertificate_Click(object sender, RoutedEventArgs e)
         {
             // Displays the serial of the certificate held in VarsHelper._clientX509.
             MessageBox.Show(VarsHelper._clientX509.SerialNumber);

@@ -267,7 +267,6 @@ namespace Valdeto.Mig
             txtGroup.Visibility = System.Windows.Visibility.Hidden;
             lstGroup.Visibility = System.Windows.Visibility.Hidden;
             lstGroup.EndInit();
-            int count2 = lstGroup.Items.Count;
             txtPath.Text = "МИГ \\ Входящие";
         }
 
@@ -381,7 +380,6 @@ namespace Valdeto.Mig
             txtGroup.Visibility = System.Windows.Visibility.Hidden;
             lstGroup.Visibility = System.Windows.Visibility.Hidden;
             lstGroup.EndInit();
-            int count2 = lstGroup.Items.Count;
             txtPath.Text = "СТАР \\ Входящие";
         }
 
@@ -456,7 +454,6 @@ namespace Valdeto.Mig
             txtGroup.Visibility = System.Windows.Visibility.Hidden;
             lstGroup.Visibility = System.Windows.Visibility.Hidden;
             lstGroup.EndInit();
-            int count2 = lstGroup.Items.Count;
             txtPath.Text = "Судебные приставы \\ Входящие";
         }
 

@@ -291,7 +291,7 @@ namespace Valdeto.Mig
             //инициализируем поток
             InitWorkerDocFcsm();
             //запускаем действие
-            _workerDocFcsm.RunWorkerAsync((string) toolTextDocFcsmFile.ToolTip);
+            _workerDocFcsm.RunWorkerAsync(toolTextDocFcsmFile.ToolTip);
             //запускаем таймер
             SetTimerManual(true);
         }

@@ -22,33 +22,33 @@ namespace Valdeto.Mig
             {
                 try
                 {
-                    var ds = "";
-                    var de = "";
+                    var dateStart = "";
+                    var dateEnd = "";
 
                     // An unpicked date leaves its bound empty; a picked one becomes a quoted
                     // string such as '20240105 00:00:00'.
                     if (toolPickerShowDateStart.SelectedDate != null)
-                        ds = "'" + (toolPickerShowDateStart.SelectedDate ?? DateTime.MinValue).ToString("yyyyMMdd") + " 00:00:00'";
+                        dateStart = "'" + (toolPickerShowDateStart.SelectedDate ?? DateTime.MinValue).ToString("yyyyMMdd") + " 00:00:00'";
                     // The end bound is midnight at the start of the day after the chosen one, so
                     // the whole chosen day falls before it.
                     if (toolPickerShowDateEnd.SelectedDate != null)
-                        de = "'" + (toolPickerShowDateEnd.SelectedDate?.AddDays(1) ?? DateTime.MinValue).ToString("yyyyMMdd") + " 00:00:00'";
+                        dateEnd = "'" + (toolPickerShowDateEnd.SelectedDate?.AddDays(1) ?? DateTime.MinValue).ToString("yyyyMMdd") + " 00:00:00'";
 
                     // "All dates" overrides any picked dates, so both bounds are passed as empty
                     // strings.
                     if (checkDate.IsChecked == true)
                     {
-                        ds = "";
-                        de = "";
+                        dateStart = "";
+                        dateEnd = "";
                     }
 
                     if (checkCompany.IsChecked == true)
                     {
-                        txtRequest.Text = mc.NotaryBalance(ds, de, true).ToString();
+                        txtRequest.Text = mc.NotaryBalance(dateStart, dateEnd, true).ToString();
                     }
                     else
                     {
-                        txtRequest.Text = mc.NotaryBalance(ds, de, false).ToString();
+                        txtRequest.Text = mc.NotaryBalance(dateStart, dateEnd, false).ToString();
                     }
                 }
                 catch (Exception exception)

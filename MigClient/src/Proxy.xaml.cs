@@ -27,8 +27,7 @@ namespace Valdeto.Mig
         /// </summary>
         private void Encode_Click(object sender, RoutedEventArgs e)
         {
-            Encoding uTF8 = Encoding.UTF8;
-            bool flag = false;
+            bool hasKey = false;
             // The opening tag is written before any field is checked; a field left empty keeps its
             // previous encoded text and adds no key.
             txtConfig.Text = "  <appSettings>" + Environment.NewLine;
@@ -36,24 +35,24 @@ namespace Valdeto.Mig
             {
                 // The login is encrypted with the fixed key "MigClient", then its UTF-8 bytes are
                 // Base64-encoded so the value is plain ASCII inside the XML attribute.
-                txtLoginEncode.Text = Convert.ToBase64String(uTF8.GetBytes(CryptHelper.Encrypt(txtLoginReal.Text, "MigClient")));
+                txtLoginEncode.Text = Convert.ToBase64String(Encoding.UTF8.GetBytes(CryptHelper.Encrypt(txtLoginReal.Text, "MigClient")));
                 txtConfig.Text += "    <add key=\"ProxyLogin\" value=\"" + txtLoginEncode.Text + "\" />" + Environment.NewLine;
-                flag = true;
+                hasKey = true;
             }
             if (txtPassReal.Text.Length > 0)
             {
-                txtPassEncode.Text = Convert.ToBase64String(uTF8.GetBytes(CryptHelper.Encrypt(txtPassReal.Text, "MigClient")));
+                txtPassEncode.Text = Convert.ToBase64String(Encoding.UTF8.GetBytes(CryptHelper.Encrypt(txtPassReal.Text, "MigClient")));
                 txtConfig.Text += "    <add key=\"ProxyPassword\" value=\"" + txtPassEncode.Text + "\" />" + Environment.NewLine;
-                flag = true;
+                hasKey = true;
             }
             if (txtDomainReal.Text.Length > 0)
             {
-                txtDomainEncode.Text = Convert.ToBase64String(uTF8.GetBytes(CryptHelper.Encrypt(txtDomainReal.Text, "MigClient")));
+                txtDomainEncode.Text = Convert.ToBase64String(Encoding.UTF8.GetBytes(CryptHelper.Encrypt(txtDomainReal.Text, "MigClient")));
                 txtConfig.Text += "    <add key=\"ProxyDomain\" value=\"" + txtDomainEncode.Text + "\" />" + Environment.NewLine;
-                flag = true;
+                hasKey = true;
             }
             txtConfig.Text += "  </appSettings>";
-            if (!flag)
+            if (!hasKey)
             {
                 // If no field was filled, the snippet built above is discarded, so an empty form
                 // yields an empty text box rather than a bare appSettings element.

@@ -87,11 +87,11 @@ namespace Valdeto.Mig
             {
                 // Only moves the selection to the first match in the shown list and keeps every
                 // row visible; with no match the previous selection stays.
-                List<StarMember> lstSorted = _lstStarMembers.Where(_model => _model.FullName.Trim().ToLower().Contains(txtSearch.Text.Trim().ToLower()) || _model.ShortName.Trim().ToLower().Contains(txtSearch.Text.Trim().ToLower()) || _model.Name.Trim().ToLower().Contains(txtSearch.Text.Trim().ToLower())).ToList();
+                List<StarMember> lstFound = _lstStarMembers.Where(_model => _model.FullName.Trim().ToLower().Contains(txtSearch.Text.Trim().ToLower()) || _model.ShortName.Trim().ToLower().Contains(txtSearch.Text.Trim().ToLower()) || _model.Name.Trim().ToLower().Contains(txtSearch.Text.Trim().ToLower())).ToList();
 
-                if (lstSorted.Count > 0)
+                if (lstFound.Count > 0)
                 {
-                    StarMember model = lstSorted[0];
+                    StarMember model = lstFound[0];
                     lstRegistr.SelectedItem = model;
                     lstRegistr.ScrollIntoView(model);
                 }
