@@ -25,9 +25,6 @@ using System.Xml.Schema;
 
 namespace Valdeto.Mig
 {
-    /// <summary>
-    /// Логика взаимодействия для MainClient.xaml
-    /// </summary>
     public partial class MainClient : Window, IWin32Window
     {
         private void FillListConfigPartnerSSP()

@@ -5,9 +5,6 @@ using Valdeto.Mig.Model;
 
 namespace Valdeto.Mig
 {
-    /// <summary>
-    /// Interaction logic for MainClient.xaml
-    /// </summary>
     public partial class MainClient : Window
     {
         /// <summary>

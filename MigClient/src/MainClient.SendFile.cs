@@ -30,9 +30,6 @@ using Valdeto.Mig.Enums;
 
 namespace Valdeto.Mig
 {
-    /// <summary>
-    /// Логика взаимодействия для MainClient.xaml
-    /// </summary>
     public partial class MainClient : System.Windows.Window, System.Windows.Forms.IWin32Window
     {
         /// <summary>

@@ -22,9 +22,6 @@ using Valdeto.Mig.Utilites;
 
 namespace Valdeto.Mig
 {
-    /// <summary>
-    /// Interaction logic for MainClient.xaml
-    /// </summary>
 
     public partial class MainClient : Window
     {

@@ -23,9 +23,6 @@ using Valdeto.Mig.Utilites;
 
 namespace Valdeto.Mig
 {
-    /// <summary>
-    /// Логика взаимодействия для MainClient.xaml
-    /// </summary>
     public partial class MainClient
     {
         #region CREATE TECH REPORT
