@@ -664,7 +664,7 @@ namespace Valdeto.Mig
             return xmlNotary;
         }
 
-        private XmlDocument GetXmlRequestNotary2()
+        private XmlDocument GetXmlRequestNotaryMessageId()
         {
             XmlDocument oRequest = new XmlDocument();
             oRequest.PreserveWhitespace = true;
@@ -679,9 +679,9 @@ namespace Valdeto.Mig
         /// </summary>
         private void SetAttributeNotary(XmlElement xmlElem, string sName, string sValue)
         {
-            XmlAttribute VersionAttr = xmlElem.OwnerDocument.CreateAttribute(sName);
-            VersionAttr.Value = sValue;
-            xmlElem.Attributes.Append(VersionAttr);
+            XmlAttribute xmlAttr = xmlElem.OwnerDocument.CreateAttribute(sName);
+            xmlAttr.Value = sValue;
+            xmlElem.Attributes.Append(xmlAttr);
         }
 
         private string GetAttribute(XmlElement xmlNode, string sAttrName)

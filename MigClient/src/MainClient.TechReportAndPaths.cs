@@ -686,10 +686,9 @@ namespace Valdeto.Mig
             return sExt;
         }
 
-        private string GetExt2(string sFile)
+        private string GetExtWithSign(string sFile)
         {
-            string sExt = sFile.Replace(GetFileNameWithoutExt(sFile), "");
-            return sExt;
+            return sFile.Replace(GetFileNameWithoutExt(sFile), "");
         }
 
         private bool IsSignInExtension(string sFile)
