@@ -23,9 +23,6 @@ using Valdeto.Mig.Utilites;
 
 namespace Valdeto.Mig
 {
-    /// <summary>
-    /// Логика взаимодействия для MainClient.xaml
-    /// </summary>
     public partial class MainClient
     {
         #region CREATE TECH REPORT
@@ -689,10 +686,9 @@ namespace Valdeto.Mig
             return sExt;
         }
 
-        private string GetExt2(string sFile)
+        private string GetExtWithSign(string sFile)
         {
-            string sExt = sFile.Replace(GetFileNameWithoutExt(sFile), "");
-            return sExt;
+            return sFile.Replace(GetFileNameWithoutExt(sFile), "");
         }
 
         private bool IsSignInExtension(string sFile)
